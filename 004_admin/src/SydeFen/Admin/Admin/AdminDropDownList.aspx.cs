@@ -1,0 +1,78 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using ValtaLor.Provider;
+using ValtaLor.Provider.Text;
+using ValtaLor.Provider.Tag;
+using System.Xml;
+using ValtaLor.Business;
+using ValtaLor.Web.UI.Controls;
+
+public partial class Admin_Admin_AdminDropDownList :AdminExtend
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (RequestString("action") == "Del")
+        {
+            DelItem();
+        }
+        if (!IsPostBack)
+        {
+            BindTable();
+        }
+
+
+    }
+    protected void BindTable()
+    {
+
+        XmlDocument xmlDoc = new XmlDocument();
+        xmlDoc.XmlResolver = null;
+        xmlDoc.Load(Server.MapPath("~/Config/DropDownList.xml"));
+        XmlNode xNode = xmlDoc.DocumentElement;
+        XmlNodeList xList = xNode.ChildNodes;
+        for (int i = 0; i < xList.Count; i++)
+        {
+            XmlNode x = xList[i];
+            TableCell t1 = new TableCell();
+            TableCell t2 = new TableCell();
+            TableCell t3 = new TableCell();
+            t1.Text = x.Attributes["constName"].Value.ToString();
+            t2.Text = x.Attributes["chinaName"].Value.ToString();
+            t3.Text = "<a href=Admin_AdminDropDownListEdit.aspx?constName=" + x.Attributes["constName"].Value.ToString() +
+                ">编辑</a> <a href=?action=Del&constName=" + x.Attributes["constName"].Value.ToString()
+                +" onclick=\"return confirm('确定删除这个下拉选框吗？可能会出现您不可预知的错误！')\">删除</a> ";
+            TableRow temp = new TableRow();
+            temp.Cells.Add(t1);
+            temp.Cells.Add(t2);
+            temp.Cells.Add(t3);
+            tb_DropDownList.Rows.Add(temp);
+        }
+    }
+    protected void DelItem()
+    {
+        string constName = RequestString("constName");
+        if (constName != "")
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.Load(Server.MapPath("~/Config/DropDownList.xml"));
+            XmlNode xNode = xmlDoc.DocumentElement;
+            XmlNodeList xList = xNode.ChildNodes;
+            for (int i = 0; i < xList.Count; i++)
+            {
+                XmlNode x = xList[i];
+                if (x.Attributes["constName"].Value.ToString() == constName)
+                {
+                    xNode.RemoveChild(x);
+                }
+                
+            }
+            xmlDoc.Save(Server.MapPath("~/Config/DropDownList.xml"));
+        }
+    }
+}

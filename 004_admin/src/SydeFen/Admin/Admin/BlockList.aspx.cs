@@ -1,0 +1,63 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using ValtaLor.Provider.Text;
+using ValtaLor.Provider.Tag;
+using ValtaLor.Model;
+using ValtaLor.DAL;
+using ValtaLor.Down;
+using ValtaLor.Provider;
+using ValtaLor.Web.UI;
+using ValtaLor.Web.UI.Controls;
+using ValtaLor.Business;
+
+public partial class Admin_Admin_BlockList : AdminExtend
+{
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (RequestString("action") == "Del" && RequestInt("id") > 0&&RequestString("bkn")!="")
+        {
+            DeleteItem(RequestInt("id"),RequestString("bkn"));
+        }
+        if (!Page.IsPostBack)
+        {
+            BindData();
+        }
+    }
+    protected void btn_Search_Click(object sender, EventArgs e)
+    {
+        BindData();
+    }
+    protected void BindData()
+    {
+       
+        int page = AspNetPager1.CurrentPageIndex - 1;
+        int count = AspNetPager1.PageSize = 15;
+        string keyword=Strings.SqlEncode(((System.Web.UI.WebControls.TextBox)txt_blockname).Text.ToString());
+      string strWhere="(blockName like '%"+keyword+"%' or cssClass like '%"+keyword+"%') and isStatic=0";
+        AspNetPager1.RecordCount = SqlExt.GetItemCount("Ws_blockSet", strWhere);
+        string sql = "select id,blockName,tableName,columnNames,cssClass,sortItem,m_where,itemCount,cacheTimeOut from Ws_blockSet where " + strWhere + " order by id desc ";
+        rp_Blocklist.DataSource = SqlExt.GetCurrentPage(page, count, sql, "Ws_blockSet");
+        rp_Blocklist.DataBind();
+    }
+  protected void DeleteItem(int id,string bn)
+    {
+        Ws_blockSetView.Ws_blockSet_Delete(id);
+        if (System.IO.File.Exists(Server.MapPath("~/Config/Cache_" + bn + ".xml")))
+        {
+            System.IO.File.Delete(Server.MapPath("~/Config/Cache_" + bn + ".xml"));
+            ValtaLor.Provider.Cache.Clear("Cache_" + bn);
+            ValtaLor.Provider.Cache.Clear("Cache_Total_" + bn);
+        }
+        else
+        {
+            ValtaLor.Provider.Cache.Clear("Cache_" + bn);
+            ValtaLor.Provider.Cache.Clear("Cache_Total_" + bn);
+        } 
+    }
+}

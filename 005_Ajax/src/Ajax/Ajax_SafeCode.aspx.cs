@@ -1,0 +1,9 @@
+using System;
+
+public partial class Ajax_SafeCode : ValtaLor.Down.SafeCode
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        CreateSafeCode();
+    }
+}

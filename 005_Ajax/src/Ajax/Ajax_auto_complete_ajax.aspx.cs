@@ -1,0 +1,41 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+
+using ValtaLor.Business;
+using ValtaLor.DAL;
+using ValtaLor.Down;
+using ValtaLor.Data.Provider;
+
+public partial class Ajax_auto_complete_ajax : PageExtend
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        string sql = string.Empty;
+
+        string groupName = "";
+        DataTable dt = null;
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+
+        string sFilter = "groupName";
+        string sTable = "Ws_Group";
+
+        sql = "select  " + sFilter + "  from "+ sTable+" order by "+ sFilter;
+
+
+        SqlHelper sh = new SqlHelper(SqlExt.ConnStr);
+
+        dt = sh.ExecuteDataTable(CommandType.Text, sql);
+        for (int i = 0; i < dt.Rows.Count; i++)
+        {
+            groupName = dt.Rows[i][0].ToString();
+
+
+            sb.Append("{name:\"" + groupName + "\"},");
+        }
+        Response.Write("[");
+        Response.Write(sb.ToString().Trim(','));
+        Response.Write("]");
+    }
+}

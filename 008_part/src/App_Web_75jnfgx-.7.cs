@@ -1,0 +1,60 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using ValtaLor.Business;
+namespace ASP {
+    using System;
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.Management;
+    using System.Web.Profile;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    public class Soft_Soft : FrontPage, System.Web.SessionState.IRequiresSessionState {
+        
+        /// <summary>
+        /// Profile 属性。
+        /// </summary>
+        protected DefaultProfile Profile {
+            get {
+                return ((DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        /// <summary>
+        /// ApplicationInstance 属性。
+        /// </summary>
+        protected global_asax ApplicationInstance {
+            get {
+                return ((global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+        
+        /// <summary>
+        /// Page_Load 方法。
+        /// </summary>
+        protected void Page_Load(object sender, System.EventArgs e) {
+            if ((this.RequestInt("id") <= 0)) {
+                this.handError(ErrorType.NotFind);
+                return;
+            }
+            try {
+                ValtaLor.DAL.Ws_SoftwareView.Ws_Software_Select(this.RequestInt("id"));
+            }
+            catch (System.Exception ) {
+                this.handError(ErrorType.NotFind);
+            }
+            this.Controls.Add(this.LoadControl("~/UserControl/ControlSoft.ascx"));
+        }
+    }
+}
