@@ -33,22 +33,5 @@ namespace ASP {
             this.Controls.Add(this.LoadControl("~/UserControl/ControlSoft.ascx"));
         }
         
-        /// <summary>
-        /// Profile 属性。
-        /// </summary>
-        protected DefaultProfile Profile {
-            get {
-                return ((DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        /// <summary>
-        /// ApplicationInstance 属性。
-        /// </summary>
-        protected global_asax ApplicationInstance {
-            get {
-                return ((global_asax)(this.Context.ApplicationInstance));
-            }
-        }
     }
 }

@@ -23,24 +23,6 @@ namespace ASP {
     public class Soft_TopSoft : FrontPage, System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
-        /// Profile 属性。
-        /// </summary>
-        protected DefaultProfile Profile {
-            get {
-                return ((DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        /// <summary>
-        /// ApplicationInstance 属性。
-        /// </summary>
-        protected global_asax ApplicationInstance {
-            get {
-                return ((global_asax)(this.Context.ApplicationInstance));
-            }
-        }
-        
-        /// <summary>
         /// Page_Load 方法。
         /// </summary>
         protected void Page_Load(object sender, System.EventArgs e) {

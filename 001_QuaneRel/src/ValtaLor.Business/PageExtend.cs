@@ -317,7 +317,7 @@ namespace ValtaLor.Business
             passWord = Encrypt.Md5(passWord);
 
             string SQL = "select id from Ws_User where loginName='" + userName + "' and password='" + passWord + "'";
-            SqlDataReader UserReader = query.ExecuteReader(CommandType.Text, SQL);
+            IDataReader UserReader = query.ExecuteReader(CommandType.Text, SQL);
             if (UserReader.Read())
             {
                 Model.Ws_User opUser = ValtaLor.DAL.Ws_UserView.Ws_User_Select(Convert.ToInt32(UserReader["id"]));
@@ -351,7 +351,7 @@ namespace ValtaLor.Business
             MD5Password = ValtaLor.Provider.Text.Strings.SqlEncode(MD5Password);
             string SQL = "select id from Ws_User where loginName='" + userName + "' and password='" + MD5Password + "'";
             string SQL1 = "select id from Ws_User where loginName='" + userName + "' and password='" + ValtaLor.Provider.Security.Encrypt.Md5(MD5Password) + "'";
-            SqlDataReader UserReader = query.ExecuteReader(CommandType.Text, SQL, SqlHelper.ConnClose.yes);
+            IDataReader UserReader = query.ExecuteReader(CommandType.Text, SQL, SqlHelper.ConnClose.yes);
             if (UserReader.Read())
             {
                 state = Convert.ToInt32(UserReader["id"].ToString());
@@ -360,7 +360,7 @@ namespace ValtaLor.Business
             UserReader.Close();
             UserReader = null;
 
-            SqlDataReader UserReader1 = query.ExecuteReader(CommandType.Text, SQL1, SqlHelper.ConnClose.yes);
+            IDataReader UserReader1 = query.ExecuteReader(CommandType.Text, SQL1, SqlHelper.ConnClose.yes);
             if (UserReader1.Read())
             {
                 state = Convert.ToInt32(UserReader1["id"].ToString());

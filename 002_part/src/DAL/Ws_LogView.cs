@@ -38,7 +38,7 @@ namespace ValtaLor.DAL
 			SqlHelper sqlHelper=new SqlHelper(SqlExt.ConnStr);
 
 			ValtaLor.Model.Ws_Log M= new ValtaLor.Model.Ws_Log();
-			System.Data.SqlClient.SqlDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select logClass,addtime,adderID,adderLoginName,IPAddress,remark from Ws_Log where id="+id);
+			System.Data.IDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select logClass,addtime,adderID,adderLoginName,IPAddress,remark from Ws_Log where id="+id);
 		
 			if(!dr.Read())
 			{

@@ -44,7 +44,7 @@ namespace ValtaLor.DAL
 			SqlHelper sqlHelper=new SqlHelper(SqlExt.ConnStr);
 
 			ValtaLor.Model.Ws_Reply M= new ValtaLor.Model.Ws_Reply();
-			System.Data.SqlClient.SqlDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select softID,userID,userLoginName,IPAddress,addTime,replyContent,rating,hasAud from Ws_Reply where id="+id);
+			System.Data.IDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select softID,userID,userLoginName,IPAddress,addTime,replyContent,rating,hasAud from Ws_Reply where id="+id);
 		
 			if(!dr.Read())
 			{

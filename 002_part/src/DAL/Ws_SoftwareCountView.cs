@@ -45,7 +45,7 @@ namespace ValtaLor.DAL
 			SqlHelper sqlHelper=new SqlHelper(SqlExt.ConnStr);
 
 			ValtaLor.Model.Ws_SoftwareCount M= new ValtaLor.Model.Ws_SoftwareCount();
-			System.Data.SqlClient.SqlDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select softName,SoftWareID,downCount,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount,lastCountTime from Ws_SoftwareCount where id="+id);
+			System.Data.IDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select softName,SoftWareID,downCount,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount,lastCountTime from Ws_SoftwareCount where id="+id);
 		
 			if(!dr.Read())
 			{
@@ -77,7 +77,7 @@ namespace ValtaLor.DAL
             SqlHelper sqlHelper = new SqlHelper(SqlExt.ConnStr);
 
             ValtaLor.Model.Ws_SoftwareCount M = new ValtaLor.Model.Ws_SoftwareCount();
-            System.Data.SqlClient.SqlDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select id,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount from Ws_SoftwareCount where SoftWareID=" + id + "");
+            System.Data.IDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select id,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount from Ws_SoftwareCount where SoftWareID=" + id + "");
 
             if (!dr.Read())
             {
@@ -101,7 +101,7 @@ namespace ValtaLor.DAL
             SqlHelper sqlHelper = new SqlHelper(SqlExt.ConnStr);
 
             ValtaLor.Model.Ws_SoftwareCount M = new ValtaLor.Model.Ws_SoftwareCount();
-            System.Data.SqlClient.SqlDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select softName,SoftWareID,downCount,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount,lastCountTime,id from Ws_SoftwareCount where " + m_where);
+            System.Data.IDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select softName,SoftWareID,downCount,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount,lastCountTime,id from Ws_SoftwareCount where " + m_where);
 
             if (!dr.Read())
             {

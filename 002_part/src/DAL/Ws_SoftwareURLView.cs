@@ -34,7 +34,7 @@ namespace ValtaLor.DAL
 			SqlHelper sqlHelper=new SqlHelper(SqlExt.ConnStr);
 
 			ValtaLor.Model.Ws_SoftwareURL M= new ValtaLor.Model.Ws_SoftwareURL();
-			System.Data.SqlClient.SqlDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select serviceProvider,softID,serverName,URL from Ws_SoftwareURL where id="+id);
+			System.Data.IDataReader dr=sqlHelper.ExecuteReader(CommandType.Text,"select serviceProvider,softID,serverName,URL from Ws_SoftwareURL where id="+id);
 		
 			if(!dr.Read())
 			{
@@ -83,7 +83,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper sqlHelper = new SqlHelper(SqlExt.ConnStr);
             ValtaLor.Model.Ws_SoftwareURL M = new ValtaLor.Model.Ws_SoftwareURL();
-            System.Data.SqlClient.SqlDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select serviceProvider,softID,serverName,URL,id from Ws_SoftwareURL where " + m_where);
+            System.Data.IDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select serviceProvider,softID,serverName,URL,id from Ws_SoftwareURL where " + m_where);
             if (!dr.Read())
             {
                 M.id = int.MinValue;

@@ -18,18 +18,6 @@ public class Error : ValtaLor.Business.PageExtend, System.Web.SessionState.IRequ
     
     protected string errorMessage = "";
     
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-    
     protected void Page_Load(object sender, System.EventArgs e) {
         if ((base.RequestString("errorType") != null)) {
             string sError;
@@ -62,18 +50,6 @@ public class Error : ValtaLor.Business.PageExtend, System.Web.SessionState.IRequ
 }
 public class SoftDown : ValtaLor.Business.PageExtend, System.Web.SessionState.IRequiresSessionState {
     
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-    
     protected void Page_Load(object sender, System.EventArgs e) {
         int softID;
         int serverID;
@@ -90,18 +66,6 @@ public class SoftDown : ValtaLor.Business.PageExtend, System.Web.SessionState.IR
     }
 }
 public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
-    
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
     
     protected void Page_Load(object sender, System.EventArgs e) {
         this.Controls.Add(this.LoadControl("~/UserControl/ControlIndex.ascx"));

@@ -11,7 +11,7 @@ using System.Web.UI.HtmlControls;
 
 
 using ValtaLor.Down;
-using ValtaLor.Provider.Cache;
+using ValtaLor.Provider;
 using ValtaLor.Provider.FileStorages;
 using ValtaLor.DAL;
 /// <summary>

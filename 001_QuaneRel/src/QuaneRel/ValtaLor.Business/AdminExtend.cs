@@ -2,9 +2,10 @@ using System;
 using ValtaLor.Provider.Web.UI.Pages;
 using ValtaLor.Model;
 using ValtaLor.DAL;
-using ValtaLor.Provider.Cookies;
+using ValtaLor.Provider;
 using ValtaLor.Provider.Text;
 using ValtaLor.Provider.Security;
+using Security = ValtaLor.Provider.Security;
 // 后台基类：判断用户是否已经登陆,添加后台系统业务逻辑
 namespace ValtaLor.Business
 {

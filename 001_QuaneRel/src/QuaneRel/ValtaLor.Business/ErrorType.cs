@@ -10,6 +10,8 @@ namespace ValtaLor.Business
         paraError = 2,
         allowUserReg = 3,
         other = 4,
-        _404 = 5
+        _404 = 5,
+        NotFind = 6,
+        RsourceNotFound = 7
     }
 }

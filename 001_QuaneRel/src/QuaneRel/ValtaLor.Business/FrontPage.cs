@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using ValtaLor.Provider.Web.UI.Pages;
 using ValtaLor.DAL;
 using ValtaLor.Provider.Web;
-using ValtaLor.Provider.Cookies;
+using ValtaLor.Provider;
 using ValtaLor.Provider.Text;
 using ValtaLor.Model;
 

@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI.WebControls;
 using ValtaLor.DAL;
 
-using ValtaLor.Provider.Cache;
+using ValtaLor.Provider;
 using ValtaLor.Down;
 using ValtaLor.Provider.FileStorages;
 namespace ValtaLor.Business

@@ -30,7 +30,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Collect M = new Ws_Collect();
-            SqlDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
                 throw new Exception("Do Not Found Data!");
@@ -47,7 +47,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Collect M = new Ws_Collect();
-            SqlDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where rolename='" + name.ToString().Replace("'", "''") + "'", SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where rolename='" + name.ToString().Replace("'", "''") + "'", SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
                 dr.Close();

@@ -39,7 +39,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_Admin M = new Ws_Admin();
-			SqlDataReader dr;
+			IDataReader dr;
 			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,adminRight from Ws_Admin where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
@@ -62,7 +62,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_Admin M = new Ws_Admin();
-			SqlDataReader dr;
+			IDataReader dr;
 			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,adminRight,id from Ws_Admin where " + m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
@@ -100,7 +100,7 @@ namespace ValtaLor.DAL
 		{
 			bool m = false;
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
-            SqlDataReader dr = Sh.ExecuteReader(CommandType.Text, "select id from Ws_Admin where loginName='" + (loginName ?? "").Replace("'", "''") + "'", ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+            IDataReader dr = Sh.ExecuteReader(CommandType.Text, "select id from Ws_Admin where loginName='" + (loginName ?? "").Replace("'", "''") + "'", ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(dr.Read())
 			{
@@ -120,7 +120,7 @@ namespace ValtaLor.DAL
 		{
 			bool m = false;
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
-			SqlDataReader dr=Sh.ExecuteReader(CommandType.Text,"select id from Ws_Admin where loginName='" + (userName ?? "").Replace("'","''") + "' and password='" + (PassWord ?? "").Replace("'","''") + "'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr=Sh.ExecuteReader(CommandType.Text,"select id from Ws_Admin where loginName='" + (userName ?? "").Replace("'","''") + "' and password='" + (PassWord ?? "").Replace("'","''") + "'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(dr.Read())
 			{

@@ -67,7 +67,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_User M = new Ws_User();
-			SqlDataReader dr;
+			IDataReader dr;
 			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
@@ -119,7 +119,7 @@ namespace ValtaLor.DAL
 		{
 			bool m = false;
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
-			SqlDataReader dr=Sh.ExecuteReader(CommandType.Text,"select id from Ws_User where "+ m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr=Sh.ExecuteReader(CommandType.Text,"select id from Ws_User where "+ m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(dr.Read())
 			{
@@ -133,7 +133,7 @@ namespace ValtaLor.DAL
 		public static bool Ws_User_Exists(string username)
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
-			SqlDataReader dr;
+			IDataReader dr;
 			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where loginName='" + username.ToString().Replace("'","''")+"'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			bool found = dr.Read();
@@ -154,7 +154,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_User M = new Ws_User();
-			SqlDataReader dr;
+			IDataReader dr;
 			dr = Sh.ExecuteReader(CommandType.Text,"select id,loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where loginName='" + username.ToString().Replace("'","''")+"'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())

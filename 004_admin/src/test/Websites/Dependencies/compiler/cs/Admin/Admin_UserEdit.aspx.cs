@@ -144,9 +144,9 @@ public partial class Admin_Admin_UserEdit : AdminExtend
                 }
                 else
                 {
-                    string sql = "select  top 1 groupName  from Ws_Group order by id";
+                    string sql = "select groupName  from Ws_Group order by id limit 1";
                     ValtaLor.Data.Provider.SqlHelper sqlhelper = new ValtaLor.Data.Provider.SqlHelper(SqlExt.ConnStr);
-                    System.Data.SqlClient.SqlDataReader sd = sqlhelper.ExecuteReader(System.Data.CommandType.Text, sql, ValtaLor.Data.Provider.SqlHelper.ConnClose.Connection);
+                    System.Data.IDataReader sd = sqlhelper.ExecuteReader(System.Data.CommandType.Text, sql, ValtaLor.Data.Provider.SqlHelper.ConnClose.Connection);
                     if (sd.Read())
                     {
                         txt_Groupe.Text = sd[0].ToString();

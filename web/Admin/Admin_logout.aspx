@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Admin_logout.aspx.cs" Inherits="Admin_Admin_logout" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="SafeCode.aspx.cs" Inherits="Ajax_SafeCode" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="SoftExist.aspx.cs" Inherits="Ajax_SoftExist" %>
