@@ -2,12 +2,13 @@
 # ValtaLor: build, start, stop and test the site (Mono + fastcgi-mono-server4 + nginx + PostgreSQL).
 #   ./site.sh build   build the library into web/bin and copy jQuery into web/Inc
 #   ./site.sh start   start PostgreSQL, the SMTP stand-in, fastcgi-mono-server4 and nginx: http://127.0.0.1:8080/
+#                     (SITE_PORT and SITE_FCGI choose other ports)
 #   ./site.sh stop    stop what start started
 #   ./site.sh test    build, then run the tests on a copy of web/ with a fresh database on test ports
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 RUN="$ROOT/.run"
-MAILDIR="$RUN/maildir"
+MAILDIR="/var/tmp/valtalor-maildir"
 
 build() {
     cd "$ROOT"
@@ -90,8 +91,8 @@ case "$1" in
     start)
         build
         database valtalor
-        serve site "$ROOT/web" 8080 9000
-        echo "ValtaLor: http://127.0.0.1:8080/  back office: http://127.0.0.1:8080/Admin/AdminLogin.aspx (admin / admin)"
+        serve site "$ROOT/web" "${SITE_PORT:-8080}" "${SITE_FCGI:-9000}"
+        echo "ValtaLor: http://127.0.0.1:${SITE_PORT:-8080}/  back office: /Admin/AdminLogin.aspx (admin / admin)"
         ;;
     stop) halt site ;;
     test)
