@@ -57,6 +57,7 @@ http {
         listen 127.0.0.1:$3;
         root $2;
         index Default.aspx;
+        location ^~ /testdata/ { alias $ROOT/tests/data/; }
         location ^~ /user/ { rewrite ^/user/(.*)\$ /User/\$1 last; }
         location ~ \.(aspx|ashx|axd|ascx|cs|config|asax|dll|pdb|xml|sql)\$ { try_files /nonexistent @mono; }
         location / { try_files \$uri \$uri/ @mono; }
