@@ -4,7 +4,6 @@
 namespace ValtaLor.Provider.Tools { }
 namespace ValtaLor.Provider.FileStorages { }
 namespace ValtaLor.Provider.Web.UI.Pages { }
-namespace ValtaLor.Provider.Web { }
 namespace ValtaLor.Provider.Tag { public static class TagNamespace { } }
 namespace ValtaLor.Provider.Chinese { public static class ChineseNamespace { } }
 namespace ValtaLor.Config { public static class ConfigNamespace { } }
