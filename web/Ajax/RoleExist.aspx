@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="RoleExist.aspx.cs" Inherits="Ajax_RoleExist" %>
