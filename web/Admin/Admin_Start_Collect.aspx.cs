@@ -183,7 +183,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                     else
                     {
                         DataTable dt = Ws_SoftwareClassView.Ws_SoftWareClass_Find("className='" + secondtypevalue.Replace("'", "''") + "'");
-                        secondclassid = Convert.ToInt32(dt.Rows[0]["parentClassID"]);
+                        secondclassid = Convert.ToInt32(dt.Rows[0]["id"]);
                     }
                 }
                 software.softClass =secondclassid;
