@@ -247,18 +247,19 @@ public class CollectTests
         MakeRule(name);
         int last = LastSoftId();
 
-        string html = Collect(site, name, new() { ["ddl_Model"] = "1", ["txt_ids"] = "1", ["txt_ide"] = "2" });
+        string html = Collect(site, name, new() { ["ddl_Model"] = "1", ["txt_ids"] = "1", ["txt_ide"] = "2", ["Chk_img"] = "on" });
         Assert.Contains("正在采集ID为2的软件，进度：<script>func();</script><span style=\"color: blue;\">成功！</span>", html);
         Assert.Contains("采集结束", html);
         Assert.Equal("采集测试软件一,采集测试软件二", SoftNames(last));
 
         int id = (int)Site.Scalar("select min(id) from Ws_Software where id>" + last);
-        Assert.Equal("采集测试压缩|采集测试工具/采集测试压缩|1.5 MB|国产软件|简体中文|免费版|WinXP/Win7|2010-05-01|http://www.example.com/soft1/|127.0.0.1/testdata/site/soft_1.gif|C|1|<p>采集测试软件一是一个<b>测试</b>用的软件。</p>",
+        Assert.Equal("采集测试压缩|采集测试工具/采集测试压缩|1.5 MB|国产软件|简体中文|免费版|WinXP/Win7|2010-05-01|http://www.example.com/soft1/|/softimg/soft_1.gif|C|1|<p>采集测试软件一是一个<b>测试</b>用的软件。</p>",
             Site.Scalar("select concat_ws('|', s.softClassName, p.className || '/' || c.className, s.fileSize, s.fileType, s.softLanguage, s.rightType, s.runTimeEnvironment, s.addTime::date, s.officialWebsite, s.softImage, s.firstChar, s.isAudit, s.remark)" +
                 " from Ws_Software s join Ws_SoftwareClass c on c.id=s.softClass join Ws_SoftwareClass p on p.id=c.parentClassID where s.id=" + id));
         Assert.Equal("2:电信下载:http://down1.example.com/soft1.zip 1:网通下载:http://down2.example.com/soft1.zip 3:铁通下载:http://down3.example.com/soft1.zip 4:海外下载:http://down4.example.com/soft1.zip",
             Site.Scalar("select string_agg(concat_ws(':', serviceProvider, serverName, URL), ' ' order by id) from Ws_SoftwareURL where softID=" + id));
         Assert.Equal(1L, (long)Site.Scalar("select count(*) from Ws_SoftwareCount where SoftWareID=" + id + " and softName='采集测试软件一' and downCount=0"));
+        Assert.True(File.Exists(Path.Combine(Site.Root, "softimg/soft_1.gif")));
         Assert.Equal(1L, (long)Site.Scalar("select count(distinct softClass) from Ws_Software where id>" + last));
     }
 

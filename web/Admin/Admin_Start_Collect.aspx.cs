@@ -125,7 +125,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
     {
         Rebot reb = new Rebot();
         Uri messageUri = new Uri(wb.listurl);
-        string Host = messageUri.Host;
+        string Host = messageUri.GetLeftPart(UriPartial.Authority);
         Response.Write("正在采集ID为" + i + "的软件，进度：");
         Response.Write("<script>func();</script>");
         try
