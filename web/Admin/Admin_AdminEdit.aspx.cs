@@ -49,7 +49,7 @@ public partial class Admin_Admin_AdminEdit : ValtaLor.Business.AdminExtend
             admin.email = this.txt_Email.Text;//邮件
             admin.chinaName = this.txt_ChinaName.Text; //显示名称
             admin.adminRight = this.ddl_Role.SelectedValue;//当前的权限对应的值
-            if (Ws_AdminView.Exist(this.txt_ChinaName.Text))
+            if (Ws_AdminView.Exist(this.txt_LoginName.Text))
             {
                 base.RegScript("$(function(){alert('对不起，这个管理员已经存在，请重新选择其他登陆帐号添加！');location.href=location.href;});");
                 return;
