@@ -356,6 +356,10 @@ create view sys.extended_properties as
     select a.attrelid as major_id, a.attnum::integer as minor_id, 'MS_Description'::citext as name, d.description::citext as value
     from pg_attribute a join pg_description d on d.objoid = a.attrelid and d.objsubid = a.attnum;
 
+-- SQL Server converts a number to text for LIKE (the lists search isAudit, hasAud, rating so).
+create function int_like(integer, text) returns boolean language sql immutable as $$ select $1::text like $2 $$;
+create operator ~~ (leftarg = integer, rightarg = text, function = int_like);
+
 -- Seed: the administrator admin (password admin) and one user group.
 insert into Ws_Admin(loginName, password, email, chinaName, adminRight)
     values ('admin', '21232F297A57A5A743894A0E4A801FC3', 'admin@localhost', '管理员', '1');
