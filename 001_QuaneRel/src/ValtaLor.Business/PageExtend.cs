@@ -779,7 +779,7 @@ namespace ValtaLor.Business
                 rdl.Items.Add(new ListItem(list[i].Attributes["ServerName"].Value, list[i].Attributes["id"].Value));
                 for (int j = 0; j < defaultValues.Length; j++)
                 {
-                    if (defaultValues[j].ToString() == list[i].Attributes["id"].Value.ToString())
+                    if (defaultValues[j].ToString() == list[i].Attributes["ServerName"].Value.ToString())
                     {
                         //判断是否需要编辑的下载对象的版本的服务器复选框选择
                         rdl.Items[i].Selected = true;
