@@ -33,7 +33,7 @@ database() {
 # serve NAME WEBROOT HTTP_PORT FASTCGI_PORT
 serve() {
     local dir="$RUN/$1"
-    mkdir -p "$dir" "$MAILDIR"
+    mkdir -p "$dir"
     if ! (echo > /dev/tcp/127.0.0.1/25) 2>/dev/null; then
         setsid /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$MAILDIR" > "$RUN/smtp.log" 2>&1 &
     fi

@@ -106,7 +106,6 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
             smodel.lastCountTime = System.DateTime.Now;
             smodel.recommendCount = System.Convert.ToInt32(txt_recommendCount.Text);
             smodel.softName = txt_SoftName.Text;
-            smodel.id = RequestInt("id");
             Ws_SoftwareCountView.Ws_SoftwareCount_Update(smodel);
 
 
