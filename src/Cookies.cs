@@ -12,9 +12,13 @@ namespace ValtaLor.Provider
             return HttpContext.Current.Request.Cookies[name];
         }
 
+        /// <summary>
+        /// 写入响应；同一请求里的 Request.Cookies 也能读到（ASP.NET 如此，Mono 不会自动这样做）
+        /// </summary>
         public static void Save(HttpCookie cookie)
         {
             HttpContext.Current.Response.Cookies.Set(cookie);
+            HttpContext.Current.Request.Cookies.Set(cookie);
         }
 
         public static object SessionsGet(string key)
