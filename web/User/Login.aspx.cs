@@ -29,10 +29,10 @@ public partial class User_Login : ValtaLor.Business.FrontPage
                             Response.Redirect("/");
                         }
                         else
-                            Js.AlertAndChangUrl("账号或者密码错误！", "UserLogin.aspx");
+                            Js.AlertAndChangUrl("账号或者密码错误！", "Login.aspx");
                     }
                     else
-                        Js.AlertAndChangUrl("验证码错误！", "UserLogin.aspx");
+                        Js.AlertAndChangUrl("验证码错误！", "Login.aspx");
                 }
                 else
                 {

@@ -117,7 +117,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                         }
 
                         Ws_UserView.Ws_User_Insert(user);
-                        UserLogin(user.loginName, user.password);
+                        UserLogin(user.loginName, RequestString("password"));
                         string Emailpwd = Security.Encrypt.Md5(user.loginName + user.password + user.chinaName);
                         MailMessage mail = new MailMessage();
                         mail.From = new MailAddress(ValuedUserConfig.MailUserName);
@@ -146,7 +146,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                         }
                         user.userStatus = 1;
                         Ws_UserView.Ws_User_Insert(user);
-                        UserLogin(user.loginName, user.password);
+                        UserLogin(user.loginName, RequestString("password"));
                         Js.AlertAndChangUrl("请耐心等待管理员审核，点击确定返回首页", "/");
                     }
                 }
@@ -165,7 +165,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                         }
                         user.userStatus = 1;
                         Ws_UserView.Ws_User_Insert(user);
-                        UserLogin(user.loginName, user.password);
+                        UserLogin(user.loginName, RequestString("password"));
                         string Emailpwd = Security.Encrypt.Md5(user.loginName + user.password + user.chinaName);
                         MailMessage mail = new MailMessage();
                         mail.From = new MailAddress(ValuedUserConfig.MailUserName);
@@ -195,7 +195,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                         }
                         user.userStatus = 2;
                         Ws_UserView.Ws_User_Insert(user);
-                        UserLogin(user.loginName, user.password);
+                        UserLogin(user.loginName, RequestString("password"));
                         Js.AlertAndChangUrl("注册成功，点击确定返回到首页", "/");
                     }
                 }
