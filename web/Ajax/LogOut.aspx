@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="LogOut.aspx.cs" Inherits="Ajax_LogOut" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="UserExist.aspx.cs" Inherits="Ajax_UserExist" %>

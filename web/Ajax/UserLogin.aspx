@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="UserLogin.aspx.cs" Inherits="Ajax_UserLogin" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Active.aspx.cs" Inherits="User_Active" %>

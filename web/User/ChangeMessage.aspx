@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="ChangeMessage.aspx.cs" Inherits="ChangeMessage" %>

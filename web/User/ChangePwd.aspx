@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="ChangePwd.aspx.cs" Inherits="ChangePwd" %>

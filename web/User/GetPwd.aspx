@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="GetPwd.aspx.cs" Inherits="User_GetPwd" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Register.aspx.cs" Inherits="Register" %>
