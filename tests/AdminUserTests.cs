@@ -32,6 +32,7 @@ public class AdminUserTests
         site.Get("/Admin/Admin_UserList.aspx");
         Assert.Contains("处理成功", site.Submit("/Admin/Admin_UserList.aspx", "Btn_CheckSelect", new() { ["Item"] = id.ToString() }));
         Assert.Equal(2, Site.Scalar("select userStatus from Ws_User where id=" + id));
+        Assert.Contains("欢迎您，" + name, new Site().Post("/Ajax/UserLogin.aspx", new() { ["userName"] = name, ["passWord"] = "pw1" }));
         site.Get("/Admin/Admin_UserList.aspx");
         site.Submit("/Admin/Admin_UserList.aspx", "Btn_StopSelect", new() { ["Item"] = id.ToString() });
         Assert.Equal(4, Site.Scalar("select userStatus from Ws_User where id=" + id));

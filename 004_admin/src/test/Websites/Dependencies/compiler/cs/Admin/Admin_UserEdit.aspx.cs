@@ -79,7 +79,7 @@ public partial class Admin_Admin_UserEdit : AdminExtend
                 ValtaLor.Provider.Text.Js.Alert("两次密码输入不一致！");
                 return;
             }
-            model.password = txt_ConfirmPAssword.Text;
+            model.password = ValtaLor.Provider.Security.Encrypt.Md5(txt_ConfirmPAssword.Text);
             model.email = txt_Email.Text;
             model.chinaName = txt_ChinaName.Text;
             model.qqNum = txt_QQNumber.Text;
