@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="GetSoftCount.aspx.cs" Inherits="Ajax_GetSoftCount" %>

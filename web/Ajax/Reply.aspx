@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="Reply.aspx.cs" Inherits="Ajax_Reply" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ASP.Soft_Sort" %>
