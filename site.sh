@@ -83,7 +83,11 @@ CONF
 halt() {
     local dir="$RUN/$1"
     [ -f "$dir/nginx.pid" ] && kill "$(cat "$dir/nginx.pid")" 2>/dev/null || true
-    [ -f "$dir/mono.pid" ] && kill "$(cat "$dir/mono.pid")" 2>/dev/null || true
+    if [ -f "$dir/mono.pid" ]; then
+        local pid; pid="$(cat "$dir/mono.pid")"
+        kill "$pid" 2>/dev/null || true
+        while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+    fi
     rm -f "$dir/nginx.pid" "$dir/mono.pid"
 }
 
@@ -92,6 +96,7 @@ case "$1" in
     start)
         build
         database valtalor
+        halt site
         serve site "$ROOT/web" "${SITE_PORT:-8080}" "${SITE_FCGI:-9000}"
         echo "ValtaLor: http://127.0.0.1:${SITE_PORT:-8080}/  back office: /Admin/AdminLogin.aspx (admin / admin)"
         ;;

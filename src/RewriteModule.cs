@@ -45,23 +45,21 @@ namespace ValtaLor.Provider.Web
                 return;
             }
             string url = context.Request.Path;
-            bool rewritten = false;
             foreach (XmlNode rule in rules)
             {
                 Match match = Regex.Match(url, rule.Attributes["url"].Value, RegexOptions.IgnoreCase);
                 if (match.Success)
                 {
                     url = match.Result(rule.Attributes["to"].Value);
-                    rewritten = true;
                     if (rule.Attributes["processing"] != null && rule.Attributes["processing"].Value == "stop")
                     {
                         break;
                     }
                 }
             }
-            if (rewritten)
+            if (url != context.Request.Path)
             {
-                context.RewritePath(url);
+                context.RewritePath(url.IndexOf('?') < 0 ? url + context.Request.Url.Query : url);
             }
         }
     }

@@ -73,7 +73,7 @@ namespace ValtaLor.Business
 
         private string SoftUrl(object id)
         {
-            return "/Soft/Soft." + ExtName + "?id=" + id;
+            return "/Soft" + id + "." + ExtName;
         }
 
         private string ClassUrl(object id)

@@ -169,8 +169,8 @@ public class FrontTests
         int second = AddSoft("排行第二软件", cls, downCount: 31000);
         int first = AddSoft("排行第一软件", cls, downCount: 32000);
         string html = new Site().Get("/Soft/TopSoft.aspx");
-        Assert.True(html.IndexOf("?id=" + first + "\">排行第一软件") > 0);
-        Assert.True(html.IndexOf("?id=" + first + "\">排行第一软件") < html.IndexOf("?id=" + second + "\">排行第二软件"));
+        Assert.True(html.IndexOf("/Soft" + first + ".aspx\">排行第一软件") > 0);
+        Assert.True(html.IndexOf("/Soft" + first + ".aspx\">排行第一软件") < html.IndexOf("/Soft" + second + ".aspx\">排行第二软件"));
     }
 
     [Fact]
@@ -180,8 +180,8 @@ public class FrontTests
         int older = AddSoft("较早更新软件", cls);
         int newer = AddSoft("最新更新软件", cls, addTime: "now() + interval '1 hour'");
         string html = new Site().Get("/Soft/NewSoft.aspx");
-        Assert.True(html.IndexOf("?id=" + newer + "\">最新更新软件") > 0);
-        Assert.True(html.IndexOf("?id=" + newer + "\">最新更新软件") < html.IndexOf("?id=" + older + "\">较早更新软件"));
+        Assert.True(html.IndexOf("/Soft" + newer + ".aspx\">最新更新软件") > 0);
+        Assert.True(html.IndexOf("/Soft" + newer + ".aspx\">最新更新软件") < html.IndexOf("/Soft" + older + ".aspx\">较早更新软件"));
     }
 
     [Fact]

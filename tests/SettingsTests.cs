@@ -59,4 +59,40 @@ public class SettingsTests
         site.Get("/Admin/Admin_NetlinkList.aspx?action=Del&id=" + id);
         Assert.Equal(0L, (long)Site.Scalar("select count(*) from Ws_Link where id=" + id));
     }
+
+    /// <summary>
+    /// Saves the settings page with its current values and the given ones.
+    /// </summary>
+    private static string SaveSettings(Site site, Dictionary<string, string> fields)
+    {
+        site.Get("/Admin/Admin_SystemParamters.aspx");
+        return site.Submit("/Admin/Admin_SystemParamters.aspx", "btn_Save", fields);
+    }
+
+    [Fact]
+    public void SystemParamters()
+    {
+        var site = Site.Admin();
+        Assert.Contains("热门关键字的个数不能超过3个", SaveSettings(site, new() { ["txt_HotTags"] = "一,二,三,四" }));
+        Assert.Contains("保存成功", SaveSettings(site, new() { ["txt_HotTags"] = "设置测试" }));
+        Assert.Contains("<HotTags>设置测试</HotTags>", File.ReadAllText(Path.Combine(Site.Root, "Config/systemparamters.xml")));
+        Assert.Contains("设置测试</a>", site.Get("/"));
+
+        int id = (int)Site.Scalar("insert into Ws_Software(softName, softClass, softClassName, addTime, adderID, needPointCount, downCount, replyCount, isAudit) values ('伪静态软件', 0, '', now(), 0, 0, 0, 0, 1) returning id");
+        try
+        {
+            SaveSettings(site, new() { ["rdolt_openVisualStaticPage"] = "1", ["rdolt_visualStaticPageExtName"] = "html" });
+            Assert.Contains("<rewrite url=\"/Soft(\\d+)\\.html\" to=\"/Soft/Soft.aspx?id=$1\"/>", File.ReadAllText(Path.Combine(Site.Root, "Config/rewrite.xml")));
+            Assert.Contains("<a href=\"/Soft" + id + ".html\">伪静态软件</a>", site.GetUntil("/Soft/SoftList.html?keyWords=伪静态", "/Soft" + id + ".html"));
+            Assert.Contains("<h1>伪静态软件</h1>", site.Get("/Soft" + id + ".html"));
+            Assert.Contains("name=\"create791\"", site.Get("/User/Register.html"));
+            Assert.Contains("<a href=\"/Soft/NewSoft.html\">", site.Get("/"));
+        }
+        finally
+        {
+            SaveSettings(site, new() { ["rdolt_openVisualStaticPage"] = "0", ["rdolt_visualStaticPageExtName"] = "aspx", ["txt_HotTags"] = "QQ,输入法,杀毒" });
+        }
+        Assert.Contains("<rewrite url=\"/Soft(\\d+)\\.aspx\" to=\"/Soft/Soft.aspx?id=$1\"/>", File.ReadAllText(Path.Combine(Site.Root, "Config/rewrite.xml")));
+        Assert.Contains("<h1>伪静态软件</h1>", site.GetUntil("/Soft" + id + ".aspx", "伪静态软件</h1>"));
+    }
 }

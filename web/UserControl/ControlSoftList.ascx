@@ -27,7 +27,7 @@
     <asp:Repeater ID="Repeater1" runat="server">
       <ItemTemplate>
         <tr>
-          <td><a href="/Soft/Soft.<%= new ValtaLor.Business.PageExtend().ValuedSystemParamters.VisualStaticPageExtName %>?id=<%# Eval("id") %>"><%# Eval("softName") %></a></td>
+          <td><a href="/Soft<%# Eval("id") %>.<%= new ValtaLor.Business.PageExtend().ValuedSystemParamters.VisualStaticPageExtName %>"><%# Eval("softName") %></a></td>
           <td><%# Eval("softLanguage") %></td>
           <td><%# Eval("rightType") %></td>
           <td><%# Eval("addTime", "{0:yyyy-MM-dd}") %></td>

@@ -52,6 +52,10 @@ namespace ValtaLor.Business
                 HttpContext.Current.Response.Clear();
                 Server.Transfer("~/Error." + this.ValuedSystemParamters.VisualStaticPageExtName + "?errorType=" + error);
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception)
             {
             }
