@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.UI;
 using System.Xml;
 
 namespace ValtaLor.Provider.Web
@@ -61,6 +62,22 @@ namespace ValtaLor.Provider.Web
             {
                 context.RewritePath(url.IndexOf('?') < 0 ? url + context.Request.Url.Query : url);
             }
+        }
+    }
+
+    /// <summary>
+    /// 伪静态扩展名（html、htm）的页面由同名的 aspx 页面处理，Server.Transfer 到 Error.html 等也能执行
+    /// </summary>
+    public class PageExtensionHandlerFactory : IHttpHandlerFactory
+    {
+        public IHttpHandler GetHandler(HttpContext context, string requestType, string url, string pathTranslated)
+        {
+            string page = url.Substring(0, url.LastIndexOf('.')) + ".aspx";
+            return PageParser.GetCompiledPageInstance(page, context.Server.MapPath(page), context);
+        }
+
+        public void ReleaseHandler(IHttpHandler handler)
+        {
         }
     }
 }
