@@ -20,6 +20,29 @@ public class BlockTests
         return (int)Site.Scalar("insert into Ws_Software(softName, softClass, softClassName, addTime, adderID, needPointCount, downCount, replyCount, isAudit) values ('" + name + "', 0, '', now(), 0, 0, " + downCount + ", 0, 1) returning id");
     }
 
+    /// <summary>
+    /// Runs check with the home page template (Admin_TemplateEdit) showing extra, then puts the template back.
+    /// </summary>
+    private static void WithHomeTemplate(Site site, string extra, Action check)
+    {
+        string original = File.ReadAllText(Path.Combine(Site.Root, "Template/TIndex.html"));
+        Action<string> save = code =>
+        {
+            site.Get("/Admin/Admin_TemplateEdit.aspx");
+            Assert.Contains("{$NewSoftPage}", site.Submit("/Admin/Admin_TemplateEdit.aspx", null, new() { ["__EVENTTARGET"] = "ddl_Template", ["ddl_Template"] = "5" }));
+            site.Submit("/Admin/Admin_TemplateEdit.aspx", "btn_Save", new() { ["txt_Code"] = code });
+        };
+        save(original.Replace("</body>", extra + "</body>"));
+        try
+        {
+            check();
+        }
+        finally
+        {
+            save(original);
+        }
+    }
+
     [Fact]
     public void DynamicBlock()
     {
@@ -40,7 +63,12 @@ public class BlockTests
         Assert.Contains("保存成功", site.Submit("/Admin/Block_Edit.aspx?id=" + id, "btn_Save", new() { ["txt_count"] = "5" }));
         Assert.Equal(5, Site.Scalar("select itemCount from Ws_blockSet where id=" + id));
 
-        site.Get("/Admin/Admin_BlockList.aspx?action=Del&id=" + id + "&bkn=DynBlock");
+        WithHomeTemplate(site, "<div id=\"dyn\">{$Block.DynBlock#}</div>", () =>
+        {
+            Assert.Contains("<li>模块软件一</li>", new Site().GetUntil("/", "<div id=\"dyn\">"));
+            site.Get("/Admin/Admin_BlockList.aspx?action=Del&id=" + id + "&bkn=DynBlock");
+            Assert.Contains("<div id=\"dyn\"></div>", new Site().GetUntil("/", "<div id=\"dyn\"></div>"));
+        });
         Assert.False(File.Exists(Path.Combine(Site.Root, "Config/Cache_DynBlock.xml")));
         Assert.Equal(0L, (long)Site.Scalar("select count(*) from Ws_blockSet where id=" + id));
     }
@@ -62,7 +90,12 @@ public class BlockTests
         Assert.Contains("{$Static.StaBlock#}", site.Get("/Admin/Admin_StaticBlock_List.aspx"));
 
         Assert.Contains("静态块软件", site.Get("/Admin/Admin_StaticBlock_Edit.aspx?id=" + id));
-        site.Get("/Admin/Admin_StaticBlock_List.aspx?action=Del&id=" + id + "&bkn=StaBlock");
+        WithHomeTemplate(site, "<div id=\"sta\">{$Static.StaBlock#}</div>", () =>
+        {
+            Assert.Contains("<li>静态块软件</li>", new Site().GetUntil("/", "<div id=\"sta\">"));
+            site.Get("/Admin/Admin_StaticBlock_List.aspx?action=Del&id=" + id + "&bkn=StaBlock");
+            Assert.Contains("<div id=\"sta\"></div>", new Site().GetUntil("/", "<div id=\"sta\"></div>"));
+        });
         Assert.False(File.Exists(Path.Combine(Site.Root, "Config/Cache_StaBlock.xml")));
     }
 }

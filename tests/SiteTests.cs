@@ -28,7 +28,11 @@ public class SiteTests
         var site = Site.Admin();
         Assert.Contains("frame name=\"top\" src=\"top.aspx\"", site.Get("/Admin/"));
         Assert.Contains("欢迎您，admin", site.Get("/Admin/top.aspx"));
-        Assert.Contains("href=\"Admin_SoftList.aspx\"", site.Get("/Admin/menu.htm"));
+        foreach (System.Text.RegularExpressions.Match link in System.Text.RegularExpressions.Regex.Matches(site.Get("/Admin/menu.htm"), "href=\"(\\w+\\.aspx)\""))
+        {
+            string page = site.Get("/Admin/" + link.Groups[1].Value);
+            Assert.True(site.Last.IsSuccessStatusCode && page.Contains("</html>") && !page.Contains("Exception"), link.Groups[1].Value);
+        }
         Assert.Contains("后台管理", site.Get("/Admin/main.aspx"));
     }
 
