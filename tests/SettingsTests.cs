@@ -76,7 +76,7 @@ public class SettingsTests
         Assert.Contains("热门关键字的个数不能超过3个", SaveSettings(site, new() { ["txt_HotTags"] = "一,二,三,四" }));
         Assert.Contains("保存成功", SaveSettings(site, new() { ["txt_HotTags"] = "设置测试" }));
         Assert.Contains("<HotTags>设置测试</HotTags>", File.ReadAllText(Path.Combine(Site.Root, "Config/systemparamters.xml")));
-        Assert.Contains("设置测试</a>", site.Get("/"));
+        Assert.Contains("设置测试</a>", site.GetUntil("/", "设置测试</a>"));
 
         int id = (int)Site.Scalar("insert into Ws_Software(softName, softClass, softClassName, addTime, adderID, needPointCount, downCount, replyCount, isAudit) values ('伪静态软件', 0, '', now(), 0, 0, 0, 0, 1) returning id");
         try
@@ -84,7 +84,7 @@ public class SettingsTests
             SaveSettings(site, new() { ["rdolt_openVisualStaticPage"] = "1", ["rdolt_visualStaticPageExtName"] = "html" });
             Assert.Contains("<rewrite url=\"/Soft(\\d+)\\.html\" to=\"/Soft/Soft.aspx?id=$1\"/>", File.ReadAllText(Path.Combine(Site.Root, "Config/rewrite.xml")));
             Assert.Contains("<a href=\"/Soft" + id + ".html\">伪静态软件</a>", site.GetUntil("/Soft/SoftList.html?keyWords=伪静态", "/Soft" + id + ".html"));
-            Assert.Contains("<h1>伪静态软件</h1>", site.Get("/Soft" + id + ".html"));
+            Assert.Contains("<h1>伪静态软件</h1>", site.GetUntil("/Soft" + id + ".html", "伪静态软件</h1>"));
             Assert.Contains("name=\"create791\"", site.Get("/User/Register.html"));
             Assert.Contains("对不起，系统出现错误", site.Get("/Soft999999.html"));
             Assert.Contains("<a href=\"/Soft/NewSoft.html\">", site.Get("/"));

@@ -195,6 +195,7 @@ public class SoftAdminTests
         Assert.Equal(new byte[] { 82, 97, 114 }, File.ReadAllBytes(OnSite(Saved("softwareURL", id))));
         Assert.Equal(renamed + "|rar|" + image + "|电信下载,网通下载|繁体中文|商业软件", Saved("concat_ws('|', softName, fileType, softImage, softwareURLids, softLanguage, rightType)", id));
         Assert.Equal("19", Convert.ToString(Site.Scalar("select downWeekCount from Ws_SoftwareCount where SoftWareID=" + id)));
+        Assert.Contains("<h1>" + renamed + "</h1>", new Site().Get("/Soft/Soft.aspx?id=" + id));
 
         site.Get("/Admin/Admin_SoftList.aspx");
         Assert.Contains(renamed, site.Submit("/Admin/Admin_SoftList.aspx", "btn_Search", new() { ["searchby"] = "softName", ["txt_SoftName"] = renamed }));
