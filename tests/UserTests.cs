@@ -139,6 +139,9 @@ public class UserTests
         Assert.Contains("alert('Email不能为空！\\n')", SignUp(site, NewName(), "pass12", new() { ["Email"] = "" }));
         Assert.Contains("alert('两次输入密码不一致！\\n')", SignUp(site, NewName(), "pass12", new() { ["confirm_password"] = "pass13" }));
         Assert.Contains("alert('用户名长度不能小于3！')", SignUp(site, "ab", "pass12"));
+        string longName = NewName();
+        Assert.Contains("alert('密码长度不能大于15')", SignUp(site, longName, "pass123456789012"));
+        Assert.Equal(0L, (long)Site.Scalar("select count(*) from Ws_User where loginName='" + longName + "'"));
         Assert.Equal(0L, (long)Site.Scalar("select count(*) from Ws_User where loginName='ab'"));
     }
 

@@ -63,6 +63,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                 if (RequestString("password").Length > 15)
                 {
                     Js.AlertAndChangUrl("密码长度不能大于15", "Register.aspx");
+                    return;
 
                 }
                 if (RequestString("confirm_password") == "")
