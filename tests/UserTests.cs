@@ -10,8 +10,7 @@ public class UserTests
 {
     private static string NewName()
     {
-        // no '0': Ajax/UserExist.aspx reads RegisterKeyWordsFilter "0" as a forbidden character
-        return "u" + Guid.NewGuid().ToString("N").Substring(0, 9).Replace('0', 'z');
+        return "u" + Guid.NewGuid().ToString("N").Substring(0, 9);
     }
 
     private static string Md5(string s)

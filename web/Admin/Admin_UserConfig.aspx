@@ -28,7 +28,7 @@
             <tr><td>短信上限：</td><td><asp:TextBox ID="txt_messageMaxCount" runat="server" /></td></tr>
             <tr><td>用户名最小长度：</td><td><asp:TextBox ID="txt_userNameMinLength" runat="server" /></td></tr>
             <tr><td>用户名最大长度：</td><td><asp:TextBox ID="txt_userNameMaxLength" runat="server" /></td></tr>
-            <tr><td>注册过滤字符：</td><td><asp:TextBox ID="txt_registerKeyWordsFilter" runat="server" Width="300" /> 逗号分隔，0为不过滤</td></tr>
+            <tr><td>注册过滤字符：</td><td><asp:TextBox ID="txt_registerKeyWordsFilter" runat="server" Width="300" /> 逗号分隔</td></tr>
             <tr><td>同一IP注册间隔（秒）：</td><td><asp:TextBox ID="txt_iPRegisterTimeSpacing" runat="server" /> 0为不限制</td></tr>
             <tr><td></td><td><asp:Button ID="btn_Save" runat="server" Text="保存" OnClick="btn_Save_Click" /></td></tr>
         </table>
