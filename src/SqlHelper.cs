@@ -37,6 +37,9 @@ namespace ValtaLor.Data.Provider
             parameters.Add(parameter);
         }
 
+        /// <summary>
+        /// size 是 SQL Server 的字段长度；PostgreSQL 的 text 字段不限长度，不截断
+        /// </summary>
         public void Add(string parameterName, SqlDbType dbType, object value, int size)
         {
             Add(parameterName, dbType, value);
