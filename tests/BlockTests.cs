@@ -15,10 +15,6 @@ public class BlockTests
         return Regex.Match(html, "name=\"(Ckl_[Cc]name\\$\\d+)\" value=\"" + column + "\"").Groups[1].Value;
     }
 
-    private static int NewSoftware(string name, int downCount)
-    {
-        return (int)Site.Scalar("insert into Ws_Software(softName, softClass, softClassName, addTime, adderID, needPointCount, downCount, replyCount, isAudit) values ('" + name + "', 0, '', now(), 0, 0, " + downCount + ", 0, 1) returning id");
-    }
 
     /// <summary>
     /// Runs check with the home page template (Admin_TemplateEdit) showing extra, then puts the template back.
@@ -47,7 +43,7 @@ public class BlockTests
     public void DynamicBlock()
     {
         var site = Site.Admin();
-        NewSoftware("模块软件一", 900001);
+        Site.NewSoftware("模块软件一", 900001);
         site.Get("/Admin/CreatBlockSet.aspx");
         string html = site.Submit("/Admin/CreatBlockSet.aspx", null, new() { ["__EVENTTARGET"] = "ddl_tbname", ["ddl_tbname"] = "Ws_Software" });
         Assert.Contains("软件名称", html);
@@ -77,7 +73,7 @@ public class BlockTests
     public void StaticBlock()
     {
         var site = Site.Admin();
-        int soft = NewSoftware("静态块软件", 0);
+        int soft = Site.NewSoftware("静态块软件");
         site.Get("/Admin/CreatStaticBlock.aspx");
         Assert.Contains("静态块软件", site.Submit("/Admin/CreatStaticBlock.aspx", "btn_search", new() { ["txt_keywords"] = "静态块" }));
         site.Submit("/Admin/CreatStaticBlock.aspx", "btn_add", new() { ["ListBox1"] = soft.ToString() });

@@ -7,7 +7,7 @@ public class CommentAdminTests
 {
     private static int NewReply(string softName, string user, int rating)
     {
-        int soft = (int)Site.Scalar("insert into Ws_Software(softName, softClass, softClassName, addTime, adderID, needPointCount, downCount, replyCount, isAudit) values ('" + softName + "', 0, '', now(), 0, 0, 0, 0, 1) returning id");
+        int soft = Site.NewSoftware(softName);
         return (int)Site.Scalar("insert into Ws_Reply(softID, userID, userLoginName, IPAddress, addTime, replyContent, rating, hasAud) values (" + soft + ", 0, '" + user + "', '127.0.0.1', now(), '评论内容', " + rating + ", 2) returning id");
     }
 

@@ -78,7 +78,7 @@ public class SettingsTests
         Assert.Contains("<HotTags>设置测试</HotTags>", File.ReadAllText(Path.Combine(Site.Root, "Config/systemparamters.xml")));
         Assert.Contains("设置测试</a>", site.GetUntil("/", "设置测试</a>"));
 
-        int id = (int)Site.Scalar("insert into Ws_Software(softName, softClass, softClassName, addTime, adderID, needPointCount, downCount, replyCount, isAudit) values ('伪静态软件', 0, '', now(), 0, 0, 0, 0, 1) returning id");
+        int id = Site.NewSoftware("伪静态软件");
         try
         {
             SaveSettings(site, new() { ["rdolt_openVisualStaticPage"] = "1", ["rdolt_visualStaticPageExtName"] = "html" });
