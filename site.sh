@@ -72,7 +72,7 @@ http {
 CONF
     nginx -c "$dir/nginx.conf"
     for i in $(seq 1 120); do
-        curl -s -o /dev/null "http://127.0.0.1:$3/Error.aspx" && return 0
+        curl -sf -o /dev/null "http://127.0.0.1:$3/Error.aspx" && return 0
         sleep 1
     done
     echo "the site did not answer on port $3" >&2

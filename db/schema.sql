@@ -360,7 +360,10 @@ create view sys.extended_properties as
 create function int_like(integer, text) returns boolean language sql immutable as $$ select $1::text like $2 $$;
 create operator ~~ (leftarg = integer, rightarg = text, function = int_like);
 
--- Seed: the administrator admin (password admin) and one user group.
+-- Seed: the administrator admin (password admin), one user group, and the front user admin (password admin)
+-- that Config/userconfig.xml names as the sender of the welcome message.
 insert into Ws_Admin(loginName, password, email, chinaName, adminRight)
     values ('admin', '21232F297A57A5A743894A0E4A801FC3', 'admin@localhost', '管理员', '1');
 insert into Ws_Group(groupName, favLimitCount) values ('普通会员', 100);
+insert into Ws_User(loginName, password, email, chinaName, favCount, groupID, groupName, moneyCount, pointCount, userStatus)
+    values ('admin', '21232F297A57A5A743894A0E4A801FC3', 'admin@localhost', '管理员', 0, 1, '普通会员', 0, 0, 2);

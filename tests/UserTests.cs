@@ -135,6 +135,7 @@ public class UserTests
         SignUp(new Site(), name, "pass12");
 
         Assert.Contains("alert('这个帐号已经存在')", SignUp(site, name, "pass12"));
+        Assert.Contains("alert('这个帐号已经存在')", SignUp(site, name + " ", "pass12"));
         Assert.Contains("alert('Email不能为空！\\n')", SignUp(site, NewName(), "pass12", new() { ["Email"] = "" }));
         Assert.Contains("alert('两次输入密码不一致！\\n')", SignUp(site, NewName(), "pass12", new() { ["confirm_password"] = "pass13" }));
         Assert.Contains("alert('用户名长度不能小于3！')", SignUp(site, "ab", "pass12"));
@@ -148,13 +149,10 @@ public class UserTests
     public void RegisterRules()
     {
         var admin = Site.Admin();
-        string sender = NewName();
-        NewUser(sender, "pass12", 2);
         var saved = UserConfig(admin, new()
         {
             ["txt_userNameMinLength"] = "6", ["txt_registerKeyWordsFilter"] = "bad,evil", ["txt_iPRegisterTimeSpacing"] = "60",
-            ["rdolt_userRegisterValidation"] = "1", ["rdolt_isRegisterSendMessage"] = "1", ["txt_messageUser"] = sender,
-            ["txt_registerMessageContent"] = "欢迎加入"
+            ["rdolt_userRegisterValidation"] = "1", ["rdolt_isRegisterSendMessage"] = "1", ["txt_registerMessageContent"] = "欢迎加入"
         });
         try
         {
@@ -166,14 +164,14 @@ public class UserTests
             string name = NewName();
             Assert.Contains("alert('请耐心等待管理员审核，点击确定返回首页')", SignUp(site, name, "pass12"));
             Assert.Equal(1, (int)Site.Scalar("select userStatus from Ws_User where loginName='" + name + "'"));
-            Assert.Equal("欢迎注册|欢迎加入|" + sender, Site.Scalar("select title||'|'||remark||'|'||fromUserName from Ws_Message where toUserName='" + name + "'"));
+            Assert.Equal("欢迎注册|欢迎加入|admin", Site.Scalar("select title||'|'||remark||'|'||fromUserName from Ws_Message where toUserName='" + name + "'"));
 
             string again = NewName();
             Assert.Contains("alert('注册过于频繁，请稍后再试！')", SignUp(site, again, "pass12"));
             Assert.Equal(0L, (long)Site.Scalar("select count(*) from Ws_User where loginName='" + again + "'"));
 
             UserConfig(admin, new() { ["rdolt_allowUserReg"] = "0" });
-            Assert.Contains("对不起，系统出现错误", new Site().Get("/User/Register.aspx"));
+            Assert.Contains("对不起，本站暂停注册！", new Site().Get("/User/Register.aspx"));
         }
         finally
         {
@@ -405,6 +403,7 @@ public class UserTests
     public void UserExist()
     {
         var site = new Site();
+        Assert.Contains("$.get(\"/Ajax/UserExist.aspx\", { loginName:", site.Get("/User/Register.aspx"));
         string name = NewName();
         NewUser(name, "pass12", 2);
         Assert.Equal("1", site.Get("/Ajax/UserExist.aspx?loginName=" + name));

@@ -22,7 +22,7 @@ public partial class Register : ValtaLor.Business.FrontPage
     {
         if (ValuedUserConfig.AllowUserReg == "0")
         {
-            handError(ErrorType.RsourceNotFound);
+            handError(ErrorType.allowUserReg);
         }
         this.Controls.Add(this.LoadControl("~/UserControl/ControlUserRegister.ascx"));
 
@@ -86,7 +86,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                 }
 
                 Ws_User user = new Ws_User();
-                if (Ws_UserView.Exist(" loginName='" + RequestString("Name").Replace("'", "''") + "'"))
+                if (Ws_UserView.Exist(" loginName='" + RequestString("Name").Trim().Replace("'", "''") + "'"))
                 {
                     Js.AlertAndChangUrl("这个帐号已经存在", "Register.aspx");
                     return;

@@ -11,7 +11,6 @@ namespace ValtaLor.Business
         allowUserReg = 3,
         other = 4,
         _404 = 5,
-        NotFind = 6,
-        RsourceNotFound = 7
+        NotFind = 6
     }
 }
