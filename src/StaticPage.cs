@@ -404,7 +404,8 @@ namespace ValtaLor.Business
             {
                 return "";
             }
-            if (ValtaLor.Provider.Cache.GetCache(key) == null)
+            string text = (string)ValtaLor.Provider.Cache.GetCache(key);
+            if (text == null)
             {
                 string where = block.m_where;
                 if (classWhere != "")
@@ -415,11 +416,12 @@ namespace ValtaLor.Business
                 string sql = "select " + block.columnNames + " from " + block.tableName + (where == "" ? "" : " where " + where)
                     + (sort[0] == "" ? "" : " order by " + sort[0] + " " + sort[1]) + " limit " + block.itemCount;
                 DataTable table = Ws_SoftwareView.Ws_Software_Find(sql);
-                HttpRuntime.Cache.Insert(key, Render(block.cssClass, table, block.tableName),
+                text = Render(block.cssClass, table, block.tableName);
+                HttpRuntime.Cache.Insert(key, text,
                     new CacheDependency(HttpContext.Current.Server.MapPath("~/Config/Cache_" + blockName + ".xml")),
                     DateTime.Now.AddSeconds(block.cacheTimeOut), System.Web.Caching.Cache.NoSlidingExpiration);
             }
-            return (string)ValtaLor.Provider.Cache.GetCache(key);
+            return text;
         }
 
         /// <summary>
@@ -437,6 +439,14 @@ namespace ValtaLor.Business
                 ValtaLor.Provider.Cache.SetCache("Css_Total_" + blockName, block.cssClass, "~/Config/Cache_" + blockName + ".xml");
             }
             return ((string)ValtaLor.Provider.Cache.GetCache("Css_Total_" + blockName)).Replace("[网页扩展名]", ExtName);
+        }
+
+        /// <summary>
+        /// 静态模块 {$Static.名称#*}：静态模块是固定的列表，与分类无关
+        /// </summary>
+        public string ReadsCache(string blockName, int classId)
+        {
+            return ReadsCache(blockName);
         }
     }
 }

@@ -17,15 +17,15 @@ public class BlockTests
 
 
     /// <summary>
-    /// Runs check with the home page template (Admin_TemplateEdit) showing extra, then puts the template back.
+    /// Runs check with a template (Admin_TemplateEdit: the home page 5, TIndex.html, or the software page 0, TSoft.html) showing extra, then puts the template back.
     /// </summary>
-    private static void WithHomeTemplate(Site site, string extra, Action check)
+    private static void WithTemplate(Site site, string template, string file, string extra, Action check)
     {
-        string original = File.ReadAllText(Path.Combine(Site.Root, "Template/TIndex.html"));
+        string original = File.ReadAllText(Path.Combine(Site.Root, "Template", file));
         Action<string> save = code =>
         {
             site.Get("/Admin/Admin_TemplateEdit.aspx");
-            Assert.Contains("{$NewSoftPage}", site.Submit("/Admin/Admin_TemplateEdit.aspx", null, new() { ["__EVENTTARGET"] = "ddl_Template", ["ddl_Template"] = "5" }));
+            site.Submit("/Admin/Admin_TemplateEdit.aspx", null, new() { ["__EVENTTARGET"] = "ddl_Template", ["ddl_Template"] = template });
             site.Submit("/Admin/Admin_TemplateEdit.aspx", "btn_Save", new() { ["txt_Code"] = code });
         };
         save(original.Replace("</body>", extra + "</body>"));
@@ -50,7 +50,7 @@ public class BlockTests
         Assert.Contains("请先选择字段", site.Submit("/Admin/CreatBlockSet.aspx", "btn_Preview", new()));
         html = site.Submit("/Admin/CreatBlockSet.aspx", "btn_Preview", new() { [ColumnBox(site.Html, "softname")] = "softname" });
         Assert.Contains("{$软件名称}", html);
-        Assert.Contains("保存成功", site.Submit("/Admin/CreatBlockSet.aspx", "btn_Save", new() { ["txt_blockName"] = "DynBlock", ["ddl_sort"] = "downcount", ["txt_count"] = "1" }));
+        Assert.Contains("保存成功", site.Submit("/Admin/CreatBlockSet.aspx", "btn_Save", new() { ["txt_blockName"] = "DynBlock", ["ddl_sort"] = "downcount", ["txt_count"] = "1", ["txt_TimeOut"] = "0" }));
         int id = (int)Site.Scalar("select id from Ws_blockSet where blockName='DynBlock'");
         Assert.True(File.Exists(Path.Combine(Site.Root, "Config/Cache_DynBlock.xml")));
         Assert.Contains("{$Block.DynBlock#}", site.Get("/Admin/Admin_BlockList.aspx"));
@@ -59,7 +59,9 @@ public class BlockTests
         Assert.Contains("保存成功", site.Submit("/Admin/Block_Edit.aspx?id=" + id, "btn_Save", new() { ["txt_count"] = "5" }));
         Assert.Equal(5, Site.Scalar("select itemCount from Ws_blockSet where id=" + id));
 
-        WithHomeTemplate(site, "<div id=\"dyn\">{$Block.DynBlock#}</div>", () =>
+        site.Get("/Admin/Admin_TemplateEdit.aspx");
+        Assert.Contains("{$NewSoftPage}", site.Submit("/Admin/Admin_TemplateEdit.aspx", null, new() { ["__EVENTTARGET"] = "ddl_Template", ["ddl_Template"] = "5" }));
+        WithTemplate(site, "5", "TIndex.html", "<div id=\"dyn\">{$Block.DynBlock#}</div>", () =>
         {
             Assert.Contains("<li>模块软件一</li>", new Site().GetUntil("/", "<div id=\"dyn\">"));
             site.Get("/Admin/Admin_BlockList.aspx?action=Del&id=" + id + "&bkn=DynBlock");
@@ -74,21 +76,25 @@ public class BlockTests
     {
         var site = Site.Admin();
         int soft = Site.NewSoftware("静态块软件");
+        Site.Scalar("update Ws_Software set fileSize='2 MB' where id=" + soft);
         site.Get("/Admin/CreatStaticBlock.aspx");
         Assert.Contains("静态块软件", site.Submit("/Admin/CreatStaticBlock.aspx", "btn_search", new() { ["txt_keywords"] = "静态块" }));
         site.Submit("/Admin/CreatStaticBlock.aspx", "btn_add", new() { ["ListBox1"] = soft.ToString() });
         Assert.Contains("您没有选择字段或者没有预览", site.Submit("/Admin/CreatStaticBlock.aspx", "btn_Save", new()));
-        site.Submit("/Admin/CreatStaticBlock.aspx", "btn_Preview", new() { [ColumnBox(site.Html, "softname")] = "softname" });
+        site.Submit("/Admin/CreatStaticBlock.aspx", "btn_Preview", new() { [ColumnBox(site.Html, "softname")] = "softname", [ColumnBox(site.Html, "filesize")] = "filesize" });
         Assert.Contains("保存成功", site.Submit("/Admin/CreatStaticBlock.aspx", "btn_Save", new() { ["txt_blockName"] = "StaBlock" }));
         int id = (int)Site.Scalar("select id from Ws_blockSet where blockName='StaBlock'");
         Assert.Equal(soft.ToString(), Site.Scalar("select sortItem::text from Ws_blockSet where id=" + id));
-        Assert.Contains("<li>静态块软件</li>", (string)Site.Scalar("select cssClass::text from Ws_blockSet where id=" + id));
+        Assert.Contains("<li>静态块软件2 MB</li>", (string)Site.Scalar("select cssClass::text from Ws_blockSet where id=" + id));
         Assert.Contains("{$Static.StaBlock#}", site.Get("/Admin/Admin_StaticBlock_List.aspx"));
 
         Assert.Contains("静态块软件", site.Get("/Admin/Admin_StaticBlock_Edit.aspx?id=" + id));
-        WithHomeTemplate(site, "<div id=\"sta\">{$Static.StaBlock#}</div>", () =>
+        Assert.Contains("保存成功", site.Submit("/Admin/Admin_StaticBlock_Edit.aspx?id=" + id, "btn_Save", new()));
+        WithTemplate(site, "0", "TSoft.html", "<div id=\"sta\">{$Static.StaBlock#*}</div>", () =>
+            Assert.Contains("<li>静态块软件2 MB</li>", new Site().GetUntil("/Soft/Soft.aspx?id=" + soft, "<div id=\"sta\">")));
+        WithTemplate(site, "5", "TIndex.html", "<div id=\"sta\">{$Static.StaBlock#}</div>", () =>
         {
-            Assert.Contains("<li>静态块软件</li>", new Site().GetUntil("/", "<div id=\"sta\">"));
+            Assert.Contains("<li>静态块软件2 MB</li>", new Site().GetUntil("/", "<div id=\"sta\">"));
             site.Get("/Admin/Admin_StaticBlock_List.aspx?action=Del&id=" + id + "&bkn=StaBlock");
             Assert.Contains("<div id=\"sta\"></div>", new Site().GetUntil("/", "<div id=\"sta\"></div>"));
         });

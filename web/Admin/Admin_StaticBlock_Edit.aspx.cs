@@ -226,6 +226,10 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                     table.Columns.Add("officialWebsite");
                     table.Columns.Add("downCount");
                     table.Columns.Add("replyCount");
+                    table.Columns.Add("fileSize");
+                    table.Columns.Add("isAudit");
+                    table.Columns.Add("softwareURL");
+                    table.Columns.Add("softwareURLids");
                     for (int i = 0; i < ListBox2.Items.Count; i++)
                     {
 
@@ -252,6 +256,10 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                         row[16] = sf.officialWebsite;
                         row[17] = sf.downCount;
                         row[18] = sf.replyCount;
+                        row[19] = sf.fileSize;
+                        row[20] = sf.isAudit;
+                        row[21] = sf.softwareURL;
+                        row[22] = sf.softwareURLids;
                         table.Rows.Add(row);
                     }
 

@@ -142,6 +142,10 @@ public partial class Admin_CreatStaticBlock : AdminExtend
             table.Columns.Add("officialWebsite");
             table.Columns.Add("downCount");
             table.Columns.Add("replyCount");
+            table.Columns.Add("fileSize");
+            table.Columns.Add("isAudit");
+            table.Columns.Add("softwareURL");
+            table.Columns.Add("softwareURLids");
             for (int i = 0; i < this.ListBox2.Items.Count; i++)
             {
                 int id = Convert.ToInt32(this.ListBox2.Items[i].Value);
@@ -166,6 +170,10 @@ public partial class Admin_CreatStaticBlock : AdminExtend
                 row[0x10] = software.officialWebsite;
                 row[0x11] = software.downCount;
                 row[0x12] = software.replyCount;
+                row[0x13] = software.fileSize;
+                row[0x14] = software.isAudit;
+                row[0x15] = software.softwareURL;
+                row[0x16] = software.softwareURLids;
                 table.Rows.Add(row);
             }
             string argFrom = Strings.CollectIntercept(this.txt_css.Text, "{$for}", "{$endfor}");
