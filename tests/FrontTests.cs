@@ -120,8 +120,8 @@ public class FrontTests
         var site = new Site();
         foreach (string page in new[] { "/Soft/Soft.aspx", "/Soft/Default.aspx" })
         {
-            Assert.Contains("对不起，系统出现错误，我们正在努力恢复！", site.Get(page));
-            Assert.Contains("对不起，系统出现错误，我们正在努力恢复！", site.Get(page + "?id=999999"));
+            Assert.Contains("对不起，参数错误或数据不存在！", site.Get(page));
+            Assert.Contains("对不起，参数错误或数据不存在！", site.Get(page + "?id=999999"));
             Assert.DoesNotContain("softInfo", site.Html);
         }
     }
@@ -187,7 +187,7 @@ public class FrontTests
     [Fact]
     public void Download()
     {
-        int id = AddSoft("下载测试软件", 0, downCount: 5, file: "/files/download-test.zip");
+        int id = AddSoft("下载测试软件", 0, downCount: 40000, file: "/files/download-test.zip");
         string server = XDocument.Load(Path.Combine(Site.Root, "Config/ServerList.xml")).Descendants("Item").First(i => (string)i.Attribute("id") == "1").Attribute("ServerURL").Value;
 
         var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Site.Url) };
@@ -195,8 +195,9 @@ public class FrontTests
         Assert.Equal(HttpStatusCode.Found, answer.StatusCode);
         Assert.Equal(server + "/files/download-test.zip", answer.Headers.Location.OriginalString);
 
-        Assert.Equal("{softClickCount:5,softReplyCount:0}", new Site().Get("/Ajax/GetSoftCount.aspx?id=" + id));
-        Assert.Equal(6, Site.Scalar("select downCount from Ws_Software where id=" + id));
+        Assert.Equal("{softClickCount:40000,softReplyCount:0}", new Site().Get("/Ajax/GetSoftCount.aspx?id=" + id));
+        Assert.Equal(40001, Site.Scalar("select downCount from Ws_Software where id=" + id));
+        Assert.Contains("<h1>下载测试软件</h1>", new Site().Get("/Soft/Soft.aspx?id=" + id));
     }
 
     [Fact]

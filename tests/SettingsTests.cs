@@ -86,7 +86,7 @@ public class SettingsTests
             Assert.Contains("<a href=\"/Soft" + id + ".html\">伪静态软件</a>", site.GetUntil("/Soft/SoftList.html?keyWords=伪静态", "/Soft" + id + ".html"));
             Assert.Contains("<h1>伪静态软件</h1>", site.GetUntil("/Soft" + id + ".html", "伪静态软件</h1>"));
             Assert.Contains("name=\"create791\"", site.Get("/User/Register.html"));
-            Assert.Contains("对不起，系统出现错误", site.Get("/Soft999999.html"));
+            Assert.Contains("对不起，参数错误或数据不存在！", site.Get("/Soft999999.html"));
             Assert.Contains("<a href=\"/Soft/NewSoft.html\">", site.Get("/"));
         }
         finally

@@ -86,6 +86,7 @@ public class SoftAdminTests
         site.Get("/Admin/Admin_SoftList.aspx");
         string page1 = site.Submit("/Admin/Admin_SoftList.aspx", "btn_Search", new() { ["searchby"] = "softName", ["txt_SoftName"] = prefix });
         Assert.Contains(Row(many), page1);
+        Assert.Contains("共17条记录 第1/2页", page1);
         Assert.Contains(Row(ids[2]), page1);
         Assert.DoesNotContain(Row(ids[1]), page1);
         string page2 = site.Submit("/Admin/Admin_SoftList.aspx", null, new() { ["__EVENTTARGET"] = "AspNetPager1", ["__EVENTARGUMENT"] = "2" });
@@ -189,6 +190,8 @@ public class SoftAdminTests
         Assert.Contains("name=\"Checksofturl$1\" checked=\"checked\"", edit);
         Assert.Contains("name=\"CheckrunTimeEnvironment$3\" checked=\"checked\"", edit);
         Assert.Contains("value=\"" + file + "\"", edit);
+        Assert.Contains("<option selected=\"selected\" value=\"2\">繁体中文</option>", edit);
+        Assert.Contains("<option value=\"1\">简体中文</option>", edit);
         string renamed = name + "改";
         Assert.Contains("编辑成功", Upload(site, "btn_Save", new() { ["txt_SoftName"] = renamed, ["txt_downWeekCount"] = "19" }, ("SoftUpload", "setup.rar", new byte[] { 82, 97, 114 })));
         Assert.False(File.Exists(OnSite(file)));
@@ -196,6 +199,8 @@ public class SoftAdminTests
         Assert.Equal(renamed + "|rar|" + image + "|电信下载,网通下载|繁体中文|商业软件", Saved("concat_ws('|', softName, fileType, softImage, softwareURLids, softLanguage, rightType)", id));
         Assert.Equal("19", Convert.ToString(Site.Scalar("select downWeekCount from Ws_SoftwareCount where SoftWareID=" + id)));
         Assert.Contains("<h1>" + renamed + "</h1>", new Site().Get("/Soft/Soft.aspx?id=" + id));
+        Site.Scalar("update Ws_Software set softLanguage='多国语言' where id=" + id);
+        Assert.Contains("<option selected=\"selected\" value=\"1\">多国语言</option>", site.Get("/Admin/Admin_SoftEdit.aspx?action=edits&id=" + id));
 
         site.Get("/Admin/Admin_SoftList.aspx");
         Assert.Contains(renamed, site.Submit("/Admin/Admin_SoftList.aspx", "btn_Search", new() { ["searchby"] = "softName", ["txt_SoftName"] = renamed }));

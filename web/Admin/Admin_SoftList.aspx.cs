@@ -43,7 +43,7 @@ public partial class Admin_Admin_SoftList : ValtaLor.Business.AdminExtend
                 sql = "select id, softName,softClassName,downCount,replyCount,isAudit from Ws_Software where " + Byvalue + " > " + softname + " order by id desc";//对应sql语句
             }
         }
-        this.AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("Ws_Software", " 1=1");//分页控件绑定的属性
+        this.AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("(" + sql + ") t", "");//分页控件绑定的属性
         this.repsoftlist.DataSource = ValtaLor.Down.SqlExt.GetCurrentPage(pageindex, pagesize, sql, "Ws_Software");//repeater绑定的数据
         this.repsoftlist.DataBind();
     }

@@ -29,6 +29,7 @@ public class Error : ValtaLor.Business.PageExtend, System.Web.SessionState.IRequ
                 case "ipForbid":
                     this.errorMessage = "对不起，您的IP地址不允许访问本网站！";
                     break;
+                case "NotFind":
                 case "paraError":
                     this.errorMessage = "对不起，参数错误或数据不存在！";
                     break;

@@ -71,7 +71,9 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
         DropsoftClass.SelectedValue = model.softClass.ToString();
         txt_AddTime.Text = model.addTime.ToString();
         txt_AdderLoginName.Text = model.adderLoginName;
+        drop_SoftLanguage.SelectedIndex = drop_SoftLanguage.Items.IndexOf(drop_SoftLanguage.Items.FindByText(model.softLanguage.ToString()));
         drop_SoftLanguage.SelectedItem.Text = model.softLanguage.ToString();
+        drop_RightType.SelectedIndex = drop_RightType.Items.IndexOf(drop_RightType.Items.FindByText(model.rightType.ToString()));
         drop_RightType.SelectedItem.Text = model.rightType.ToString();
         BindCheckBoxList(CheckrunTimeEnvironment, "RUN_TIME_ENVIRONMENT", model.runTimeEnvironment);
 
