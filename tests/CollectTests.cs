@@ -76,9 +76,9 @@ public class CollectTests
     /// <summary>
     /// A saved rule: Config/NAME.xml and its Ws_Collect row, as the rule pages leave them.
     /// </summary>
-    static int MakeRule(string name, string encoding = "UTF-8", string dir = "site")
+    static int MakeRule(string name, string encoding = "UTF-8", string dir = "site", List<(string Field, string Element, string Value)> rule = null)
     {
-        File.WriteAllText(ConfigFile(name), RuleXml(Rule(name, encoding, dir)));
+        File.WriteAllText(ConfigFile(name), RuleXml(rule ?? Rule(name, encoding, dir)));
         return (int)Site.Scalar("select Ws_Collect_Insert(rolename => '" + name + "', addtime => now()::timestamp, remark => '采集测试规则')");
     }
 
@@ -116,7 +116,7 @@ public class CollectTests
         string name = NewName();
         var fields = Rule(name).ToDictionary(r => r.Field, r => r.Value);
 
-        site.Get("/Admin/Admin_collect_Add.aspx");
+        Assert.Matches("name=\"txt_name\"[^>]* required=\"required\"", site.Get("/Admin/Admin_collect_Add.aspx"));
         string html = site.Submit("/Admin/Admin_collect_Add.aspx", "btn_firstnext", fields);
         Assert.Equal("soft_1.html,1\nsoft_2.html,2\n", TextArea(html, "txt_idlist").TrimStart('\r', '\n'));
 
@@ -177,6 +177,7 @@ public class CollectTests
         int id = MakeRule(name);
 
         string html = site.Get("/Admin/Admin_Collect_Edit.aspx?id=" + id);
+        Assert.Matches("name=\"txt_name\"[^>]* required=\"required\"", html);
         var values = Site.FormValues(html);
         foreach (var r in Rule(name))
         {
@@ -256,7 +257,7 @@ public class CollectTests
         Assert.Equal("采集测试压缩|采集测试工具/采集测试压缩|1.5 MB|国产软件|简体中文|免费版|WinXP/Win7|2010-05-01|http://www.example.com/soft1/|/softimg/soft_1.gif|C|1|<p>采集测试软件一是一个<b>测试</b>用的软件。</p>",
             Site.Scalar("select concat_ws('|', s.softClassName, p.className || '/' || c.className, s.fileSize, s.fileType, s.softLanguage, s.rightType, s.runTimeEnvironment, s.addTime::date, s.officialWebsite, s.softImage, s.firstChar, s.isAudit, s.remark)" +
                 " from Ws_Software s join Ws_SoftwareClass c on c.id=s.softClass join Ws_SoftwareClass p on p.id=c.parentClassID where s.id=" + id));
-        Assert.Equal("2:电信下载:http://down1.example.com/soft1.zip 1:网通下载:http://down2.example.com/soft1.zip 3:铁通下载:http://down3.example.com/soft1.zip 4:海外下载:http://down4.example.com/soft1.zip",
+        Assert.Equal("2:电信下载:http://down1.example.com/soft1.zip 1:网通下载:http://down2.example.com/soft1.zip 3:铁通下载:http://down3.example.com/soft1.zip 8:海外下载:http://down4.example.com/soft1.zip",
             Site.Scalar("select string_agg(concat_ws(':', serviceProvider, serverName, URL), ' ' order by id) from Ws_SoftwareURL where softID=" + id));
         Assert.Equal(1L, (long)Site.Scalar("select count(*) from Ws_SoftwareCount where SoftWareID=" + id + " and softName='采集测试软件一' and downCount=0"));
         Assert.True(File.Exists(Path.Combine(Site.Root, "softimg/soft_1.gif")));
@@ -292,6 +293,35 @@ public class CollectTests
         Assert.Contains("正在采集第2页的软件", html);
         Assert.Equal("采集测试软件一,采集测试软件二,采集测试软件三", SoftNames(last));
         Assert.Equal(12L, (long)Site.Scalar("select count(*) from Ws_SoftwareURL where softID>" + last));
+    }
+
+    /// <summary>
+    /// Software pages under tests/data/far/soft link to a separate download page (../down/1.html, soft_2_down.html) and show absolute image addresses.
+    /// </summary>
+    [Fact]
+    public void CollectDownPage()
+    {
+        var site = Site.Admin();
+        string name = NewName();
+        var rule = Rule(name, "UTF-8", "far/soft");
+        rule[rule.FindIndex(r => r.Field == "txt_isdown")] = ("txt_isdown", "downurl", "<a class=\"downpage\" href=\"$\">");
+        rule[rule.FindIndex(r => r.Field == "txt_img")] = ("txt_img", "img", "<img src=\"(http://[^\"]*)\"");
+        int ruleId = MakeRule(name, rule: rule);
+        int last = LastSoftId();
+
+        site.Get("/Admin/Admin_collect_Add.aspx");
+        var fields = rule.ToDictionary(r => r.Field, r => r.Value);
+        fields["txt_idlist"] = "soft_1.html,1\n";
+        Assert.Contains("下载地址页面：../down/1.html", TextArea(site.Submit("/Admin/Admin_collect_Add.aspx", "btn_secnodnext", fields), "txt_downliast"));
+        Assert.Contains("http://down1.example.com/far1.zip,电信下载\nhttp://down9.example.com/far1.zip,镜像下载", TextArea(site.Submit("/Admin/Admin_collect_Add.aspx", "btn_down_next", new()), "txt_download"));
+        site.Get("/Admin/Admin_Collect_Edit.aspx?id=" + ruleId);
+        Assert.Contains("http://down9.example.com/far2.zip,镜像下载", TextArea(site.Submit("/Admin/Admin_Collect_Edit.aspx?id=" + ruleId, "btn_down_next", new() { ["txt_idlist"] = "soft_2.html,2\n" }), "txt_download"));
+
+        Collect(site, name, new() { ["ddl_Model"] = "2", ["txt_id"] = "1,2" });
+        Assert.Equal("下载页测试软件一|http://img.example.com/far_1.gif,下载页测试软件二|http://img.example.com/far_2.gif",
+            Site.Scalar("select string_agg(softName || '|' || softImage, ',' order by id) from Ws_Software where id>" + last));
+        Assert.Equal("2:http://down1.example.com/far1.zip 8:http://down9.example.com/far1.zip 2:http://down1.example.com/far2.zip 8:http://down9.example.com/far2.zip",
+            Site.Scalar("select string_agg(serviceProvider || ':' || URL, ' ' order by id) from Ws_SoftwareURL where softID>" + last));
     }
 
     [Fact]

@@ -159,6 +159,7 @@ public class SoftAdminTests
         Assert.Contains("<option value=\"3\">商业软件</option>", form);
         Assert.Contains("<option value=\"2\">繁体中文</option>", form);
         Assert.Contains("/Ajax/SoftExist.aspx", form);
+        Assert.Matches("name=\"txt_SoftName\"[^>]* required=\"required\"", form);
         Assert.Contains("name=\"serviceName\" readonly=\"readonly\" type=\"text\" style=\"width:93px;border:solid 0px transparent;\" value=\"网通下载\"", form);
         string added = Upload(site, "btn_Save", new()
         {
@@ -212,7 +213,7 @@ public class SoftAdminTests
         var site = Site.Admin();
         string topName = Unique("分类顶级"), subName = Unique("分类子类");
 
-        site.Get("/Admin/Admin_SoftClassEdit.aspx");
+        Assert.Matches("name=\"txt_Classname\"[^>]* required=\"required\"", site.Get("/Admin/Admin_SoftClassEdit.aspx"));
         Assert.Contains("添加成功", site.Submit("/Admin/Admin_SoftClassEdit.aspx", "btn_Save", new() { ["DropSoftclass"] = "0", ["txt_Classname"] = topName, ["txt_Remark"] = "顶级说明" }));
         int top = (int)Site.Scalar("select id from Ws_SoftwareClass where className='" + topName + "'");
         site.Get("/Admin/Admin_SoftClassEdit.aspx");

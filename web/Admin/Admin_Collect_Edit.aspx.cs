@@ -289,23 +289,23 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             string downurl;
             if (txt_isdown.Text.IndexOf("..") > 0)
             {
-                Uri host = new Uri(txt_softurl.Text);
+                Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
                 sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
                 if (sh == "#")
                 {
                     return;
                 }
-                downurl = r.GetWebString(sh.Replace("..", host.Host), RadioButtonList1.SelectedValue);
+                downurl = r.GetWebString(new Uri(host, sh).ToString(), RadioButtonList1.SelectedValue);
             }
             else
             {
-                Uri host = new Uri(txt_softurl.Text);
-                sh = newregex(sh, rdolt_isdown.SelectedValue, host.Host, "下载地址页面地址");
+                Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
+                sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
                 if (sh == "#")
                 {
                     return;
                 }
-                downurl = r.GetWebString(sh + txt_softurl.Text, RadioButtonList1.SelectedValue);
+                downurl = r.GetWebString(new Uri(host, sh).ToString(), RadioButtonList1.SelectedValue);
             }
             if (downurl == "err")
             {

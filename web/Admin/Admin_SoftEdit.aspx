@@ -17,7 +17,7 @@
     <form id="uploadForm" runat="server" enctype="multipart/form-data">
         <h3>软件编辑</h3>
         <table>
-            <tr><td>软件名称：</td><td><valta:TextBox ID="txt_SoftName" runat="server" ValidNull="true" onchange="checkSoftName(this)" /></td>
+            <tr><td>软件名称：</td><td><valta:TextBox ID="txt_SoftName" runat="server" ValidNull="false" onchange="checkSoftName(this)" /></td>
                 <td>发布人：</td><td><valta:TextBox ID="txt_AdderLoginName" runat="server" /></td></tr>
             <tr><td>下载次数：</td><td><valta:TextBox ID="txt_DownCount" runat="server" Text="0" /></td>
                 <td>更新时间：</td><td><valta:TextBox ID="txt_AddTime" runat="server" /></td></tr>

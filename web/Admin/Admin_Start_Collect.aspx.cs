@@ -76,6 +76,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                         Response.Write("<script>func();</script>");
                         totalstr = reb.GetWebString(buz.pageurl.Replace("{$pageid$}", i.ToString()), buz.bianma);
                     }                  
+                    totalstr = newregex(totalstr, "", buz.listfanwei);
                     Regex reg1 = new Regex(buz.listtezheng);
                     MatchCollection mc = reg1.Matches(totalstr);
                     foreach (Match mcL in mc)
@@ -216,7 +217,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                     {
                         if (wb.img.IndexOf("http") > 0)
                         {
-                            imgPath = wb.img;
+                            imgPath = newregex(fanwei, wb.isimg,wb.img);
                         }
                         else
                         {
@@ -251,13 +252,13 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                     string downtotalstrHtml="";
                     if (wb.downurl.IndexOf("..") > 0)
                     {
-                        Uri dub = new Uri(wb.messageurl);
-                        downtotalstrHtml = reb.GetWebString(newregex(downtotalstr, wb.isdownurl, wb.downurl).Replace("..", dub.Host), wb.bianma);
+                        Uri dub = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
+                        downtotalstrHtml = reb.GetWebString(new Uri(dub, downtotalstr).ToString(), wb.bianma);
                     }
                     else
                     {
-                        Uri dub = new Uri(wb.messageurl);
-                        downtotalstrHtml = reb.GetWebString(newregex(downtotalstr, wb.isdownurl, dub.Host) + wb.downurl, wb.bianma);
+                        Uri dub = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
+                        downtotalstrHtml = reb.GetWebString(new Uri(dub, downtotalstr).ToString(), wb.bianma);
                     }
                     if (downtotalstrHtml == "err")
                     {
@@ -321,7 +322,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                     else
                     {
                         surl.serverName = mc.Result("$2");
-                        surl.serviceProvider = 4;
+                        surl.serviceProvider = 8;
                         surl.softID = id;
                         surl.URL = mc.Result("$1");
                     }

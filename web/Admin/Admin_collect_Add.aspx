@@ -13,7 +13,7 @@
         <div id="first" runat="server">
             <table>
                 <tr><th colspan="2">第一步：列表页</th></tr>
-                <tr><td>规则名称：</td><td><valta:TextBox ID="txt_name" runat="server" ValidNull="true" /> <span id="name_exist"></span></td></tr>
+                <tr><td>规则名称：</td><td><valta:TextBox ID="txt_name" runat="server" ValidNull="false" /> <span id="name_exist"></span></td></tr>
                 <tr><td>规则说明：</td><td><valta:TextBox ID="txt_remark" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td></tr>
                 <tr><td>网页编码：</td><td><asp:RadioButtonList ID="RadioButtonList1" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow">
                     <asp:ListItem Selected="True">GB2312</asp:ListItem><asp:ListItem>UTF-8</asp:ListItem></asp:RadioButtonList></td></tr>

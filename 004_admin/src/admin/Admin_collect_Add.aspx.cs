@@ -199,20 +199,20 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
             string download;
             if (txt_isdown.Text.IndexOf("..") > 0)
             {
-                Uri LocUrl = new Uri(txt_softurl.Text);
+                Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
                 gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
                 if (gestid2 == "#")
                     return;
-                download = rebot.GetWebString(gestid2.Replace("..", LocUrl.Host), RadioButtonList1.SelectedValue);
+                download = rebot.GetWebString(new Uri(LocUrl, gestid2).ToString(), RadioButtonList1.SelectedValue);
 
             }
             else
             {
-                Uri LocUrl = new Uri(txt_softurl.Text);
-                gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, LocUrl.Host, "下载地址页面地址");
+                Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
+                gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
                 if (gestid2 == "#")
                     return;
-                download = rebot.GetWebString(gestid2 + txt_softurl.Text, RadioButtonList1.SelectedValue);
+                download = rebot.GetWebString(new Uri(LocUrl, gestid2).ToString(), RadioButtonList1.SelectedValue);
             }
             if (download == "err")
             {
