@@ -287,26 +287,13 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
         {
             string sh = r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
             string downurl;
-            if (txt_isdown.Text.IndexOf("..") > 0)
+            Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
+            sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
+            if (sh == "#")
             {
-                Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
-                sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-                if (sh == "#")
-                {
-                    return;
-                }
-                downurl = r.GetWebString(new Uri(host, sh).ToString(), RadioButtonList1.SelectedValue);
+                return;
             }
-            else
-            {
-                Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
-                sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-                if (sh == "#")
-                {
-                    return;
-                }
-                downurl = r.GetWebString(new Uri(host, sh).ToString(), RadioButtonList1.SelectedValue);
-            }
+            downurl = r.GetWebString(new Uri(host, sh).ToString(), RadioButtonList1.SelectedValue);
             if (downurl == "err")
             {
                 Js.Alert("远程服务器没有相应");

@@ -250,16 +250,8 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                 {
                     string downtotalstr = newregex(totalstr, wb.isdownurl, wb.downurl);
                     string downtotalstrHtml="";
-                    if (wb.downurl.IndexOf("..") > 0)
-                    {
-                        Uri dub = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
-                        downtotalstrHtml = reb.GetWebString(new Uri(dub, downtotalstr).ToString(), wb.bianma);
-                    }
-                    else
-                    {
-                        Uri dub = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
-                        downtotalstrHtml = reb.GetWebString(new Uri(dub, downtotalstr).ToString(), wb.bianma);
-                    }
+                    Uri dub = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
+                    downtotalstrHtml = reb.GetWebString(new Uri(dub, downtotalstr).ToString(), wb.bianma);
                     if (downtotalstrHtml == "err")
                     {
                         Js.Alert("远程服务器没有相应");

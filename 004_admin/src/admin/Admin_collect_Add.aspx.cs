@@ -197,23 +197,11 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
         {
             string gestid2 = rebot.GetWebString(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
             string download;
-            if (txt_isdown.Text.IndexOf("..") > 0)
-            {
-                Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
-                gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-                if (gestid2 == "#")
-                    return;
-                download = rebot.GetWebString(new Uri(LocUrl, gestid2).ToString(), RadioButtonList1.SelectedValue);
-
-            }
-            else
-            {
-                Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
-                gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-                if (gestid2 == "#")
-                    return;
-                download = rebot.GetWebString(new Uri(LocUrl, gestid2).ToString(), RadioButtonList1.SelectedValue);
-            }
+            Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
+            gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
+            if (gestid2 == "#")
+                return;
+            download = rebot.GetWebString(new Uri(LocUrl, gestid2).ToString(), RadioButtonList1.SelectedValue);
             if (download == "err")
             {
                 Js.Alert("远程服务器没有相应");
