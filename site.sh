@@ -58,6 +58,7 @@ http {
         root $2;
         index Default.aspx;
         location ^~ /testdata/ { alias $ROOT/tests/data/; }
+        location ^~ /testdata/deflate/ { alias $ROOT/tests/data/deflate/; add_header Content-Encoding deflate; }
         location ^~ /user/ { rewrite ^/user/(.*)\$ /User/\$1 last; }
         location ~ \.(aspx|ashx|axd|ascx|cs|config|asax|dll|pdb|xml|sql)\$ { try_files /nonexistent @mono; }
         location / { try_files \$uri \$uri/ @mono; }

@@ -20,5 +20,21 @@ namespace ValtaLor.Provider.Security
                 return sb.ToString();
             }
         }
+
+        /// <summary>
+        /// HMAC-SHA256（UTF-8，64位大写十六进制）
+        /// </summary>
+        public static string Hmac(string key, string s)
+        {
+            using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(key ?? "")))
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (byte b in hmac.ComputeHash(Encoding.UTF8.GetBytes(s ?? "")))
+                {
+                    sb.Append(b.ToString("X2"));
+                }
+                return sb.ToString();
+            }
+        }
     }
 }

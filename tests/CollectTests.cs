@@ -338,6 +338,21 @@ public class CollectTests
         Assert.Equal("", SoftNames(last));
     }
 
+    /// <summary>
+    /// tests/data/deflate/soft_1.html is compressed and served with Content-Encoding: deflate.
+    /// </summary>
+    [Fact]
+    public void CollectDeflate()
+    {
+        var site = Site.Admin();
+        string name = NewName();
+        MakeRule(name, "UTF-8", "deflate");
+        int last = LastSoftId();
+
+        Collect(site, name, new() { ["ddl_Model"] = "2", ["txt_id"] = "1" });
+        Assert.Equal("采集测试软件一", SoftNames(last));
+    }
+
     [Fact]
     public void CollectGb2312()
     {

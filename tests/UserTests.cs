@@ -220,7 +220,11 @@ public class UserTests
         Assert.Equal("/", site.Last.RequestMessage.RequestUri.AbsolutePath);
         Assert.Equal(name, Cookie(site, "userName"));
         Assert.Equal(id.ToString(), Cookie(site, "userid"));
-        Assert.Equal(Md5("pass12"), Cookie(site, "userPassword"));
+        Assert.NotEqual(Md5("pass12"), Cookie(site, "userPassword"));
+
+        var other = new Site();
+        other.Cookies.Add(new Uri(Site.Url), new System.Net.Cookie("userid", id.ToString()));
+        Assert.Contains("alert('对不起，您没有登录')", other.Get("/User/ChangeMessage.aspx"));
     }
 
     [Fact]
@@ -266,6 +270,19 @@ public class UserTests
         Assert.Null(Cookie(site, "userid"));
         Assert.Null(Cookie(site, "userPassword"));
         Assert.Contains("onclick=\"login()\"", site.Get("/Ajax/UserLogin.aspx"));
+
+        string old = SystemParamter("CookieDomainField", "127.0.0.1");
+        try
+        {
+            Until(() => LogIn(site, name, "pass12").Contains("欢迎您") && site.Last.Headers.GetValues("Set-Cookie").Any(c => c.StartsWith("userid=") && c.Contains("domain=127.0.0.1")));
+            site.Get("/Ajax/LogOut.aspx");
+            Assert.Contains(site.Last.Headers.GetValues("Set-Cookie"), c => c.StartsWith("userid=;") && c.Contains("domain=127.0.0.1"));
+        }
+        finally
+        {
+            SystemParamter("CookieDomainField", old);
+        }
+        Until(() => LogIn(site, name, "pass12").Contains("欢迎您") && !site.Last.Headers.GetValues("Set-Cookie").Any(c => c.Contains("domain=")));
     }
 
     [Fact]

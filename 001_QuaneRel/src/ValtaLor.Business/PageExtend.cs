@@ -24,6 +24,7 @@ namespace ValtaLor.Business
         public const int 程序错误 = 3;
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
         }
 
         /// <summary>
@@ -96,6 +97,10 @@ namespace ValtaLor.Business
             {
                 HttpCookie cookie = new HttpCookie(key.ToString());
                 cookie.Expires = DateTime.Now.AddDays(-1);
+                if (ValuedSystemParamters.CookieDomainField != "localhost")
+                {
+                    cookie.Domain = ValuedSystemParamters.CookieDomainField;
+                }
                 Response.Cookies.Add(cookie);
             }
         }
@@ -329,7 +334,7 @@ namespace ValtaLor.Business
                 cookieName.Expires = DateTime.Now.AddDays(10);
                 HttpCookie cookieid = new HttpCookie("userid", UserReader[0].ToString());
                 cookieid.Expires = DateTime.Now.AddDays(10);
-                HttpCookie cookiepwd = new HttpCookie("userPassword", opUser.password);
+                HttpCookie cookiepwd = new HttpCookie("userPassword", UserToken(opUser));
                 cookiepwd.Expires = DateTime.Now.AddDays(10);
                 if (new PageExtend().ValuedSystemParamters.CookieDomainField != "localhost")
                 {
@@ -341,9 +346,10 @@ namespace ValtaLor.Business
                 ValtaLor.Provider.Cookies.Save(cookieName);
                 ValtaLor.Provider.Cookies.Save(cookieid);
                 ValtaLor.Provider.Cookies.Save(cookiepwd);
-
+                UserReader.Close();
                 return true;
             }
+            UserReader.Close();
             new PageExtend().LogUserAgent(1, "");
             return false;
         }
@@ -375,6 +381,14 @@ namespace ValtaLor.Business
         }
 
         /// <summary>
+        /// 登录Cookie（userPassword）的校验值：用Cookie密钥签名的用户编号和密码，不是密码本身
+        /// </summary>
+        private static string UserToken(Model.Ws_User user)
+        {
+            return Encrypt.Hmac(new PageExtend().ValuedSystemParamters.CookieValidationKey, user.id + ":" + user.password);
+        }
+
+        /// <summary>
         /// 用户退出时的处理方式
         /// </summary>
         protected void UserLogout()
@@ -393,7 +407,11 @@ namespace ValtaLor.Business
             int id = GetCookie("userid") == null ? int.MinValue : Convert.ToInt32(GetCookie("userid"));
             if (id > 0)
             {
-                return Ws_UserView.Ws_User_Select(id);
+                Model.Ws_User user = Ws_UserView.Ws_User_Select(id);
+                if (GetCookie("userPassword") == UserToken(user))
+                {
+                    return user;
+                }
             }
             Model.Ws_User u = new Ws_User();
             u.id = int.MinValue;
@@ -638,7 +656,7 @@ namespace ValtaLor.Business
         /// <param name="scripts">脚本内容</param>
         protected void RegScript(string scripts)
         {
-            ClientScript.RegisterStartupScript(this.Page.GetType(), "Rnd_scripts", "<script type=\"text/javascript\">" + scripts + "</script> \r\n");
+            ClientScript.RegisterStartupScript(this.Page.GetType(), "Rnd_scripts" + scripts, "<script type=\"text/javascript\">" + scripts + "</script> \r\n");
         }
 
         /// <summary>

@@ -69,6 +69,7 @@ public class Rebot
         httpRequest.Timeout = 10000;
         httpRequest.AllowAutoRedirect = true;
         httpRequest.Headers.Add("Accept-Encoding: deflate");
+        httpRequest.AutomaticDecompression = DecompressionMethods.Deflate;
         httpRequest.Headers.Add("UA-CPU: x86");
         httpRequest.Headers.Add("Accept-Language: zh-cn");
 
@@ -92,7 +93,7 @@ public class Rebot
                     }
                     string name = item.Substring(0, id).Trim();
                     string cValue = item.Substring(id + 1).Trim();
-                    if (name.ToLower() != "expires" && name.ToLower() != "path")
+                    if (name.ToLower() != "expires" && name.ToLower() != "path" && name.ToLower() != "domain" && name.ToLower() != "max-age")
                     {
                         MyCookie[] cookies = LiCookie.ToArray();
                         for (int i = 0; i < cookies.Length; i++)
@@ -142,6 +143,7 @@ public class Rebot
         httpRequest.Timeout = 10000;
         httpRequest.AllowAutoRedirect = true;
         httpRequest.Headers.Add("Accept-Encoding: deflate");
+        httpRequest.AutomaticDecompression = DecompressionMethods.Deflate;
         httpRequest.Headers.Add("UA-CPU: x86");
         httpRequest.Headers.Add("Accept-Language: zh-cn");
 

@@ -28,6 +28,7 @@ namespace ValtaLor.Business
             }
             #endregion
             RegisterAdminPagesScripts();
+            base.OnInit(e);
         }
         protected void RegisterAdminPagesScripts()
         {

@@ -28,6 +28,7 @@ namespace ValtaLor.Business
             }
             RefuseIps(); 
             #endregion
+            base.OnInit(e);
         }
         protected override void OnError(EventArgs e)
         {
