@@ -235,6 +235,7 @@ public class UserTests
 
         string name = NewName();
         NewUser(name, "pass12", 2);
+        Site.Scalar("update Ws_User set pointCount=40000 where loginName='" + name + "'");
         Assert.Contains("alert('对不起，您输入的帐号或密码错误！')", LogIn(site, name, "wrong"));
         Assert.Contains("<span>欢迎您，" + name + " |", LogIn(site, name, "pass12"));
         Assert.Equal(name, Cookie(site, "userName"));

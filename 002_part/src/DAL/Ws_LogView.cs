@@ -42,6 +42,7 @@ namespace ValtaLor.DAL
 		
 			if(!dr.Read())
 			{
+				dr.Close();
 				throw new Exception("Do Not Found Data!");
 			}
 

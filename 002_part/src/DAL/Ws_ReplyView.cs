@@ -48,17 +48,18 @@ namespace ValtaLor.DAL
 		
 			if(!dr.Read())
 			{
+				dr.Close();
 				throw new Exception("Do Not Found Data!");
 			}
 
 			M.id=id;
-			M.softID=Convert.ToInt16(dr[0]);
-			M.userID=Convert.ToInt16(dr[1]);
+			M.softID=Convert.ToInt32(dr[0]);
+			M.userID=Convert.ToInt32(dr[1]);
 			M.userLoginName=Convert.ToString(dr[2]);
 			M.IPAddress=Convert.ToString(dr[3]);
 			M.addTime=Convert.ToDateTime(dr[4]);
 			M.replyContent=Convert.ToString(dr[5]);
-			M.rating=Convert.ToInt16(dr[6]);
+			M.rating=Convert.ToInt32(dr[6]);
 			M.hasAud=Convert.ToInt32(dr[7]);
 
 			dr.Close();

@@ -49,18 +49,19 @@ namespace ValtaLor.DAL
 		
 			if(!dr.Read())
 			{
+				dr.Close();
 				throw new Exception("Do Not Found Data!");
 			}
 
 			M.id=id;
 			M.softName=Convert.ToString(dr[0]);
-			M.SoftWareID=Convert.ToInt16(dr[1]);
-			M.downCount=Convert.ToInt16(dr[2]);
-			M.downYearCount=Convert.ToInt16(dr[3]);
-			M.downMonthCount=Convert.ToInt16(dr[4]);
-			M.downWeekCount=Convert.ToInt16(dr[5]);
-			M.downDayCount=Convert.ToInt16(dr[6]);
-			M.recommendCount=Convert.ToInt16(dr[7]);
+			M.SoftWareID=Convert.ToInt32(dr[1]);
+			M.downCount=Convert.ToInt32(dr[2]);
+			M.downYearCount=Convert.ToInt32(dr[3]);
+			M.downMonthCount=Convert.ToInt32(dr[4]);
+			M.downWeekCount=Convert.ToInt32(dr[5]);
+			M.downDayCount=Convert.ToInt32(dr[6]);
+			M.recommendCount=Convert.ToInt32(dr[7]);
 			M.lastCountTime=Convert.ToDateTime(dr[8]);
 
 			dr.Close();
@@ -81,6 +82,7 @@ namespace ValtaLor.DAL
 
             if (!dr.Read())
             {
+                dr.Close();
                 throw new Exception("Do Not Found Data!");
             }
 
@@ -123,13 +125,13 @@ namespace ValtaLor.DAL
             {
                 M.id = Convert.ToInt32(dr["id"]);
                 M.softName = Convert.ToString(dr[0]);
-                M.SoftWareID = Convert.ToInt16(dr[1]);
-                M.downCount = Convert.ToInt16(dr[2]);
-                M.downYearCount = Convert.ToInt16(dr[3]);
-                M.downMonthCount = Convert.ToInt16(dr[4]);
-                M.downWeekCount = Convert.ToInt16(dr[5]);
-                M.downDayCount = Convert.ToInt16(dr[6]);
-                M.recommendCount = Convert.ToInt16(dr[7]);
+                M.SoftWareID = Convert.ToInt32(dr[1]);
+                M.downCount = Convert.ToInt32(dr[2]);
+                M.downYearCount = Convert.ToInt32(dr[3]);
+                M.downMonthCount = Convert.ToInt32(dr[4]);
+                M.downWeekCount = Convert.ToInt32(dr[5]);
+                M.downDayCount = Convert.ToInt32(dr[6]);
+                M.recommendCount = Convert.ToInt32(dr[7]);
                 M.lastCountTime = Convert.ToDateTime(dr[8]);
 
                 dr.Close();

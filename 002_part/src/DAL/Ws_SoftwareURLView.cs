@@ -38,12 +38,13 @@ namespace ValtaLor.DAL
 		
 			if(!dr.Read())
 			{
+				dr.Close();
 				throw new Exception("Do Not Found Data!");
 			}
 
 			M.id=id;
 			M.serviceProvider=Convert.ToInt32(dr[0]);
-			M.softID=Convert.ToInt16(dr[1]);
+			M.softID=Convert.ToInt32(dr[1]);
 			M.serverName=Convert.ToString(dr[2]);
 			M.URL=Convert.ToString(dr[3]);
 
@@ -96,7 +97,7 @@ namespace ValtaLor.DAL
             {
                 M.id = Convert.ToInt32(dr["id"]);
                 M.serviceProvider = Convert.ToInt32(dr[0]);
-                M.softID = Convert.ToInt16(dr[1]);
+                M.softID = Convert.ToInt32(dr[1]);
                 M.serverName = Convert.ToString(dr[2]);
                 M.URL = Convert.ToString(dr[3]);
             }

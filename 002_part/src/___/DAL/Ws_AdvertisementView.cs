@@ -33,6 +33,7 @@ namespace ValtaLor.DAL
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text,@"select adClass,adCode,constName from Ws_Advertisement where id="+id.ToString(),SqlHelper.ConnClose.慕级);
             if(!dr.Read())
             {
+               dr.Close();
                throw new Exception("Do Not Found Data!");
             }
             M.id=id;

@@ -33,6 +33,7 @@ namespace ValtaLor.DAL
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
+                dr.Close();
                 throw new Exception("Do Not Found Data!");
             }
             M.id = id;

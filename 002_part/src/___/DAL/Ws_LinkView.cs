@@ -36,15 +36,19 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Link M = new Ws_Link();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,linkText,URL,orderId from Ws_Link where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,linkText,URL,orderId,linkClass,LOGOURL,addTime from Ws_Link where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
+                dr.Close();
                 throw new Exception("Do Not Found Data!");
             }
-            M.id = Convert.ToInt16(dr[0]);
+            M.id = Convert.ToInt32(dr[0]);
             M.linkText = Convert.ToString(dr[1]);
             M.URL = Convert.ToString(dr[2]);
             M.orderId = Convert.ToInt32(dr[3]);
+            M.linkClass = Convert.ToInt32(dr[4]);
+            M.LOGOURL = Convert.ToString(dr[5]);
+            M.addTime = Convert.ToDateTime(dr[6]);
             dr.Close();
 			dr=null;
             return M;

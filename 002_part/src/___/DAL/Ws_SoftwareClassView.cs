@@ -41,11 +41,12 @@ namespace ValtaLor.DAL
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,className,parentClassID,lastCountTime,remark from Ws_SoftwareClass where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
+                dr.Close();
                 throw new Exception("Do Not Found Data!");
             }
-            M.id = Convert.ToInt16(dr[0]);
+            M.id = Convert.ToInt32(dr[0]);
             M.className = Convert.ToString(dr[1]);
-            M.parentClassID = Convert.ToInt16(dr[2]);
+            M.parentClassID = Convert.ToInt32(dr[2]);
             M.lastCountTime = Convert.ToDateTime(dr[3]);
             M.remark = Convert.ToString(dr[4]);
             dr.Close();

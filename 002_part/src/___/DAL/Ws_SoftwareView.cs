@@ -84,6 +84,7 @@ namespace ValtaLor.DAL
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select softName,softClass,softClassName,addTime,adderID,adderLoginName,softLanguage,fileType,rightType,runTimeEnvironment,needPointCount,remark,staticPageURL,firstChar,fileSize,softImage,officialWebsite,downCount,replyCount,isAudit,softwareURL,softwareURLids from Ws_Software where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
+                dr.Close();
                 throw new Exception("Do Not Found Data!");
             }
             M.id = id;

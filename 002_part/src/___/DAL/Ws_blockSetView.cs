@@ -45,6 +45,7 @@ namespace ValtaLor.DAL
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select blockName,tableName,columnNames,cssClass,sortItem,m_where,itemCount,cacheTimeOut,isStatic from Ws_blockSet where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
             if (!dr.Read())
             {
+                dr.Close();
                 throw new Exception("Do Not Found Data!");
             }
             M.id = id;
@@ -54,8 +55,8 @@ namespace ValtaLor.DAL
             M.cssClass = Convert.ToString(dr[3]);
             M.sortItem = Convert.ToString(dr[4]);
             M.m_where = Convert.ToString(dr[5]);
-            M.itemCount = Convert.ToInt16(dr[6]);
-            M.cacheTimeOut =Convert.ToInt16(dr[7]);
+            M.itemCount = Convert.ToInt32(dr[6]);
+            M.cacheTimeOut =Convert.ToInt32(dr[7]);
             M.isStatic = Convert.ToInt32(dr[8]);
             dr.Close();
 			dr=null;

@@ -44,7 +44,7 @@ namespace ValtaLor.DAL
 			//给出数据
 			M.id = id;/*编号*/
 			M.groupName = Convert.ToString(dr[0]);/*用户组名称*/
-			M.favLimitCount = Convert.ToInt16(dr[1]);/*收藏夹数量上限*/
+			M.favLimitCount = Convert.ToInt32(dr[1]);/*收藏夹数量上限*/
 			dr.Close();
 			dr = null;
 			return M;
@@ -67,9 +67,9 @@ namespace ValtaLor.DAL
 				return M;
 			}
 			//给出数据
-			M.id = Convert.ToInt16(dr["id"]);/*编号*/
+			M.id = Convert.ToInt32(dr["id"]);/*编号*/
 			M.groupName = Convert.ToString(dr[0]);/*用户组名称*/
-			M.favLimitCount = Convert.ToInt16(dr[1]);/*收藏夹数量上限*/
+			M.favLimitCount = Convert.ToInt32(dr[1]);/*收藏夹数量上限*/
 			dr.Close();
 			dr = null;
 			return M;
