@@ -55,6 +55,15 @@ namespace ValtaLor.Down
         }
 
         /// <summary>
+        /// 是否为服务器会执行的文件（页面、处理程序、配置和源代码），这类文件不能存进网站目录
+        /// </summary>
+        public static bool IsServerScript(string fileName)
+        {
+            string extension = System.IO.Path.GetExtension(fileName ?? "").ToLower();
+            return Array.IndexOf(new string[] { ".aspx", ".ascx", ".ashx", ".asmx", ".asax", ".axd", ".master", ".config", ".cs", ".asp" }, extension) >= 0;
+        }
+
+        /// <summary>
         /// 文件大小的显示文字
         /// </summary>
         public static string GetFileSize(int byteCount)

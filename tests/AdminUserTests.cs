@@ -66,6 +66,9 @@ public class AdminUserTests
         site.Get("/Admin/Admin_UserEdit.aspx");
         Assert.Contains("两次密码输入不一致", site.Submit("/Admin/Admin_UserEdit.aspx", "btn_Save", new() { ["txt_LoginName"] = name + "c", ["txt_Password"] = "p", ["txt_ConfirmPAssword"] = "q" }));
         Assert.Equal(0L, Site.Scalar("select count(*) from Ws_User where loginName='" + name + "c'"));
+        site.Get("/Admin/Admin_UserEdit.aspx");
+        Assert.Contains("这个群组并不存在", site.Submit("/Admin/Admin_UserEdit.aspx", "btn_Save", new() { ["txt_LoginName"] = name + "d", ["txt_Password"] = "p", ["txt_ConfirmPAssword"] = "p", ["txt_Groupe"] = "无此组" + name }));
+        Assert.Equal(0L, Site.Scalar("select count(*) from Ws_User where loginName='" + name + "d'"));
 
         site.Get("/Admin/Admin_UserEdit.aspx?id=" + id);
         Assert.Contains("这个群组并不存在", site.Submit("/Admin/Admin_UserEdit.aspx?id=" + id, "btn_Save", new() { ["txt_Groupe"] = "无此组" + name, ["txt_ChinaName"] = "不保存" }));

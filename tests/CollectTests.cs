@@ -216,6 +216,11 @@ public class CollectTests
         Assert.Equal(1L, (long)Site.Scalar("select count(*) from Ws_Collect where rolename='" + name + "'"));
         Assert.Contains("<name>" + name + "</name>", File.ReadAllText(ConfigFile(name)));
         Assert.False(File.Exists(Path.Combine(Site.Root, "Config", file)));
+
+        string other = NewName();
+        Upload(site, name + ".xml", RuleXml(Rule(other)));
+        Assert.Contains("<name>" + name + "</name>", File.ReadAllText(ConfigFile(name)));
+        Assert.Contains("<name>" + other + "</name>", File.ReadAllText(ConfigFile(other)));
     }
 
     [Fact]

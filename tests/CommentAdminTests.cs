@@ -22,6 +22,8 @@ public class CommentAdminTests
         string found = site.Submit("/Admin/Admin_ReplyList.aspx", "btn_Search", new() { ["searchby"] = "userLoginName", ["txt_SoftName"] = "评论者甲" });
         Assert.Contains("评论软件甲", found);
         Assert.DoesNotContain("评论软件乙", found);
+        Assert.Contains("共1条记录", found);
+        Assert.Contains("共1条记录", site.Get("/Admin/Admin_ReplyList.aspx?sid=" + Site.Scalar("select softID from Ws_Reply where id=" + id)));
         Assert.DoesNotContain("评论软件乙", site.Submit("/Admin/Admin_ReplyList.aspx", "btn_Search", new() { ["searchby"] = "rating", ["txt_SoftName"] = "5" }));
         Assert.Contains("搜索文本不能为空", site.Submit("/Admin/Admin_ReplyList.aspx", "btn_Search", new() { ["txt_SoftName"] = "" }));
 

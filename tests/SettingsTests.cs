@@ -82,6 +82,9 @@ public class SettingsTests
         try
         {
             SaveSettings(site, new() { ["rdolt_openVisualStaticPage"] = "1", ["rdolt_visualStaticPageExtName"] = "html" });
+            site.Submit("/Admin/Admin_SystemParamters.aspx", "btn_Save", new() { ["rdolt_visualStaticPageExtName"] = "aspx" });
+            Assert.Contains("<rewrite url=\"/Soft(\\d+)\\.aspx\" to=\"/Soft/Soft.aspx?id=$1\"/>", File.ReadAllText(Path.Combine(Site.Root, "Config/rewrite.xml")));
+            SaveSettings(site, new() { ["rdolt_openVisualStaticPage"] = "1", ["rdolt_visualStaticPageExtName"] = "html" });
             Assert.Contains("<rewrite url=\"/Soft(\\d+)\\.html\" to=\"/Soft/Soft.aspx?id=$1\"/>", File.ReadAllText(Path.Combine(Site.Root, "Config/rewrite.xml")));
             Assert.Contains("<a href=\"/Soft" + id + ".html\">伪静态软件</a>", site.GetUntil("/Soft/SoftList.html?keyWords=伪静态", "/Soft" + id + ".html"));
             Assert.Contains("<h1>伪静态软件</h1>", site.GetUntil("/Soft" + id + ".html", "伪静态软件</h1>"));

@@ -32,6 +32,7 @@ public partial class Admin_Admin_Addrole : ValtaLor.Business.AdminExtend
             }
             else
             {
+                nameF = ValtaLor.Down.StringExt.GetGuid() + ff; //先以不会与已有文件重名的临时文件名保存
                 FileUpload1.PostedFile.SaveAs(Server.MapPath("~//Config/" + nameF)); //保存上传的规则文件到指定目录中
                 FileStream fs = null; 
                 try
@@ -55,14 +56,14 @@ public partial class Admin_Admin_Addrole : ValtaLor.Business.AdminExtend
                         {
                             File.Delete(Server.MapPath("~/Config/" + nameF));//删除文件
                         }
-                        FileUpload1.PostedFile.SaveAs(Server.MapPath("~//Config/" + block.name + ".xml"));//添加一个原有的
+                        FileUpload1.PostedFile.SaveAs(Server.MapPath("~//Config/" + Path.GetFileName(block.name) + ".xml"));//添加一个原有的
                         cblock.rolename = block.name;
                         cblock.addtime = System.DateTime.Now;
                         cblock.remark = block.remark;
                         Ws_CollectView.Ws_Collect_Insert(cblock);//插入
                     }
                 }
-                catch
+                catch (InvalidOperationException)
                 {
                     fs.Close();//如果不支持这种格式
                     Js.Alert("上传文件不是标准的规则格式");

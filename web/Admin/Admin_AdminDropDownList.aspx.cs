@@ -69,6 +69,7 @@ public partial class Admin_Admin_AdminDropDownList :AdminExtend
                 if (x.Attributes["constName"].Value.ToString() == constName)
                 {
                     xNode.RemoveChild(x);
+                    i--;
                 }
                 
             }

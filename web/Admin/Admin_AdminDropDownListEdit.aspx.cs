@@ -43,7 +43,7 @@ public partial class Admin_Admin_AdminDropDownListEdit : AdminExtend
             string name = "var name=new Array(";
             for (int j = 0; j < nodeList.Count; j++)
             {
-                name += "\"" + nodeList[j].Attributes["Name"].Value.ToString() + "\",";
+                name += "\"" + HttpUtility.JavaScriptStringEncode(nodeList[j].Attributes["Name"].Value.ToString()) + "\",";
             }
             name = name.TrimEnd(',');
             name += ");";

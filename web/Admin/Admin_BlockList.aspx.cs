@@ -48,6 +48,7 @@ public partial class Admin_Admin_BlockList : AdminExtend
   protected void DeleteItem(int id,string bn)
     {
         Ws_blockSetView.Ws_blockSet_Delete(id);
+        bn = System.IO.Path.GetFileName(bn); //只删除Config目录中的文件
         if (System.IO.File.Exists(Server.MapPath("~/Config/Cache_" + bn + ".xml")))
         {
             System.IO.File.Delete(Server.MapPath("~/Config/Cache_" + bn + ".xml"));

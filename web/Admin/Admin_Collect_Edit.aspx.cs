@@ -82,7 +82,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
     protected void btn_firstnext_Click(object sender, EventArgs e)
     {
         lab_Message.Text = "这里将显示出错信息";
-        if (txt_tezheng.Text.IndexOf("(\\d*)") > 0)
+        if (txt_tezheng.Text.IndexOf("(\\d*)") >= 0)
         {
             Rebot r = new Rebot();
             string totalstr = r.GetWebString(txt_url.Text, RadioButtonList1.SelectedValue);
@@ -102,6 +102,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
                 {
                     Regex myregex = new Regex(txt_tezheng.Text);
                     MatchCollection m = myregex.Matches(totalstr2);
+                    txt_idlist.Text = "";
                     foreach (Match MyMatch in m)
                     {
                         TextBox tb = (TextBox)this.txt_idlist;
@@ -271,6 +272,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             if (r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue) == "err")
             {
                 Js.Alert("远程服务器没有相应");
+                return;
             }
             else
             {
@@ -288,6 +290,11 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             string sh = r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
             string downurl;
             Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
+            if (sh == "err")
+            {
+                Js.Alert("远程服务器没有相应");
+                return;
+            }
             sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
             if (sh == "#")
             {
@@ -297,6 +304,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             if (downurl == "err")
             {
                 Js.Alert("远程服务器没有相应");
+                return;
             }
             else
             {
@@ -337,6 +345,11 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
     protected void btn_save_Click(object sender, EventArgs e)
     {
         lab_Message.Text = "这里将显示出错信息";
+        if (txt_name.Text.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+        {
+            lab_Message.Text = "规则名称有误，请检查！";
+            return;
+        }
         if (RequestInt("id") > 0)
         {
 
@@ -447,6 +460,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             else
             {
                 Js.Alert("缺少$");
+                return "#";
             }
         }
         return resultstr;

@@ -33,6 +33,7 @@ public partial class Admin_Admin_Collect_list : ValtaLor.Business.AdminExtend
     protected void DeleteItem(int id, string bn)
     {
         Ws_CollectView.Ws_Collect_Delete(id); 
+        bn = Path.GetFileName(bn); //只删除Config目录中的文件
         if (File.Exists(Server.MapPath("~/Config/" + bn + ".xml")))
         {
             File.Delete(Server.MapPath("~/Config/" + bn + ".xml"));//删除当前的XML文件

@@ -80,6 +80,7 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
                 if (nodes[0].ChildNodes[i].Attributes["ServerName"].Value.ToString() == RequestString("ServerName"))//根据当前的node节点得到他的ServerName属性判断属于那条
                 {
                     nodes[0].RemoveChild(nodes[0].ChildNodes[i]);//删除当前节点
+                    i--;
                 }
             }
             doc.Save(Server.MapPath("~/Config/ServerList.xml"));//执行完成保存

@@ -24,15 +24,15 @@ public partial class Admin_Admin_LogList : AdminExtend
     protected void bind()
     {
         //列字段绑定
-        BindDropDownList(dropLog, "LOG_TYPE");
-        string strWhere = " 1=1";
+        BindDropDownList(dropLog, "LOG_TYPE", (string)ViewState["logClass"]);
+        string strWhere = ViewState["logClass"] == null ? " 1=1" : " logClass=" + Convert.ToInt32(ViewState["logClass"]);
         //获取DataGrid的Index索引
         int pageIndex = AspNetPager1.CurrentPageIndex - 1;
         //设置每页显示的数据
         int pageSize = AspNetPager1.PageSize = 15;
         //获取记录的数目
         AspNetPager1.RecordCount = SqlExt.GetItemCount("Ws_Log", strWhere);
-        string sql = "select id,adderLoginName,IPAddress,addtime from Ws_Log order by id desc";
+        string sql = "select id,adderLoginName,IPAddress,addtime from Ws_Log where" + strWhere + " order by id desc";
         repLoglist.DataSource = SqlExt.GetCurrentPage(pageIndex, pageSize, sql, "Ws_Log");
         //以上程序是每页获取指定的数量的数据(select top n ....)少于ADO的.net控件绑定********
         repLoglist.DataBind();
@@ -42,9 +42,9 @@ public partial class Admin_Admin_LogList : AdminExtend
     /// </summary>
     protected void dropLog_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string sql = "select id,adderLoginName,IPAddress,addtime from Ws_Log where logClass=" + dropLog.SelectedValue + " order by id desc";
-        repLoglist.DataSource = Ws_LogView.Ws_Log_Find(sql);
-        repLoglist.DataBind();
+        ViewState["logClass"] = dropLog.SelectedValue;
+        AspNetPager1.CurrentPageIndex = 1;
+        bind();
     }
     #region 删除
     protected void btn_Dels_Click(object sender, EventArgs e)

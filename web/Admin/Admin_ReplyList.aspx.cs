@@ -46,7 +46,7 @@ public partial class Admin_Admin_ReplyList : ValtaLor.Business.AdminExtend
         }
         int pageindex = this.AspNetPager1.CurrentPageIndex - 1;
         int pagesize = this.AspNetPager1.PageSize = 15;
-        this.AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("Ws_Reply", " 1=1"); //分页控件绑定的属性
+        this.AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("(" + sql + ") t", ""); //分页控件绑定的属性
         this.repreplyist.DataSource = ValtaLor.Down.SqlExt.GetCurrentPage(pageindex, pagesize, sql, "Ws_Reply");//分页控件绑定的数据
         this.repreplyist.DataBind();
     }
@@ -63,7 +63,7 @@ public partial class Admin_Admin_ReplyList : ValtaLor.Business.AdminExtend
         int pageindex = this.AspNetPager1.CurrentPageIndex - 1;
         int pagesize = this.AspNetPager1.PageSize = 15;
         string sql = "select id,(select softName from Ws_Software where id=" + sid + ")softName,userLoginName,addTime,hasAud from Ws_Reply where softID=" + sid + " order by id desc";
-        this.AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("Ws_Reply", " 1=1"); //分页控件绑定的属性
+        this.AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("(" + sql + ") t", ""); //分页控件绑定的属性
         this.repreplyist.DataSource = ValtaLor.Down.SqlExt.GetCurrentPage(pageindex, pagesize, sql, "Ws_Reply");//分页控件绑定的数据
         this.repreplyist.DataBind();
     }

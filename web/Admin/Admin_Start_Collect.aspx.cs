@@ -226,7 +226,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                         }
                     }
                     string img_name = imgPath.Substring(imgPath.LastIndexOf("/") + 1);
-                    if (RequestString("img") == "1")
+                    if (RequestString("img") == "1" && !StringExt.IsServerScript(img_name))
                     {
                         WebClient MyWebClient = new WebClient();
                         MyWebClient.DownloadFile(imgPath, Server.MapPath("~/softimg/" + img_name));

@@ -195,7 +195,7 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
         }
         if (ListBox2.Items.Count > 0)
         {
-            if (this.txt_css.Text.IndexOf("{$for}") > 0 && this.txt_css.Text.IndexOf("{$endfor}") > 0 && this.txt_css.Text.IndexOf("[网页扩展名]") > 0)
+            if (this.txt_css.Text.IndexOf("{$for}") >= 0 && this.txt_css.Text.IndexOf("{$endfor}") > 0 && this.txt_css.Text.IndexOf("[网页扩展名]") > 0)
             {
                 int ids = this.RequestInt("id");
                 if (ids > 0)

@@ -62,7 +62,7 @@ public partial class Admin_Admin_SystemParamters : AdminExtend
             Js.Alert("热门关键字的个数不能超过3个！");
             return;
         }
-        if (ename == rdolt_visualStaticPageExtName.SelectedValue)
+        if (ValuedSystemParamters.VisualStaticPageExtName == rdolt_visualStaticPageExtName.SelectedValue)
         {
             #region----设置xxSystemParamter无疑义-------
             SystemParamters para = new SystemParamters();

@@ -105,7 +105,7 @@ public partial class Admin_Block_Edit : ValtaLor.Business.AdminExtend
         }
         else
         {
-            if (txt_css.Text.IndexOf("{$for}") > 0 && txt_css.Text.IndexOf("{$endfor}") > 0 && txt_css.Text.IndexOf("[网页扩展名]") > 0)
+            if (txt_css.Text.IndexOf("{$for}") >= 0 && txt_css.Text.IndexOf("{$endfor}") > 0 && txt_css.Text.IndexOf("[网页扩展名]") > 0)
             {
                 int id = RequestInt("id");
                 if (id > 0)

@@ -120,7 +120,7 @@ public partial class Admin_CreatStaticBlock : AdminExtend
         {
             Js.Alert("块名称包含非法字符！");
         }
-        else if (((this.txt_css.Text.IndexOf("{$for}") > 0) && (this.txt_css.Text.IndexOf("{$endfor}") > 0)) && (this.txt_css.Text.IndexOf("[网页扩展名]") > 0))
+        else if (((this.txt_css.Text.IndexOf("{$for}") >= 0) && (this.txt_css.Text.IndexOf("{$endfor}") > 0)) && (this.txt_css.Text.IndexOf("[网页扩展名]") > 0))
         {
             DataTable table = new DataTable();
             table.Columns.Add("id");

@@ -33,7 +33,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
     protected void btn_firstnext_Click(object sender, EventArgs e)
     {
         this.lab_Message.Text = "这里将显示出错信息";
-        if (txt_tezheng.Text.IndexOf(@"(\d*)") > 0)
+        if (txt_tezheng.Text.IndexOf(@"(\d*)") >= 0)
         {
             Rebot rebot = new Rebot();
             string totalstr = rebot.GetWebString(txt_url.Text, RadioButtonList1.SelectedValue);
@@ -47,7 +47,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
                 return;
             Regex r = new Regex(txt_tezheng.Text);  //匹配新连接
             MatchCollection mc = r.Matches(totalstr);
-
+            txt_idlist.Text = "";
             foreach (Match ma in mc)
             {
                 txt_idlist.Text = txt_idlist.Text + (ma.Value) + "," + ma.Result("$1") + "\n";
@@ -184,6 +184,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
             if (rebot.GetWebString(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue) == "err")
             {
                 Js.Alert("远程服务器没有相应");
+                return;
             }
             else
             {
@@ -198,6 +199,11 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
             string gestid2 = rebot.GetWebString(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
             string download;
             Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
+            if (gestid2 == "err")
+            {
+                Js.Alert("远程服务器没有相应");
+                return;
+            }
             gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
             if (gestid2 == "#")
                 return;
@@ -205,7 +211,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
             if (download == "err")
             {
                 Js.Alert("远程服务器没有相应");
-
+                return;
             }
             else
             {
@@ -355,6 +361,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
             else
             {
                 Js.Alert("缺少$");
+                return "#";
             }
         }
         return download;

@@ -140,6 +140,11 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
             if (uf != null)//图片
             {
                 string fileExtension = System.IO.Path.GetExtension(uf.FileName);
+                if (StringExt.IsServerScript(uf.FileName))
+                {
+                    Js.Alert("上传文件的扩展名错误！");
+                    return;
+                }
                 if (!System.IO.Directory.Exists(Server.MapPath("~/softimg")))
                 {
                     System.IO.Directory.CreateDirectory(Server.MapPath("~/softimg"));
@@ -156,13 +161,18 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
             {
 
                 string fileExtension1 = System.IO.Path.GetExtension(uf1.FileName);
-                string softUrl = ValuedSystemParamters.UploadFolder + "/" + model.softName + fileExtension1;
+                if (StringExt.IsServerScript(uf1.FileName))
+                {
+                    Js.Alert("上传文件的扩展名错误！");
+                    return;
+                }
+                string softUrl = ValuedSystemParamters.UploadFolder + "/" + System.IO.Path.GetFileName(model.softName + fileExtension1);
                 if (txt_softUrl.Text.Trim().Length > 0)
                 {                    
-                    File.Delete(Server.MapPath(txt_softUrl.Text.Trim()));
+                    File.Delete(Server.MapPath(ValuedSystemParamters.UploadFolder + "/" + System.IO.Path.GetFileName(txt_softUrl.Text.Trim())));
                 }
                 uf1.SaveAs(Server.MapPath(softUrl));
-                model.fileType = fileExtension1.Substring(1, fileExtension1.Length - 1);
+                model.fileType = fileExtension1.TrimStart('.');
                 model.softwareURL = softUrl.Trim('~');
                 model.fileSize = ValtaLor.Down.StringExt.GetFileSize(uf1.ContentLength);
             }
@@ -196,6 +206,11 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
             if (uf != null)//图片
             {
                 string fileExtension = System.IO.Path.GetExtension(uf.FileName);
+                if (StringExt.IsServerScript(uf.FileName))
+                {
+                    Js.Alert("上传文件的扩展名错误！");
+                    return;
+                }
                 if (!System.IO.Directory.Exists(Server.MapPath("~/softimg")))
                 {
                     System.IO.Directory.CreateDirectory(Server.MapPath("~/softimg"));
@@ -216,9 +231,14 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
             if (uf1 != null)
             {
                 string fileExtension1 = System.IO.Path.GetExtension(uf1.FileName);
-                string softUrl = ValuedSystemParamters.UploadFolder + "/" + model.softName + fileExtension1;
+                if (StringExt.IsServerScript(uf1.FileName))
+                {
+                    Js.Alert("上传文件的扩展名错误！");
+                    return;
+                }
+                string softUrl = ValuedSystemParamters.UploadFolder + "/" + System.IO.Path.GetFileName(model.softName + fileExtension1);
                 uf1.SaveAs(Server.MapPath(softUrl));
-                model.fileType = fileExtension1.Substring(1, fileExtension1.Length - 1);
+                model.fileType = fileExtension1.TrimStart('.');
                 model.softwareURL = softUrl.Trim('~');
                 model.fileSize = ValtaLor.Down.StringExt.GetFileSize(uf1.ContentLength);
 

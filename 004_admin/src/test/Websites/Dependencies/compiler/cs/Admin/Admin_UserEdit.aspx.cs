@@ -97,6 +97,11 @@ public partial class Admin_Admin_UserEdit : AdminExtend
             {
                 Ws_Group modelgroup = ValtaLor.DAL.Ws_GroupView.Select(" groupName='" + txt_Groupe.Text.Replace("'", "''") + "'");
                 model.groupID = modelgroup.id;
+                if (modelgroup.id < 0)
+                {
+                    RegScript(@"alert('对不起，这个群组并不存在！');history.go(-1)");
+                    return;
+                }
             }
 
             model.moneyCount = System.Convert.ToDouble(txt_Money.Text);
@@ -155,6 +160,7 @@ public partial class Admin_Admin_UserEdit : AdminExtend
                     {
                         txt_Groupe.Text = "";
                     }
+                    sd.Close();
                 }
 
                 txt_Money.Text = model.moneyCount.ToString();
