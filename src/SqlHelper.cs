@@ -33,7 +33,7 @@ namespace ValtaLor.Data.Provider
         public void Add(string parameterName, SqlDbType dbType, object value)
         {
             NpgsqlParameter parameter = new NpgsqlParameter(parameterName.TrimStart('@'), value ?? DBNull.Value);
-            parameter.NpgsqlDbType = dbType == SqlDbType.DateTime ? NpgsqlDbType.Timestamp : NpgsqlDbType.Text;
+            parameter.NpgsqlDbType = dbType == SqlDbType.DateTime ? NpgsqlDbType.Timestamp : dbType == SqlDbType.Int ? NpgsqlDbType.Integer : dbType == SqlDbType.Bit ? NpgsqlDbType.Boolean : NpgsqlDbType.Text;
             parameters.Add(parameter);
         }
 

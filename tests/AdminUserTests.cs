@@ -17,7 +17,10 @@ public class AdminUserTests
         string name = "u" + Unique();
         string group = "组" + name;
         Site.Scalar("select Ws_Group_Insert('" + group + "', 0)");
-        Assert.Contains("{name:\"" + group + "\"}", site.Get("/Ajax/auto_complete_ajax.aspx"));
+        Site.Scalar("select Ws_Group_Insert('" + group + "\"引号', 0)");
+        string groups = site.Get("/Ajax/auto_complete_ajax.aspx");
+        Assert.Contains("{name:\"" + group + "\"}", groups);
+        Assert.Contains("{name:\"" + group + "\\\"引号\"}", groups);
 
         site.Get("/Admin/Admin_UserEdit.aspx");
         Assert.Contains("保存成功", site.Submit("/Admin/Admin_UserEdit.aspx", "btn_Save", new() { ["txt_LoginName"] = name, ["txt_Password"] = "pw1", ["txt_ConfirmPAssword"] = "pw1", ["txt_Email"] = name + "@example.org", ["txt_Groupe"] = group, ["ddl_userStatus"] = "1" }));

@@ -222,6 +222,12 @@ public class FrontTests
         string page = site.Get("/Soft/Soft.aspx?id=" + id);
         Assert.Contains("用户的评论", page);
         Assert.Contains("游客的评论", page);
+
+        var member = new Site();
+        Assert.Contains("欢迎您，commenter", member.Post("/Ajax/UserLogin.aspx", new() { ["userName"] = "commenter", ["passWord"] = "pw123" }));
+        string form = member.Get("/Ajax/Reply.aspx?id=" + id);
+        Assert.Contains("value=\"commenter\"", form);
+        Assert.DoesNotContain((string)Site.Scalar("select password::text from Ws_User where loginName='commenter'"), form);
     }
 
     [Fact]
@@ -246,9 +252,18 @@ public class FrontTests
             Assert.Contains("alert('对不起，游客不允许发表评论！')", Reply(site, id, "匿名用户", "", "游客评论", guest: true));
 
             ReplyConfig(admin, new() { ["rdolt_autoAuditRemark"] = "0" });
-            Assert.Contains("需要审核", Reply(site, id, "ruleuser", "pw123", "待审评论"));
+            string pending = Reply(site, id, "ruleuser", "pw123", "待审评论");
+            Assert.Contains("需要审核", pending);
+            Assert.DoesNotContain("待审评论", pending);
             Assert.Equal(0, Site.Scalar("select hasAud from Ws_Reply where replyContent='待审评论'"));
             Assert.DoesNotContain("待审评论", site.Get("/Soft/Soft.aspx?id=" + id));
+
+            ReplyConfig(admin, new() { ["txt_remarkPointsLimit"] = "5" });
+            Assert.Contains("alert('对不起，进的积分不足，不能发表评论！')", Reply(site, id, "ruleuser", "pw123", "积分不足的评论"));
+            Site.Scalar("update Ws_User set pointCount=10 where loginName='ruleuser'");
+            Assert.DoesNotContain("alert(", Reply(site, id, "ruleuser", "pw123", "积分足够的评论"));
+            Assert.Equal(1L, (long)Site.Scalar("select count(*) from Ws_Reply where replyContent='积分足够的评论'"));
+            ReplyConfig(admin, new() { ["txt_remarkPointsLimit"] = "0" });
 
             ReplyConfig(admin, new() { ["txt_publishRemarkSpacing"] = "3600" });
             var often = new Site();
@@ -276,6 +291,7 @@ public class FrontTests
         WithSystemParamter("<RepmarkOpenValidationCode>0</RepmarkOpenValidationCode>", "<RepmarkOpenValidationCode>1</RepmarkOpenValidationCode>", () =>
         {
             Assert.Contains("id=\"safecode\"", Until(() => site.Get("/Ajax/Reply.aspx?id=" + id), html => html.Contains("id=\"safecode\"")));
+            Assert.Contains("alert('验证码错误！')", Reply(new Site(), id, "codeuser", "pw123", "没有验证码的评论", safeCode: "1234"));
             site.Captcha();
             Assert.Contains("alert('验证码错误！')", Reply(site, id, "codeuser", "pw123", "验证码错误的评论", safeCode: "abcd"));
             string answer = "";

@@ -45,14 +45,15 @@ public class SiteTests
         Assert.Contains("alert('验证码错误！')", site.Submit("/Admin/AdminLogin.aspx", "Button1", new() { ["txt_Adminname"] = "admin", ["txt_AdminPassword"] = "admin", ["txt_safeCode"] = "0000" }));
 
         long logged = (long)Site.Scalar("select count(*) from Ws_Log where logClass=2");
-        string html = "";
+        string html = "", code = "";
         for (int i = 0; i < 3 && !html.Contains("帐号或密码错误"); i++)
         {
-            string code = site.Captcha();
+            code = site.Captcha();
             html = site.Submit("/Admin/AdminLogin.aspx", "Button1", new() { ["txt_Adminname"] = "admin", ["txt_AdminPassword"] = "wrong", ["txt_safeCode"] = code });
         }
         Assert.Contains("alert('对不起，您输入的帐号或密码错误！')", html);
         Assert.Equal(logged + 1, (long)Site.Scalar("select count(*) from Ws_Log where logClass=2"));
+        Assert.Contains("alert('验证码错误！')", site.Submit("/Admin/AdminLogin.aspx", "Button1", new() { ["txt_Adminname"] = "admin", ["txt_AdminPassword"] = "admin", ["txt_safeCode"] = code }));
     }
 
     [Fact]

@@ -299,12 +299,18 @@ public class UserTests
             Assert.Contains("src=\"/Ajax/SafeCode.aspx", site.Get("/Ajax/UserLogin.aspx"));
             site.Captcha();
             Assert.Contains("alert('对不起，您输入的验证码错误！')", LogIn(site, name, "pass12", "0000"));
+            string used = site.Captcha();
+            Assert.Contains("alert('对不起，您输入的帐号或密码错误！')", LogIn(site, name, "wrong", used));
+            Assert.Contains("alert('对不起，您输入的验证码错误！')", LogIn(site, name, "pass12", used));
             Assert.Contains("欢迎您，" + name, LogIn(site, name, "pass12", site.Captcha()));
 
             var page = new Site();
             page.Get("/User/Login.aspx");
             Assert.Contains("alert('验证码错误！');location.href='Login.aspx'", page.Submit("/User/Login.aspx", "create791", new() { ["userName"] = name, ["nowpwd"] = "pass12", ["SafeCode"] = "0000" }));
             string code = page.Captcha();
+            Assert.Contains("alert('账号或者密码错误！')", page.Submit("/User/Login.aspx", "create791", new() { ["userName"] = name, ["nowpwd"] = "wrong", ["SafeCode"] = code }));
+            Assert.Contains("alert('验证码错误！')", page.Submit("/User/Login.aspx", "create791", new() { ["userName"] = name, ["nowpwd"] = "pass12", ["SafeCode"] = code }));
+            code = page.Captcha();
             page.Submit("/User/Login.aspx", "create791", new() { ["userName"] = name, ["nowpwd"] = "pass12", ["SafeCode"] = code });
             Assert.Equal(name, Cookie(page, "userName"));
         }
@@ -373,6 +379,13 @@ public class UserTests
             string password = Regex.Match(Mail(name + "@example.org"), "你的新密码为：([0-9]{6})").Groups[1].Value;
             Assert.Contains("欢迎您，" + name, LogIn(new Site(), name, password));
             Assert.Contains("帐号或密码错误", LogIn(new Site(), name, "pass12"));
+
+            string noMail = NewName();
+            NewUser(noMail, "pass12", 2);
+            Site.Scalar("update Ws_User set email='没有邮箱' where loginName='" + noMail + "'");
+            site.Get("/User/GetPwd.aspx");
+            Assert.Contains("alert('邮件发送失败，密码没有修改，请稍后再试！')", site.Submit("/User/GetPwd.aspx", "create791", new() { ["username1"] = noMail, ["que"] = "宠物", ["answer"] = "小白" }));
+            Assert.Contains("欢迎您，" + noMail, LogIn(new Site(), noMail, "pass12"));
         }
         finally
         {

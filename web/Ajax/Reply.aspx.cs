@@ -29,7 +29,7 @@ public partial class Ajax_Reply : PageExtend
         StringBuilder sb = new StringBuilder();
            
             string  sId=RequestInt("id").ToString();
-            DataTable dtReply = Ws_ReplyView.Find("softID="+sId);
+            DataTable dtReply = Ws_ReplyView.Find("softID="+sId+" and hasAud=1");
          
             int iCount = dtReply.Rows.Count;
           
@@ -73,14 +73,14 @@ public partial class Ajax_Reply : PageExtend
         sb.Append("        </div> \r\n");
         sb.Append("        <div> \r\n");
         sb.Append("            <label for=\"password\">密&nbsp;&nbsp;码: </label> \r\n");
-        sb.Append("            <input type=\"password\" id=\"replyPassword\" name=\"password\" class=\"pwd\" size=\"18\" maxlength=\"15\" value=\""+ opuser.password + "\" /> \r\n");
+        sb.Append("            <input type=\"password\" id=\"replyPassword\" name=\"password\" class=\"pwd\" size=\"18\" maxlength=\"15\" value=\"\" /> \r\n");
         sb.Append("        </div> \r\n");
       
         if (ValuedSystemParamters.RepmarkOpenValidationCode == "1")
         {
             sb.Append("        <div> \r\n");
             sb.Append("            <label for=\"Name\">验证码:</label> \r\n");
-            sb.Append("            <input type=\"text\" id=\"safecode\" name=\"Name\" class=\"name\" size=\"15\" maxlength=\"30\" style=\"width:130px;\" value=\"" + opuser.loginName + "\" /> \r\n");
+            sb.Append("            <input type=\"text\" id=\"safecode\" name=\"safecode\" class=\"name\" size=\"15\" maxlength=\"30\" style=\"width:130px;\" value=\"\" /> \r\n");
             sb.Append("            <img src=\"/Ajax/SafeCode.aspx?" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + "\" onclick=\"this.src='/Ajax/SafeCode.aspx'\" style=\"\">  \r\n");
             sb.Append("        </div> \r\n");
         }
@@ -145,7 +145,7 @@ public partial class Ajax_Reply : PageExtend
 
             if (ValuedSystemParamters.RepmarkOpenValidationCode == "1")
             {
-                if (RequestString("safecode") != Cookies.SessionsGet("SafeCode").ToString())
+                if (RequestString("safecode") != (string)Cookies.SessionsGet("SafeCode"))
                 {
                     Js.Alert("验证码错误！");
                     return;
@@ -164,19 +164,18 @@ public partial class Ajax_Reply : PageExtend
             }
             else
             {
-                //判断进的积分
-                if (opuser.pointCount < Convert.ToInt32(ValuedReplyConfig.RemarkPointsLimit) && ValuedReplyConfig.RemarkPointsLimit != "0")
-                {
-                    Js.Alert("对不起，进的积分不足，不能发表评论！");
-                    return;
-                }
-
                 if (password != string.Empty && username != string.Empty)
                 {
                     int k = PageExtend.CheckUser(username, password);
                     if (k > 0)
                     {
                         Ws_User user = Ws_UserView.Ws_User_Select(k);
+                        //判断进的积分
+                        if (user.pointCount < Convert.ToInt32(ValuedReplyConfig.RemarkPointsLimit) && ValuedReplyConfig.RemarkPointsLimit != "0")
+                        {
+                            Js.Alert("对不起，进的积分不足，不能发表评论！");
+                            return;
+                        }
                         Reply.userID = user.id;
                         Reply.userLoginName = user.loginName;
                     }

@@ -31,6 +31,7 @@ public partial class Ajax_UserLogin : ValtaLor.Business.PageExtend
                     Response.End();
                     return;
                 }
+                Session.Remove("SafeCode");
             }
 
             if (UserLogin(RequestString("userName"), RequestString("passWord")) == true)

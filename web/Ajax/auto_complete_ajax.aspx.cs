@@ -32,7 +32,7 @@ public partial class Ajax_auto_complete_ajax : PageExtend
             groupName = dt.Rows[i][0].ToString();
 
 
-            sb.Append("{name:\"" + groupName + "\"},");
+            sb.Append("{name:\"" + System.Web.HttpUtility.JavaScriptStringEncode(groupName) + "\"},");
         }
         Response.Write("[");
         Response.Write(sb.ToString().Trim(','));

@@ -65,7 +65,6 @@ public partial class User_GetPwd : ValtaLor.Business.FrontPage
                             }
                         }
                         user.password = Security.Encrypt.Md5(pass);
-                        Ws_UserView.Ws_User_Update(user);
                         MailMessage mail = new MailMessage();
                         mail.From = new MailAddress(ValuedUserConfig.MailUserName);
                         mail.Subject = ValuedUserConfig.MailTitle;
@@ -75,8 +74,17 @@ public partial class User_GetPwd : ValtaLor.Business.FrontPage
                         SmtpClient smtp = new SmtpClient();//新建SmtpClient实例
                         smtp.Host = ValuedUserConfig.MailUrl;
                         smtp.Credentials = new NetworkCredential(ValuedUserConfig.MailUserName, ValuedUserConfig.MailPassWord);
-                        mail.To.Add(new MailAddress(user.email));
-                        smtp.Send(mail);
+                        try
+                        {
+                            mail.To.Add(new MailAddress(user.email));
+                            smtp.Send(mail);
+                        }
+                        catch (Exception)
+                        {
+                            Js.AlertAndChangUrl("邮件发送失败，密码没有修改，请稍后再试！", "GetPwd.aspx");
+                            return;
+                        }
+                        Ws_UserView.Ws_User_Update(user); //邮件发出后才保存新密码
                         Js.AlertAndChangUrl("新密码已经发送到邮箱", "/");
                     }
                     else

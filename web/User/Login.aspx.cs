@@ -24,6 +24,7 @@ public partial class User_Login : ValtaLor.Business.FrontPage
                 {
                     if (Session["SafeCode"] != null && Session["SafeCode"].ToString() == RequestString("SafeCode"))
                     {
+                        Session.Remove("SafeCode");
                         if (UserLogin(RequestString("username"), RequestString("nowpwd")))
                         {
                             Response.Redirect("/");
