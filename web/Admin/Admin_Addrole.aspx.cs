@@ -43,6 +43,7 @@ public partial class Admin_Admin_Addrole : ValtaLor.Business.AdminExtend
                     fs = new FileStream(Server.MapPath("~/Config/" + nameF), FileMode.Open, FileAccess.Read); //打开文件流
                     block = (Ws_Block)xmf.Deserialize(fs); //根据block这个XML规则文件
                     fs.Close(); //关闭文件流
+                    block.name = Path.GetFileName(block.name); //规则文件只能保存在Config目录中
                     if (cblock.rolename == nameF)//如果规则名等于上传规则名
                     {
                         cblock.rolename = block.name; //根据block表中的值添加到cblock表中
@@ -56,7 +57,7 @@ public partial class Admin_Admin_Addrole : ValtaLor.Business.AdminExtend
                         {
                             File.Delete(Server.MapPath("~/Config/" + nameF));//删除文件
                         }
-                        FileUpload1.PostedFile.SaveAs(Server.MapPath("~//Config/" + Path.GetFileName(block.name) + ".xml"));//添加一个原有的
+                        FileUpload1.PostedFile.SaveAs(Server.MapPath("~//Config/" + block.name + ".xml"));//添加一个原有的
                         cblock.rolename = block.name;
                         cblock.addtime = System.DateTime.Now;
                         cblock.remark = block.remark;
