@@ -12,12 +12,7 @@ namespace ValtaLor.Provider.Security
         {
             using (MD5 md5 = MD5.Create())
             {
-                StringBuilder sb = new StringBuilder();
-                foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(s ?? "")))
-                {
-                    sb.Append(b.ToString("X2"));
-                }
-                return sb.ToString();
+                return Hex(md5.ComputeHash(Encoding.UTF8.GetBytes(s ?? "")));
             }
         }
 
@@ -28,13 +23,18 @@ namespace ValtaLor.Provider.Security
         {
             using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(key ?? "")))
             {
-                StringBuilder sb = new StringBuilder();
-                foreach (byte b in hmac.ComputeHash(Encoding.UTF8.GetBytes(s ?? "")))
-                {
-                    sb.Append(b.ToString("X2"));
-                }
-                return sb.ToString();
+                return Hex(hmac.ComputeHash(Encoding.UTF8.GetBytes(s ?? "")));
             }
+        }
+
+        private static string Hex(byte[] hash)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in hash)
+            {
+                sb.Append(b.ToString("X2"));
+            }
+            return sb.ToString();
         }
     }
 }
