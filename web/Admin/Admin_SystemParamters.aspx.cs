@@ -14,7 +14,6 @@ using System.Text;
 
 public partial class Admin_Admin_SystemParamters : AdminExtend
 {
-    public static string ename;
 
 
 
@@ -51,7 +50,6 @@ public partial class Admin_Admin_SystemParamters : AdminExtend
             ((TextBox)txt_staticStorageForm).Text = para.StaticStorageForm;
             rdolt_autoAuditSoftware.SelectedValue = para.AutoAuditSoftware;
             ((TextBox)txt_HotTags).Text = para.HotTags;
-            ename = para.VisualStaticPageExtName;
         }
     } 
     protected void btn_Save_Click(object sender, EventArgs e)
