@@ -15,7 +15,7 @@ namespace ValtaLor.Data.Provider
         /// <summary>
         /// 读取器关闭时是否同时关闭连接
         /// </summary>
-        public enum ConnClose { yes, Yes, Connection, 慕级 }
+        public enum ConnClose { Yes }
 
         private string connectionString;
         private List<NpgsqlParameter> parameters = new List<NpgsqlParameter>();

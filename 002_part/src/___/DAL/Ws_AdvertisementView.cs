@@ -30,7 +30,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Advertisement M = new Ws_Advertisement();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text,@"select adClass,adCode,constName from Ws_Advertisement where id="+id.ToString(),SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text,@"select adClass,adCode,constName from Ws_Advertisement where id="+id.ToString(),SqlHelper.ConnClose.Yes);
             if(!dr.Read())
             {
                dr.Close();

@@ -30,7 +30,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Collect M = new Ws_Collect();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where id=" + id.ToString(), SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();
@@ -48,7 +48,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Collect M = new Ws_Collect();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where rolename='" + name.ToString().Replace("'", "''") + "'", SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where rolename='" + name.ToString().Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();

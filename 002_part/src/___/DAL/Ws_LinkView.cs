@@ -36,7 +36,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Link M = new Ws_Link();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,linkText,URL,orderId,linkClass,LOGOURL,addTime from Ws_Link where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,linkText,URL,orderId,linkClass,LOGOURL,addTime from Ws_Link where id=" + id.ToString(), SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();

@@ -38,7 +38,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_SoftwareClass M = new Ws_SoftwareClass();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,className,parentClassID,lastCountTime,remark from Ws_SoftwareClass where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id,className,parentClassID,lastCountTime,remark from Ws_SoftwareClass where id=" + id.ToString(), SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();
@@ -62,7 +62,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_SoftwareClass M = new Ws_SoftwareClass();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select className,parentClassID from Ws_SoftwareClass where parentClassID=0 and className='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select className,parentClassID from Ws_SoftwareClass where parentClassID=0 and className='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();
@@ -77,7 +77,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_SoftwareClass M = new Ws_SoftwareClass();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select className,parentClassID from Ws_SoftwareClass where parentClassID!=0 and className='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select className,parentClassID from Ws_SoftwareClass where parentClassID!=0 and className='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();

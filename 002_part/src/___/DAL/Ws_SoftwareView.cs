@@ -13,7 +13,7 @@ namespace ValtaLor.DAL
         {
             bool flag = false;
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id from Ws_Software where " + m_where, SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id from Ws_Software where " + m_where, SqlHelper.ConnClose.Yes);
             if (dr.Read())
             {
                 flag = true;
@@ -81,7 +81,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Software M = new Ws_Software();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select softName,softClass,softClassName,addTime,adderID,adderLoginName,softLanguage,fileType,rightType,runTimeEnvironment,needPointCount,remark,staticPageURL,firstChar,fileSize,softImage,officialWebsite,downCount,replyCount,isAudit,softwareURL,softwareURLids from Ws_Software where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select softName,softClass,softClassName,addTime,adderID,adderLoginName,softLanguage,fileType,rightType,runTimeEnvironment,needPointCount,remark,staticPageURL,firstChar,fileSize,softImage,officialWebsite,downCount,replyCount,isAudit,softwareURL,softwareURLids from Ws_Software where id=" + id.ToString(), SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();
@@ -118,7 +118,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_Software M = new Ws_Software();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select softName from Ws_Software where softName='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select softName from Ws_Software where softName='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();

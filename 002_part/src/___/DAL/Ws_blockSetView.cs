@@ -42,7 +42,7 @@ namespace ValtaLor.DAL
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             Ws_blockSet M = new Ws_blockSet();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select blockName,tableName,columnNames,cssClass,sortItem,m_where,itemCount,cacheTimeOut,isStatic from Ws_blockSet where id=" + id.ToString(), SqlHelper.ConnClose.慕级);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select blockName,tableName,columnNames,cssClass,sortItem,m_where,itemCount,cacheTimeOut,isStatic from Ws_blockSet where id=" + id.ToString(), SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();

@@ -151,7 +151,7 @@ public partial class Admin_Admin_UserEdit : AdminExtend
                 {
                     string sql = "select groupName  from Ws_Group order by id limit 1";
                     ValtaLor.Data.Provider.SqlHelper sqlhelper = new ValtaLor.Data.Provider.SqlHelper(SqlExt.ConnStr);
-                    System.Data.IDataReader sd = sqlhelper.ExecuteReader(System.Data.CommandType.Text, sql, ValtaLor.Data.Provider.SqlHelper.ConnClose.Connection);
+                    System.Data.IDataReader sd = sqlhelper.ExecuteReader(System.Data.CommandType.Text, sql, ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
                     if (sd.Read())
                     {
                         txt_Groupe.Text = sd[0].ToString();

@@ -80,19 +80,19 @@ public class Rebot
         try
         {
             HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-            string cookeiHeader = httpResponse.Headers["Set-Cookie"];
-            if (cookeiHeader != null && cookeiHeader.Trim() != "")
+            string cookieHeader = httpResponse.Headers["Set-Cookie"];
+            if (cookieHeader != null && cookieHeader.Trim() != "")
             {
-                string[] strCookies = cookeiHeader.Split(new string[2] { ";", "/," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] strCookies = cookieHeader.Split(new string[2] { ";", "/," }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string item in strCookies)
                 {
-                    int id = item.IndexOf("=");
-                    if (id < 0)
+                    int index = item.IndexOf("=");
+                    if (index < 0)
                     {
                         continue;
                     }
-                    string name = item.Substring(0, id).Trim();
-                    string cValue = item.Substring(id + 1).Trim();
+                    string name = item.Substring(0, index).Trim();
+                    string cValue = item.Substring(index + 1).Trim();
                     if (name.ToLower() != "expires" && name.ToLower() != "path" && name.ToLower() != "domain" && name.ToLower() != "max-age")
                     {
                         MyCookie[] cookies = LiCookie.ToArray();
@@ -149,7 +149,6 @@ public class Rebot
 
         httpRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 6.0; SLCC1; .NET CLR 2.0.50727; .NET CLR 3.5.21022; InfoPath.2; .NET CLR 3.5.30729; .NET CLR 3.0.30618; .NET CLR 4.0.20506; .NET CLR 1.1.4322)";
         httpRequest.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/x-shockwave-flash, application/x-ms-application, application/vnd.ms-xpsdocument, application/xaml+xml, application/x-ms-xbap, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, */*";
-        string str = "";
         httpRequest.CookieContainer = GetCookie(strurl);
 
         HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse();
@@ -188,17 +187,13 @@ public class Rebot
     /// <returns></returns>
     private string DecompressFile(byte[] stream)
     {
-        string str = "";
         MemoryStream ms = new MemoryStream(stream);
-        GZipStream stream2 = null;
-        StreamReader stream3 = null;
-
-        stream2 = new GZipStream(ms, CompressionMode.Decompress);
-        stream3 = new StreamReader(stream2);
-        str = stream3.ReadToEnd();
-        stream3.Close();
+        GZipStream gzipStream = new GZipStream(ms, CompressionMode.Decompress);
+        StreamReader reader = new StreamReader(gzipStream);
+        string str = reader.ReadToEnd();
+        reader.Close();
         ms.Close();
-        stream2.Close();
+        gzipStream.Close();
         return str;
     }
 
@@ -209,7 +204,7 @@ public class Rebot
     /// <returns></returns>
     private static int ReadAllBytesFromStream(Stream stream,FileStream fs)
     {
-        int Length = 0; int MyInt = 0;
+        int length = 0;
 
         while (true)
         {
@@ -222,11 +217,9 @@ public class Rebot
 
             fs.Write(buffer, 0, bytesRead);
 
-            Length += bytesRead;
-
-            MyInt += bytesRead;
+            length += bytesRead;
 
         }
-        return MyInt;
+        return length;
     }
 }

@@ -59,11 +59,11 @@ namespace ValtaLor.Business
             if (Request.Form[key.ToString()] != null)
             {
 
-                return Strings.SqlEncode(Request.Form[key.ToString()].ToString());
+                return Strings.SqlEncode(Request.Form[key.ToString()]);
             }
             else if (Request.QueryString[key.ToString()] != null)
             {
-                return Strings.SqlEncode(Request.QueryString[key.ToString()].ToString());
+                return Strings.SqlEncode(Request.QueryString[key.ToString()]);
             }
             else
             {

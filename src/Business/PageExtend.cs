@@ -38,7 +38,7 @@ namespace ValtaLor.Business
             int length = IPArray.Length;
             for (int j = 0; j < length; j++)
             {
-                if (IPArray[j].ToString() == remoteIp)
+                if (IPArray[j] == remoteIp)
                 {
                     Response.Clear();
                     ValtaLor.Provider.Text.Js.AlertAndClose("对不起，您的IP地址不允许访问该网站！");
@@ -85,7 +85,7 @@ namespace ValtaLor.Business
             }
             else
             {
-                string values = ValtaLor.Provider.Cookies.Get(key.ToString()).Value.ToString();
+                string values = ValtaLor.Provider.Cookies.Get(key.ToString()).Value;
                 return values.Equals("") ? null : values;
 
             }
@@ -126,14 +126,14 @@ namespace ValtaLor.Business
                 {
                     try
                     {
-                        return int.Parse(HttpContext.Current.Request.Form[key.ToString()].ToString());
+                        return int.Parse(HttpContext.Current.Request.Form[key.ToString()]);
                     }
                     catch
                     {
 
                     }
                 }
-                return int.Parse(HttpContext.Current.Request.QueryString[key.ToString()].ToString());
+                return int.Parse(HttpContext.Current.Request.QueryString[key.ToString()]);
             }
             catch
             {
@@ -149,9 +149,9 @@ namespace ValtaLor.Business
         public string RequestString(object key)
         {
             if (HttpContext.Current.Request.Form[key.ToString()] != null)
-                return Strings.HtmlEncode(Strings.SqlEncode(HttpContext.Current.Request.Form[key.ToString()].ToString()));
+                return Strings.HtmlEncode(Strings.SqlEncode(HttpContext.Current.Request.Form[key.ToString()]));
             if (HttpContext.Current.Request.QueryString[key.ToString()] != null)
-                return Strings.HtmlEncode(Strings.SqlEncode(HttpContext.Current.Request.QueryString[key.ToString()].ToString()));
+                return Strings.HtmlEncode(Strings.SqlEncode(HttpContext.Current.Request.QueryString[key.ToString()]));
             return "";
         }
         #endregion
@@ -274,7 +274,7 @@ namespace ValtaLor.Business
             }
         }
 
-        public UserConfig Deserializeuseronfig(string path)
+        public UserConfig Deserializeuserconfig(string path)
         {
             if (File.Exists(Server.MapPath(path)))
             {
@@ -297,7 +297,7 @@ namespace ValtaLor.Business
         {
             if (ValtaLor.Provider.Cache.GetCache("userconfig") == null)
             {
-                UserConfig userconfig = Deserializeuseronfig("~/Config/userconfig.xml");
+                UserConfig userconfig = Deserializeuserconfig("~/Config/userconfig.xml");
                 ValtaLor.Provider.Cache.SetCache("userconfig", userconfig);
             }
             return (UserConfig)ValtaLor.Provider.Cache.GetCache("userconfig");
@@ -350,7 +350,7 @@ namespace ValtaLor.Business
                 return true;
             }
             UserReader.Close();
-            new PageExtend().LogUserAgent(1, "");
+            new PageExtend().LogUserAgent(用户登陆失败, "");
             return false;
         }
         protected static int CheckUser(string userName, string MD5Password)
@@ -361,7 +361,7 @@ namespace ValtaLor.Business
             MD5Password = ValtaLor.Provider.Text.Strings.SqlEncode(MD5Password);
             string SQL = "select id from Ws_User where loginName='" + userName + "' and password='" + MD5Password + "'";
             string SQL1 = "select id from Ws_User where loginName='" + userName + "' and password='" + ValtaLor.Provider.Security.Encrypt.Md5(MD5Password) + "'";
-            IDataReader UserReader = query.ExecuteReader(CommandType.Text, SQL, SqlHelper.ConnClose.yes);
+            IDataReader UserReader = query.ExecuteReader(CommandType.Text, SQL, SqlHelper.ConnClose.Yes);
             if (UserReader.Read())
             {
                 state = Convert.ToInt32(UserReader["id"].ToString());
@@ -370,7 +370,7 @@ namespace ValtaLor.Business
             UserReader.Close();
             UserReader = null;
 
-            IDataReader UserReader1 = query.ExecuteReader(CommandType.Text, SQL1, SqlHelper.ConnClose.yes);
+            IDataReader UserReader1 = query.ExecuteReader(CommandType.Text, SQL1, SqlHelper.ConnClose.Yes);
             if (UserReader1.Read())
             {
                 state = Convert.ToInt32(UserReader1["id"].ToString());
@@ -461,9 +461,9 @@ namespace ValtaLor.Business
             XmlNodeList xmllist = GetRadioItemByConstName(ConstName);
             foreach (XmlNode node in xmllist)
             {
-                if (node.Attributes["Value"].Value.ToString() == value)
+                if (node.Attributes["Value"].Value == value)
                 {
-                    return node.Attributes["Name"].Value.ToString();
+                    return node.Attributes["Name"].Value;
                 }
 
             }
@@ -473,7 +473,7 @@ namespace ValtaLor.Business
 
         protected XmlNodeList GetRadioItemByConstName(string constName)
         {
-            XmlNodeList a = null;
+            XmlNodeList items = null;
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
             xml.Load(Server.MapPath("~/Config/DropDownList.xml"));
@@ -482,12 +482,12 @@ namespace ValtaLor.Business
             for (int i = 0; i < nodes.Count; i++)
             {
                 XmlNode nodeValues = nodes[i];
-                if (nodeValues.Attributes["constName"].Value.ToString().Trim() == constName)
+                if (nodeValues.Attributes["constName"].Value.Trim() == constName)
                 {
-                    a = nodeValues.ChildNodes;
+                    items = nodeValues.ChildNodes;
                 }
             }
-            return a;
+            return items;
         }
 
         #region 获取ServerList配置相关
@@ -498,7 +498,7 @@ namespace ValtaLor.Business
         /// <returns>配置文件的节点列表</returns>
         protected XmlNodeList GetServerNameList()
         {
-            XmlNodeList a = null;
+            XmlNodeList items = null;
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
             xml.Load(Server.MapPath("~/Config/ServerList.xml"));
@@ -507,12 +507,12 @@ namespace ValtaLor.Business
             for (int i = 0; i < nodes.Count; i++)
             {
                 XmlNode nodeValues = nodes[i];
-                if (nodeValues.Attributes["constName"].Value.ToString().Trim() == "ServerList")
+                if (nodeValues.Attributes["constName"].Value.Trim() == "ServerList")
                 {
-                    a = nodeValues.ChildNodes;
+                    items = nodeValues.ChildNodes;
                 }
             }
-            return a;
+            return items;
         }
         #endregion
         //表单常用控件
@@ -530,8 +530,8 @@ namespace ValtaLor.Business
             XmlNodeList list = GetRadioItemByConstName(ConstName);
             for (int i = 0; i < list.Count; i++)
             {
-                string name = list[i].Attributes["Name"].Value.ToString();
-                string value = list[i].Attributes["Value"].Value.ToString();
+                string name = list[i].Attributes["Name"].Value;
+                string value = list[i].Attributes["Value"].Value;
                 if (value == DefaultValue)
                 {
                     sb.Append("<option selected=\"selected\" value=\"" + value + "\">" + name + "</option> \r\n");
@@ -555,8 +555,8 @@ namespace ValtaLor.Business
             dl.Items.Clear();
             for (int i = 0; i < nodelist.Count; i++)
             {
-                string name = nodelist[i].Attributes["Name"].Value.ToString();
-                string value = nodelist[i].Attributes["Value"].Value.ToString();
+                string name = nodelist[i].Attributes["Name"].Value;
+                string value = nodelist[i].Attributes["Value"].Value;
                 dl.Items.Add(new ListItem(name, value));
                 if (value == DefaultValue)
                 {
@@ -575,8 +575,8 @@ namespace ValtaLor.Business
             dl.Items.Clear();
             for (int i = 0; i < nodelist.Count; i++)
             {
-                string name = nodelist[i].Attributes["Name"].Value.ToString();
-                string value = nodelist[i].Attributes["Value"].Value.ToString();
+                string name = nodelist[i].Attributes["Name"].Value;
+                string value = nodelist[i].Attributes["Value"].Value;
                 dl.Items.Add(new ListItem(name, value));
             }
         }
@@ -592,8 +592,8 @@ namespace ValtaLor.Business
             ckl.Items.Clear();
             for (int i = 0; i < nodelist.Count; i++)
             {
-                string name = nodelist[i].Attributes["Name"].Value.ToString();
-                string value = nodelist[i].Attributes["Value"].Value.ToString();
+                string name = nodelist[i].Attributes["Name"].Value;
+                string value = nodelist[i].Attributes["Value"].Value;
                 ckl.Items.Add(new ListItem(name, value));
             }
         }
@@ -610,12 +610,12 @@ namespace ValtaLor.Business
             string[] CheckedItems = DefaultValue.Split(',');
             for (int i = 0; i < nodelist.Count; i++)
             {
-                string name = nodelist[i].Attributes["Name"].Value.ToString();
-                string value = nodelist[i].Attributes["Value"].Value.ToString();
+                string name = nodelist[i].Attributes["Name"].Value;
+                string value = nodelist[i].Attributes["Value"].Value;
                 ckl.Items.Add(new ListItem(name, value));
                 for (int j = 0; j < CheckedItems.Length; j++)
                 {
-                    if (CheckedItems[j].ToString() == name)
+                    if (CheckedItems[j] == name)
                     {
                         ckl.Items[i].Selected = true;
                     }
@@ -662,7 +662,7 @@ namespace ValtaLor.Business
         /// <summary>
         /// 根据不同的类别获得不同的URL
         /// </summary>
-        /// <param name="value">米安数组</param>
+        /// <param name="value">区块名称</param>
         /// <returns>url</returns>
         public string GetUrl(string value)
         {
@@ -687,9 +687,9 @@ namespace ValtaLor.Business
             string url = "";
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Attributes["id"].Value.ToString() == id.ToString())
+                if (list[i].Attributes["id"].Value == id.ToString())
                 {
-                    url = list[i].Attributes["ServerURL"].Value.ToString();
+                    url = list[i].Attributes["ServerURL"].Value;
                 }
             }
             return url;
@@ -705,9 +705,9 @@ namespace ValtaLor.Business
             string url = "";
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Attributes["ServerName"].Value.ToString() == name)
+                if (list[i].Attributes["ServerName"].Value == name)
                 {
-                    url = list[i].Attributes["ServerURL"].Value.ToString();
+                    url = list[i].Attributes["ServerURL"].Value;
                 }
             }
             return url;
@@ -724,9 +724,9 @@ namespace ValtaLor.Business
             string id = "";
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Attributes["ServerName"].Value.ToString() == name)
+                if (list[i].Attributes["ServerName"].Value == name)
                 {
-                    id = list[i].Attributes["id"].Value.ToString();
+                    id = list[i].Attributes["id"].Value;
                 }
             }
             return id;
@@ -742,9 +742,9 @@ namespace ValtaLor.Business
             string name = "";
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Attributes["id"].Value.ToString() == id.ToString())
+                if (list[i].Attributes["id"].Value == id)
                 {
-                    name = list[i].Attributes["ServerName"].Value.ToString();
+                    name = list[i].Attributes["ServerName"].Value;
                 }
             }
             return name;
@@ -761,7 +761,7 @@ namespace ValtaLor.Business
             XmlNode node = null;
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].Attributes["id"].Value.ToString() == id.ToString())
+                if (list[i].Attributes["id"].Value == id)
                 {
                     node = list[i];
                 }
@@ -775,7 +775,7 @@ namespace ValtaLor.Business
             XmlNodeList list = new PageExtend().GetServerNameList();
             for (int i = 0; i < list.Count; i++)
             {
-                int currentID = Convert.ToInt32(list[i].Attributes["id"].Value.ToString());
+                int currentID = Convert.ToInt32(list[i].Attributes["id"].Value);
                 if (currentID > maxID)
                 {
                     maxID = currentID;
@@ -801,12 +801,12 @@ namespace ValtaLor.Business
                 rdl.Items.Add(new ListItem(list[i].Attributes["ServerName"].Value, list[i].Attributes["id"].Value));
                 for (int j = 0; j < defaultValues.Length; j++)
                 {
-                    if (defaultValues[j].ToString() == list[i].Attributes["ServerName"].Value.ToString())
+                    if (defaultValues[j] == list[i].Attributes["ServerName"].Value)
                     {
                         //判断是否需要编辑的下载对象的版本的服务器复选框选择
                         rdl.Items[i].Selected = true;
                     }
-                    if (list[i].Attributes["selected"].Value.ToString() == "1")
+                    if (list[i].Attributes["selected"].Value == "1")
                     {
                         //强制复选框选中
                         rdl.Items[i].Selected = true;
@@ -845,8 +845,8 @@ namespace ValtaLor.Business
             XmlNodeList list = this.GetServerNameList();
             for (int i = 0; i < list.Count; i++)
             {
-                string curserviceProvider = list[i].Attributes["ServerType"].Value.ToString();
-                string curserviceName = list[i].Attributes["ServerName"].Value.ToString();
+                string curserviceProvider = list[i].Attributes["ServerType"].Value;
+                string curserviceName = list[i].Attributes["ServerName"].Value;
                 string curURL = "";
                 string currenturlid = "";
                 Model.Ws_SoftwareURL dlurl = Ws_SoftwareURLView.findModel("serviceProvider=" + curserviceProvider + " and serverName='" + curserviceName + "' and softID=" + softID);
@@ -857,7 +857,7 @@ namespace ValtaLor.Business
                 curURL = dlurl.URL;
                 if (curURL.Trim() == "")
                 {
-                    curURL = list[i].Attributes["ServerURL"].Value.ToString();
+                    curURL = list[i].Attributes["ServerURL"].Value;
                 }
                 sb.Append("            <tr> \r\n");
                 sb.Append("                <td> \r\n");

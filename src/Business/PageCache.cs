@@ -27,13 +27,13 @@ namespace ValtaLor.Business
 
         public static  DataTable SoftWareClass()
         { 
-            if (CacheExt.GetCache("softWareClass") == null)
+            if (Cache.GetCache("softWareClass") == null)
             {
                 DataTable dt = ValtaLor.DAL.Ws_SoftwareView.Ws_Software_Find(" parentClassID>=0");
                 
                 Cache.SetCache("softWareClass", dt);
             }
-            return (DataTable)CacheExt.GetCache("softWareClass");
+            return (DataTable)Cache.GetCache("softWareClass");
         }
 
         ///// <summary>

@@ -5,7 +5,6 @@ using ValtaLor.DAL;
 using ValtaLor.Provider;
 using ValtaLor.Provider.Text;
 using ValtaLor.Provider.Security;
-using Security = ValtaLor.Provider.Security;
 // 后台基类：判断用户是否已经登陆,添加后台系统业务逻辑
 namespace ValtaLor.Business
 {
@@ -52,16 +51,15 @@ namespace ValtaLor.Business
         /// <returns></returns>
         public bool AdminLogIn(string adminName, string AdminPassword)
         {
-            if (Ws_AdminView.Exist(adminName, Security.Encrypt.Md5(AdminPassword)))
+            if (Ws_AdminView.Exist(adminName, Encrypt.Md5(AdminPassword)))
             {
                 Cookies.SessionsSet("Admin", adminName);
-                Cookies.SessionsSet("AdminPassword", Security.Encrypt.Md5(AdminPassword));
+                Cookies.SessionsSet("AdminPassword", Encrypt.Md5(AdminPassword));
                 return true;
             }
             else
             {
-                PageExtend pe = new PageExtend();
-                pe.LogUserAgent(2, "");
+                LogUserAgent(管理员登陆失败, "");
                 return false;
             }
         }
