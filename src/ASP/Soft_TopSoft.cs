@@ -7,19 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using ValtaLor.Business;
 namespace ASP {
-    using System;
-    using System.Web;
-    using System.Web.Caching;
-    using System.Web.Management;
-    using System.Web.Profile;
-    using System.Web.Security;
-    using System.Web.SessionState;
-    using System.Web.UI;
-    using System.Web.UI.HtmlControls;
-    using System.Web.UI.WebControls;
-    using System.Web.UI.WebControls.WebParts;
-    
-    
     public class Soft_TopSoft : FrontPage, System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
