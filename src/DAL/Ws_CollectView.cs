@@ -47,8 +47,7 @@ namespace ValtaLor.DAL
         public static bool Ws_Collect_Exits(string name)
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
-            Ws_Collect M = new Ws_Collect();
-            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where rolename='" + name.ToString().Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
+            IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select rolename,addtime,remark from Ws_Collect where rolename='" + name.Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
                 dr.Close();

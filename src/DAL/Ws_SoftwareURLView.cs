@@ -72,10 +72,10 @@ namespace ValtaLor.DAL
             SqlHelper db = new SqlHelper(SqlExt.ConnStr);
             return db.ExecuteDataTable("select id,serviceProvider,softID,serverName,URL from Ws_SoftwareURL where " + m_where);
         }
-		public static void Ws_SoftwareURL_Delete(int id)
+		public static void Ws_SoftwareURL_Delete(int softID)
 		{
 			SqlHelper sqlHelper=new SqlHelper(SqlExt.ConnStr);
-			sqlHelper.ExecuteNonQuery(CommandType.Text,"Delete From Ws_SoftwareURL Where softID="+id);
+			sqlHelper.ExecuteNonQuery(CommandType.Text,"Delete From Ws_SoftwareURL Where softID="+softID);
 		}
         /// <summary>
         /// 软件地址表

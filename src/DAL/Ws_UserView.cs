@@ -67,8 +67,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_User M = new Ws_User();
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
 			{
@@ -117,33 +116,28 @@ namespace ValtaLor.DAL
 		#region 
 		public static bool Exist(string m_where)
 		{
-			bool m = false;
+			bool exists = false;
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			IDataReader dr=Sh.ExecuteReader(CommandType.Text,"select id from Ws_User where "+ m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(dr.Read())
 			{
-				m=true;
+				exists=true;
 			}
 			dr.Close();
 			dr=null;
-			return m;
+			return exists;
 		}
 		#endregion
 		public static bool Ws_User_Exists(string username)
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where loginName='" + username.ToString().Replace("'","''")+"'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where loginName='" + username.Replace("'","''")+"'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			bool found = dr.Read();
 			dr.Close();
 			dr = null;
-			if(!found)
-			{
-				return false;
-			}
-			return true;
+			return found;
 		}
 		/// <summary>
 		/// 取出用户资料
@@ -154,8 +148,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_User M = new Ws_User();
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select id,loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where loginName='" + username.ToString().Replace("'","''")+"'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select id,loginName,password,email,chinaName,qqNum,msnNum,phone,mobilePhone,homePage,address,intro,favCount,groupID,groupName,moneyCount,pointCount,userStatus,question,answer from Ws_User where loginName='" + username.Replace("'","''")+"'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
 			{

@@ -72,13 +72,13 @@ namespace ValtaLor.DAL
         /// <summary>
         /// 按照软件ID，返回软件统计model
         /// </summary>
-        /// <param name="id"></param>
-        public static ValtaLor.Model.Ws_SoftwareCount Ws_SoftwareCount_Selectbysid(int id)
+        /// <param name="softwareID"></param>
+        public static ValtaLor.Model.Ws_SoftwareCount Ws_SoftwareCount_Selectbysid(int softwareID)
         {
             SqlHelper sqlHelper = new SqlHelper(SqlExt.ConnStr);
 
             ValtaLor.Model.Ws_SoftwareCount M = new ValtaLor.Model.Ws_SoftwareCount();
-            System.Data.IDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select id,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount from Ws_SoftwareCount where SoftWareID=" + id + "");
+            System.Data.IDataReader dr = sqlHelper.ExecuteReader(CommandType.Text, "select id,downYearCount,downMonthCount,downWeekCount,downDayCount,recommendCount from Ws_SoftwareCount where SoftWareID=" + softwareID);
 
             if (!dr.Read())
             {

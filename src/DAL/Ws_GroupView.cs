@@ -33,8 +33,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_Group M = new Ws_Group();
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select groupName,favLimitCount from Ws_Group where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select groupName,favLimitCount from Ws_Group where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
 			{
@@ -55,8 +54,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_Group M = new Ws_Group();
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select groupName,favLimitCount,id from Ws_Group where " + m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select groupName,favLimitCount,id from Ws_Group where " + m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
 			{

@@ -39,8 +39,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_Admin M = new Ws_Admin();
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,adminRight from Ws_Admin where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,adminRight from Ws_Admin where id=" + id.ToString(),ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
 			{
@@ -62,8 +61,7 @@ namespace ValtaLor.DAL
 		{
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			Ws_Admin M = new Ws_Admin();
-			IDataReader dr;
-			dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,adminRight,id from Ws_Admin where " + m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+			IDataReader dr = Sh.ExecuteReader(CommandType.Text,"select loginName,password,email,chinaName,adminRight,id from Ws_Admin where " + m_where,ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(!dr.Read())
 			{
@@ -98,17 +96,17 @@ namespace ValtaLor.DAL
 		/// <returns></returns>
 		public static bool Exist(string loginName)
 		{
-			bool m = false;
+			bool exists = false;
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
             IDataReader dr = Sh.ExecuteReader(CommandType.Text, "select id from Ws_Admin where loginName='" + (loginName ?? "").Replace("'", "''") + "'", ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(dr.Read())
 			{
-				m=true;
+				exists=true;
 			}
 			dr.Close();
 			dr=null;
-			return m;
+			return exists;
 		}
 		/// <summary>
 		/// 帐户和密码是否存在
@@ -118,17 +116,17 @@ namespace ValtaLor.DAL
 		/// <returns></returns>
 		public static bool Exist(string userName,string PassWord)
 		{
-			bool m = false;
+			bool exists = false;
 			ValtaLor.Data.Provider.SqlHelper Sh= new ValtaLor.Data.Provider.SqlHelper(ValtaLor.Down.SqlExt.ConnStr);
 			IDataReader dr=Sh.ExecuteReader(CommandType.Text,"select id from Ws_Admin where loginName='" + (userName ?? "").Replace("'","''") + "' and password='" + (PassWord ?? "").Replace("'","''") + "'",ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
 
 			if(dr.Read())
 			{
-				m=true;
+				exists=true;
 			}
 			dr.Close();
 			dr=null;
-			return m;
+			return exists;
 		}
 		#endregion
 		#region 删除

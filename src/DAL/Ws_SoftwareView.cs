@@ -11,16 +11,16 @@ namespace ValtaLor.DAL
     {
         public static bool Exist(string m_where)
         {
-            bool flag = false;
+            bool exists = false;
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select id from Ws_Software where " + m_where, SqlHelper.ConnClose.Yes);
             if (dr.Read())
             {
-                flag = true;
+                exists = true;
             }
             dr.Close();
 			dr=null;
-            return flag;
+            return exists;
         }
         public static int Ws_Software_Insert(Ws_Software M)
         {
@@ -117,7 +117,6 @@ namespace ValtaLor.DAL
         public static bool Ws_Software_Exits(string name)
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
-            Ws_Software M = new Ws_Software();
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select softName from Ws_Software where softName='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {

@@ -61,7 +61,6 @@ namespace ValtaLor.DAL
         public static bool Ws_firstSoftwareClass_Exits(string name)
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
-            Ws_SoftwareClass M = new Ws_SoftwareClass();
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select className,parentClassID from Ws_SoftwareClass where parentClassID=0 and className='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
@@ -76,7 +75,6 @@ namespace ValtaLor.DAL
         public static bool Ws_secondSoftwareClass_Exits(string name)
         {
             SqlHelper oSqlHelper = new SqlHelper(SqlExt.ConnStr);
-            Ws_SoftwareClass M = new Ws_SoftwareClass();
             IDataReader dr = oSqlHelper.ExecuteReader(System.Data.CommandType.Text, @"select className,parentClassID from Ws_SoftwareClass where parentClassID!=0 and className='" + (name ?? "").Replace("'", "''") + "'", SqlHelper.ConnClose.Yes);
             if (!dr.Read())
             {
