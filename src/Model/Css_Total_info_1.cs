@@ -5,11 +5,11 @@ namespace ValtaLor.Model
 		public Css_Total_info_1()
 		{}
 		#region Model
-		private string _tbname;
+		private string _css_total_1;
 		public string css_total_1
 		{
-			set{ _tbname=value;}
-			get{return _tbname;}
+			set{ _css_total_1=value;}
+			get{return _css_total_1;}
 		}
 		#endregion Model
 
