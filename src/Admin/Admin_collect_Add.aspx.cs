@@ -80,8 +80,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
             if (txt_softurl.Text.IndexOf("{$softid$}") > 0)
             {
                 Rebot rebot = new Rebot();
-                string gestid = this.txt_idlist.Text;
-                string[] idarr = gestid.Split('\n');
+                string[] idarr = txt_idlist.Text.Split('\n');
                 string totalstr = rebot.GetWebString(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
                 if (totalstr == "err")
                 {
@@ -103,8 +102,8 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
                 string size = newregex(softmessage, rdolt_size.SelectedValue, txt_size.Text, "软件大小");
                 if (size == "#")
                     return;
-                string classss = newregex(softmessage, rdolt_class.SelectedValue, txt_class.Text, "软件类别");
-                if (classss == "#")
+                string softClass = newregex(softmessage, rdolt_class.SelectedValue, txt_class.Text, "软件类别");
+                if (softClass == "#")
                     return;
                 string lan = newregex(softmessage, rdolt_lan.SelectedValue, txt_lan.Text, "软件语言");
                 if (lan == "#")
@@ -143,7 +142,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
                 string intro = newregex(softmessage, rdolt_intro.SelectedValue, txt_intro.Text, "软件介绍");
                 if (intro == "#")
                     return;
-                txt_downliast.Text = "软件名称：" + softname + "\n一级分类：" + firsttype + "\n二级分类：" + secondtype + "\n软件大小：" + size + "\n软件类别：" + classss
+                txt_downliast.Text = "软件名称：" + softname + "\n一级分类：" + firsttype + "\n二级分类：" + secondtype + "\n软件大小：" + size + "\n软件类别：" + softClass
                     + "\n软件语言：" + lan + "\n授权方式：" + shouquan + "\n运行环境：" + plat + "\n更新时间：" + time + "\n官方网站：" + web + "\n软件图片：" + img + "\n下载地址页面："
                     + downurl + "\n软件介绍：" + Strings.HtmlNoStandard(intro);
                 first.Style.Add("display", "none");
@@ -176,8 +175,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
         Rebot rebot = new Rebot();
         string totalstr2 = "";
 
-        string gestid = this.txt_idlist.Text;
-        string[] idarr = gestid.Split('\n');
+        string[] idarr = txt_idlist.Text.Split('\n');
         if (txt_isdown.Text == "0")
         {
 
@@ -196,26 +194,26 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
         }
         else
         {
-            string gestid2 = rebot.GetWebString(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
-            string download;
-            Uri LocUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
-            if (gestid2 == "err")
+            string softPage = rebot.GetWebString(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
+            string downPage;
+            Uri softPageUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idarr[0].Split(',')[1].Replace("\r", "")));
+            if (softPage == "err")
             {
                 Js.Alert("远程服务器没有相应");
                 return;
             }
-            gestid2 = newregex(gestid2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-            if (gestid2 == "#")
+            softPage = newregex(softPage, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
+            if (softPage == "#")
                 return;
-            download = rebot.GetWebString(new Uri(LocUrl, gestid2).ToString(), RadioButtonList1.SelectedValue);
-            if (download == "err")
+            downPage = rebot.GetWebString(new Uri(softPageUrl, softPage).ToString(), RadioButtonList1.SelectedValue);
+            if (downPage == "err")
             {
                 Js.Alert("远程服务器没有相应");
                 return;
             }
             else
             {
-                totalstr2 = newregex(download, "", txt_downfanwei.Text, "下载地址捕捉范围");
+                totalstr2 = newregex(downPage, "", txt_downfanwei.Text, "下载地址捕捉范围");
                 if (totalstr2 == "#")
                     return;
             }
@@ -302,10 +300,10 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
 
 
         XmlSerializer xs = new XmlSerializer(typeof(Ws_Block));
-        Stream write = new FileStream(configPath, FileMode.Create, FileAccess.Write);
-        xs.Serialize(write, block);
-        write.Close();
-        write.Dispose();
+        Stream stream = new FileStream(configPath, FileMode.Create, FileAccess.Write);
+        xs.Serialize(stream, block);
+        stream.Close();
+        stream.Dispose();
     }
 
     private string GetConfigPath(string name)
@@ -321,7 +319,7 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
 
     private string newregex(string totalstr2, string selectedvalued, string rege, string txt)
     {
-        string download = "";
+        string result = "";
         if (rege == "" || rege == "0")
             return "";
         if (selectedvalued == "正则表达式")
@@ -331,9 +329,9 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
 
             foreach (Match ma in mc2)
             {
-                download = ma.Result("$1");
+                result = ma.Result("$1");
             }
-            if (download == "")
+            if (result == "")
             {
                 lab_Message.Text = txt + "的正则表达式有误，请检查！";
                 return "#";
@@ -343,20 +341,20 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
         {
             if (rege.IndexOf('$') > 0)
             {
-                string[] tegh = rege.Split('$');
-                int q1 = totalstr2.IndexOf(tegh[0]);
-                int q2 = totalstr2.IndexOf(tegh[1]);
-                if (q1 < 0)
+                string[] parts = rege.Split('$');
+                int startIndex = totalstr2.IndexOf(parts[0]);
+                int endIndex = totalstr2.IndexOf(parts[1]);
+                if (startIndex < 0)
                 {
                     lab_Message.Text = txt + "的前半部分有误，请检查！";
                     return "#";
                 }
-                if (q2 < 0)
+                if (endIndex < 0)
                 {
                     lab_Message.Text = txt + "的后半部分有误，请检查！";
                     return "#";
                 }
-                download = Strings.CollectIntercept(totalstr2, tegh[0], tegh[1]);
+                result = Strings.CollectIntercept(totalstr2, parts[0], parts[1]);
             }
             else
             {
@@ -364,6 +362,6 @@ public partial class Admin_Admin_collect_Add : ValtaLor.Business.AdminExtend
                 return "#";
             }
         }
-        return download;
+        return result;
     }
 }

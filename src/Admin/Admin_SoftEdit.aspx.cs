@@ -71,10 +71,10 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
         DropsoftClass.SelectedValue = model.softClass.ToString();
         txt_AddTime.Text = model.addTime.ToString();
         txt_AdderLoginName.Text = model.adderLoginName;
-        drop_SoftLanguage.SelectedIndex = drop_SoftLanguage.Items.IndexOf(drop_SoftLanguage.Items.FindByText(model.softLanguage.ToString()));
-        drop_SoftLanguage.SelectedItem.Text = model.softLanguage.ToString();
-        drop_RightType.SelectedIndex = drop_RightType.Items.IndexOf(drop_RightType.Items.FindByText(model.rightType.ToString()));
-        drop_RightType.SelectedItem.Text = model.rightType.ToString();
+        drop_SoftLanguage.SelectedIndex = drop_SoftLanguage.Items.IndexOf(drop_SoftLanguage.Items.FindByText(model.softLanguage));
+        drop_SoftLanguage.SelectedItem.Text = model.softLanguage;
+        drop_RightType.SelectedIndex = drop_RightType.Items.IndexOf(drop_RightType.Items.FindByText(model.rightType));
+        drop_RightType.SelectedItem.Text = model.rightType;
         BindCheckBoxList(CheckrunTimeEnvironment, "RUN_TIME_ENVIRONMENT", model.runTimeEnvironment);
 
         txt_NeedPointCount.Text = model.needPointCount.ToString();
@@ -150,9 +150,9 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
                     System.IO.Directory.CreateDirectory(Server.MapPath("~/softimg"));
                 }
                 if (model.softImage.Length > 0) { File.Delete(Server.MapPath(model.softImage)); }
-                string softimgFolder = "/softimg/" + StringExt.GetGuid() + fileExtension;
-                uf.SaveAs(Server.MapPath(softimgFolder));
-                model.softImage = softimgFolder;
+                string softImagePath = "/softimg/" + StringExt.GetGuid() + fileExtension;
+                uf.SaveAs(Server.MapPath(softImagePath));
+                model.softImage = softImagePath;
             }
             //上传文件 
 
@@ -215,15 +215,15 @@ public partial class Admin_Admin_SoftEdit : AdminExtend
                 {
                     System.IO.Directory.CreateDirectory(Server.MapPath("~/softimg"));
                 }
-                string softimgFolder = "/softimg/" + StringExt.GetGuid() + fileExtension;
-                uf.SaveAs(Server.MapPath(softimgFolder));
-                model.softImage = softimgFolder;
+                string softImagePath = "/softimg/" + StringExt.GetGuid() + fileExtension;
+                uf.SaveAs(Server.MapPath(softImagePath));
+                model.softImage = softImagePath;
             }
 
             model.officialWebsite = txt_OfficialWebsite.Text;
             model.downCount = System.Convert.ToInt32(txt_DownCount.Text);
             model.replyCount = System.Convert.ToInt32(txt_ReplyCount.Text);
-            model.isAudit = System.Convert.ToInt32(drop_isAudit.SelectedValue); ;
+            model.isAudit = System.Convert.ToInt32(drop_isAudit.SelectedValue);
             model.softwareURLids = GetCkeckBoxListValue(Checksofturl);
             //上传文件 
 

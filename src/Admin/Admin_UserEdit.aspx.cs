@@ -26,10 +26,10 @@ public partial class Admin_Admin_UserEdit : AdminExtend
     protected void btn_Save_Click(object sender, EventArgs e)
     {
         Ws_User model = new Ws_User();
-        int Cuserid = RequestInt("id");
-        if (Cuserid > 0)//修改操作
+        int userId = RequestInt("id");
+        if (userId > 0)//修改操作
         {
-            model = Ws_UserView.Ws_User_Select(Cuserid);
+            model = Ws_UserView.Ws_User_Select(userId);
             model.loginName = txt_LoginName.Text;
 
             if (txt_Password.Text == txt_ConfirmPAssword.Text && txt_ConfirmPAssword.Text.Length > 0)//密码有修改即修改
@@ -122,11 +122,11 @@ public partial class Admin_Admin_UserEdit : AdminExtend
     {
 
         Ws_User model = new Ws_User();
-        int Cuserid = RequestInt("id");
+        int userId = RequestInt("id");
 
-        if (Cuserid > 0)//修改操作
+        if (userId > 0)//修改操作
         {
-            model = Ws_UserView.Ws_User_Select(Cuserid);
+            model = Ws_UserView.Ws_User_Select(userId);
             if (model != null)
             {
                 txt_LoginName.ReadOnly = true;
@@ -151,16 +151,16 @@ public partial class Admin_Admin_UserEdit : AdminExtend
                 {
                     string sql = "select groupName  from Ws_Group order by id limit 1";
                     ValtaLor.Data.Provider.SqlHelper sqlhelper = new ValtaLor.Data.Provider.SqlHelper(SqlExt.ConnStr);
-                    System.Data.IDataReader sd = sqlhelper.ExecuteReader(System.Data.CommandType.Text, sql, ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
-                    if (sd.Read())
+                    System.Data.IDataReader reader = sqlhelper.ExecuteReader(System.Data.CommandType.Text, sql, ValtaLor.Data.Provider.SqlHelper.ConnClose.Yes);
+                    if (reader.Read())
                     {
-                        txt_Groupe.Text = sd[0].ToString();
+                        txt_Groupe.Text = reader[0].ToString();
                     }
                     else
                     {
                         txt_Groupe.Text = "";
                     }
-                    sd.Close();
+                    reader.Close();
                 }
 
                 txt_Money.Text = model.moneyCount.ToString();
