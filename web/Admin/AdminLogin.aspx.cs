@@ -22,8 +22,7 @@ public partial class Admin_AdminLogin : System.Web.UI.Page
         else
         {
             Cookies.Remove("SafeCode");
-            AdminExtend admin;
-            admin = new AdminExtend();
+            AdminExtend admin = new AdminExtend();
             if (admin.AdminLogIn(txt_Adminname.Text, txt_AdminPassword.Text))
             {
                 Response.Redirect("~/Admin/");

@@ -22,8 +22,8 @@ public partial class Admin_Admin_AdList : AdminExtend
 
     protected void BindData()
     {
-        string where = "select id,adClass,adCode,constName from Ws_Advertisement order by id desc";
-        rp_AdList.DataSource = Ws_AdvertisementView.Ws_Advertisement_Find(where);
+        string sql = "select id,adClass,adCode,constName from Ws_Advertisement order by id desc";
+        rp_AdList.DataSource = Ws_AdvertisementView.Ws_Advertisement_Find(sql);
         rp_AdList.DataBind();
     }
 }

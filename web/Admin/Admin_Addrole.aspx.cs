@@ -21,27 +21,27 @@ public partial class Admin_Admin_Addrole : ValtaLor.Business.AdminExtend
     /// </summary>
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        if (FileUpload1.FileName.ToString() != "") //判断上传的内容不为空
+        if (FileUpload1.FileName != "") //判断上传的内容不为空
         {
             string nameF = FileUpload1.PostedFile.FileName.Substring(FileUpload1.PostedFile.FileName.LastIndexOf("\\") + 1); //获取上传文件的文件名
-            string ff = Path.GetExtension(nameF);//获取上传文件的后缀
-            if (ff != ".xml") //判断上传规则是否为xml标准
+            string extension = Path.GetExtension(nameF);//获取上传文件的后缀
+            if (extension != ".xml") //判断上传规则是否为xml标准
             {
                 Js.Alert("上传文件的扩展名错误！");
                 return;
             }
             else
             {
-                nameF = ValtaLor.Down.StringExt.GetGuid() + ff; //先以不会与已有文件重名的临时文件名保存
+                nameF = ValtaLor.Down.StringExt.GetGuid() + extension; //先以不会与已有文件重名的临时文件名保存
                 FileUpload1.PostedFile.SaveAs(Server.MapPath("~//Config/" + nameF)); //保存上传的规则文件到指定目录中
                 FileStream fs = null; 
                 try
                 {
                     Ws_Block block = new Ws_Block(); //初始化一个规则的block表  
                     Ws_Collect cblock = new Ws_Collect(); //初始化一个规则集合的cblock表
-                    XmlSerializer xmf = new XmlSerializer(typeof(Ws_Block)); //Ws_Block的XML序列化器
+                    XmlSerializer serializer = new XmlSerializer(typeof(Ws_Block)); //Ws_Block的XML序列化器
                     fs = new FileStream(Server.MapPath("~/Config/" + nameF), FileMode.Open, FileAccess.Read); //打开文件流
-                    block = (Ws_Block)xmf.Deserialize(fs); //根据block这个XML规则文件
+                    block = (Ws_Block)serializer.Deserialize(fs); //根据block这个XML规则文件
                     fs.Close(); //关闭文件流
                     block.name = Path.GetFileName(block.name); //规则文件只能保存在Config目录中
                     if (cblock.rolename == nameF)//如果规则名等于上传规则名

@@ -41,16 +41,16 @@ public partial class Admin_Admin_AdminDropDownList :AdminExtend
             TableCell t1 = new TableCell();
             TableCell t2 = new TableCell();
             TableCell t3 = new TableCell();
-            t1.Text = x.Attributes["constName"].Value.ToString();
-            t2.Text = x.Attributes["chinaName"].Value.ToString();
-            t3.Text = "<a href=Admin_AdminDropDownListEdit.aspx?constName=" + x.Attributes["constName"].Value.ToString() +
-                ">编辑</a> <a href=?action=Del&constName=" + x.Attributes["constName"].Value.ToString()
+            t1.Text = x.Attributes["constName"].Value;
+            t2.Text = x.Attributes["chinaName"].Value;
+            t3.Text = "<a href=Admin_AdminDropDownListEdit.aspx?constName=" + x.Attributes["constName"].Value +
+                ">编辑</a> <a href=?action=Del&constName=" + x.Attributes["constName"].Value
                 +" onclick=\"return confirm('确定删除这个下拉选框吗？可能会出现您不可预知的错误！')\">删除</a> ";
-            TableRow temp = new TableRow();
-            temp.Cells.Add(t1);
-            temp.Cells.Add(t2);
-            temp.Cells.Add(t3);
-            tb_DropDownList.Rows.Add(temp);
+            TableRow row = new TableRow();
+            row.Cells.Add(t1);
+            row.Cells.Add(t2);
+            row.Cells.Add(t3);
+            tb_DropDownList.Rows.Add(row);
         }
     }
     protected void DelItem()
@@ -66,7 +66,7 @@ public partial class Admin_Admin_AdminDropDownList :AdminExtend
             for (int i = 0; i < xList.Count; i++)
             {
                 XmlNode x = xList[i];
-                if (x.Attributes["constName"].Value.ToString() == constName)
+                if (x.Attributes["constName"].Value == constName)
                 {
                     xNode.RemoveChild(x);
                     i--;

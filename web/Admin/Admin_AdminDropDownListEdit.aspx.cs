@@ -31,19 +31,19 @@ public partial class Admin_Admin_AdminDropDownListEdit : AdminExtend
             for (int i = 0; i < xList.Count; i++)
             {
                 XmlNode x = xList[i];
-                if (x.Attributes["constName"].Value.ToString().Trim() == this.RequestString("constName"))
+                if (x.Attributes["constName"].Value.Trim() == this.RequestString("constName"))
                 {
                     node = x;
                 }
             }
-            this.txt_ConstName.Text = node.Attributes["constName"].Value.ToString();
-            this.txt_ChinaName.Text = node.Attributes["chinaName"].Value.ToString();
-            this.txt_Remark.Text = node.Attributes["remark"].Value.ToString();
+            this.txt_ConstName.Text = node.Attributes["constName"].Value;
+            this.txt_ChinaName.Text = node.Attributes["chinaName"].Value;
+            this.txt_Remark.Text = node.Attributes["remark"].Value;
             XmlNodeList nodeList = node.ChildNodes;
             string name = "var name=new Array(";
             for (int j = 0; j < nodeList.Count; j++)
             {
-                name += "\"" + HttpUtility.JavaScriptStringEncode(nodeList[j].Attributes["Name"].Value.ToString()) + "\",";
+                name += "\"" + HttpUtility.JavaScriptStringEncode(nodeList[j].Attributes["Name"].Value) + "\",";
             }
             name = name.TrimEnd(',');
             name += ");";
@@ -63,7 +63,7 @@ public partial class Admin_Admin_AdminDropDownListEdit : AdminExtend
             for (int i = 0; i < xList.Count; i++)
             {
                 XmlNode x = xList[i];
-                if (x.Attributes["constName"].Value.ToString().Trim() == this.RequestString("constName"))
+                if (x.Attributes["constName"].Value.Trim() == this.RequestString("constName"))
                 {
                     node = x;
                 }
@@ -81,18 +81,18 @@ public partial class Admin_Admin_AdminDropDownListEdit : AdminExtend
             XmlAttribute remark = doc.CreateAttribute("remark");
             remark.Value = this.txt_Remark.Text;
             node.Attributes.SetNamedItem(remark);
-            string[] item_name = (this.RequestString("txt_Item_name")).Split(',');
-            string[] item_value = (this.RequestString("txt_Item_Value")).Split(',');
-            string[] item_index = (this.RequestString("txt_Item_Index")).Split(',');
+            string[] item_name = this.RequestString("txt_Item_name").Split(',');
+            string[] item_value = this.RequestString("txt_Item_Value").Split(',');
+            string[] item_index = this.RequestString("txt_Item_Index").Split(',');
 
             for (int i = 0; i < item_name.Length; i++)
             {
-                if (item_name[i].ToString().Trim().Length > 0)
+                if (item_name[i].Trim().Length > 0)
                 {
                     XmlElement item = doc.CreateElement("Item");
-                    item.SetAttribute("Name", item_name[i].ToString().Trim());
-                    item.SetAttribute("Value", item_value[i].ToString().Trim());
-                    item.SetAttribute("indexID", item_index[i].ToString().Trim());
+                    item.SetAttribute("Name", item_name[i].Trim());
+                    item.SetAttribute("Value", item_value[i].Trim());
+                    item.SetAttribute("indexID", item_index[i].Trim());
                     node.AppendChild(item);
                 }
             }
@@ -122,18 +122,18 @@ public partial class Admin_Admin_AdminDropDownListEdit : AdminExtend
             XmlAttribute remark = doc.CreateAttribute("remark");
             remark.Value = this.txt_Remark.Text;
             node.Attributes.SetNamedItem(remark);
-            string[] item_name = (this.RequestString("txt_Item_name")).Split(',');
-            string[] item_value = (this.RequestString("txt_Item_Value")).Split(',');
-            string[] item_index = (this.RequestString("txt_Item_Index")).Split(',');
+            string[] item_name = this.RequestString("txt_Item_name").Split(',');
+            string[] item_value = this.RequestString("txt_Item_Value").Split(',');
+            string[] item_index = this.RequestString("txt_Item_Index").Split(',');
 
             for (int i = 0; i < item_name.Length; i++)
             {
-                if (item_name[i].ToString().Trim().Length > 0)
+                if (item_name[i].Trim().Length > 0)
                 {
                     XmlElement item = doc.CreateElement("Item");
-                    item.SetAttribute("Name", item_name[i].ToString().Trim());
-                    item.SetAttribute("Value", item_value[i].ToString().Trim());
-                    item.SetAttribute("indexID", item_index[i].ToString().Trim());
+                    item.SetAttribute("Name", item_name[i].Trim());
+                    item.SetAttribute("Value", item_value[i].Trim());
+                    item.SetAttribute("indexID", item_index[i].Trim());
                     node.AppendChild(item);
                 }
             }

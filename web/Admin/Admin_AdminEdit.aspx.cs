@@ -18,7 +18,7 @@ public partial class Admin_Admin_AdminEdit : ValtaLor.Business.AdminExtend
 
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        int adminid = base.RequestInt("id");//当前的管理者ID
+        int adminid = RequestInt("id");//当前的管理者ID
         ValtaLor.Model.Ws_Admin admin = new ValtaLor.Model.Ws_Admin();
         if (adminid > 0)//如果大于0
         {
@@ -42,7 +42,7 @@ public partial class Admin_Admin_AdminEdit : ValtaLor.Business.AdminExtend
             }
             else
             {
-                base.RegScript("$(function(){alert('密码不能为空并且两次密码必须相同！');location.href=location.href;});");
+                RegScript("$(function(){alert('密码不能为空并且两次密码必须相同！');location.href=location.href;});");
                 return;
 
             }
@@ -51,18 +51,18 @@ public partial class Admin_Admin_AdminEdit : ValtaLor.Business.AdminExtend
             admin.adminRight = this.ddl_Role.SelectedValue;//当前的权限对应的值
             if (Ws_AdminView.Exist(this.txt_LoginName.Text))
             {
-                base.RegScript("$(function(){alert('对不起，这个管理员已经存在，请重新选择其他登陆帐号添加！');location.href=location.href;});");
+                RegScript("$(function(){alert('对不起，这个管理员已经存在，请重新选择其他登陆帐号添加！');location.href=location.href;});");
                 return;
             }
             Ws_AdminView.Ws_Admin_Insert(admin); //插入  
         }
-        base.RegScript("$(function(){alert('保存成功！');location.href='Admin_AdminList.aspx';});");
+        RegScript("$(function(){alert('保存成功！');location.href='Admin_AdminList.aspx';});");
     }
 
     protected void LoadInfo()
     {
-        int adminid = base.RequestInt("id");//隐藏连接的一个参数
-        base.BindDropDownList(ddl_Role, "ADMIN_CLASS"); //绑定Dropdownlist控件对应的值
+        int adminid = RequestInt("id");//隐藏连接的一个参数
+        BindDropDownList(ddl_Role, "ADMIN_CLASS"); //绑定Dropdownlist控件对应的值
         if (adminid > 0)//当ID大于0的时候
         {
             ValtaLor.Model.Ws_Admin admin = Ws_AdminView.Ws_Admin_Select(adminid); //选择ID以后可以进行管理员显示消息

@@ -23,10 +23,10 @@ public partial class Admin_Admin_AdminList : AdminExtend
         #region 删除
         if (RequestString("action") == "Del")
         {
-            int AdminLevelID = RequestInt("id");
-            if (AdminLevelID > 0)
+            int adminId = RequestInt("id");
+            if (adminId > 0)
             {
-                Ws_AdminView.Ws_Admin_Delete(AdminLevelID);
+                Ws_AdminView.Ws_Admin_Delete(adminId);
                 RegScript("location.href='Admin_AdminList.aspx';");
             }
         }
@@ -41,7 +41,7 @@ public partial class Admin_Admin_AdminList : AdminExtend
 
         if (ddl_column.SelectedValue != "")
         {
-            where = " " + ddl_column.SelectedValue.ToString() + " like '%" + Strings.SqlEncode(txt_keyword.Text) + "%'";
+            where = " " + ddl_column.SelectedValue + " like '%" + Strings.SqlEncode(txt_keyword.Text) + "%'";
         }
 
         //获取DataGrid的Index索引

@@ -36,29 +36,29 @@ public partial class Admin_Admin_BlockList : AdminExtend
     protected void BindData()
     {
        
-        int page = AspNetPager1.CurrentPageIndex - 1;
-        int count = AspNetPager1.PageSize = 15;
-        string keyword=Strings.SqlEncode(((System.Web.UI.WebControls.TextBox)txt_blockname).Text.ToString());
+        int pageIndex = AspNetPager1.CurrentPageIndex - 1;
+        int pageSize = AspNetPager1.PageSize = 15;
+        string keyword=Strings.SqlEncode(txt_blockname.Text);
       string strWhere="(blockName like '%"+keyword+"%' or cssClass like '%"+keyword+"%') and isStatic=0";
         AspNetPager1.RecordCount = SqlExt.GetItemCount("Ws_blockSet", strWhere);
         string sql = "select id,blockName,tableName,columnNames,cssClass,sortItem,m_where,itemCount,cacheTimeOut from Ws_blockSet where " + strWhere + " order by id desc ";
-        rp_Blocklist.DataSource = SqlExt.GetCurrentPage(page, count, sql, "Ws_blockSet");
+        rp_Blocklist.DataSource = SqlExt.GetCurrentPage(pageIndex, pageSize, sql, "Ws_blockSet");
         rp_Blocklist.DataBind();
     }
-  protected void DeleteItem(int id,string bn)
+  protected void DeleteItem(int id,string blockName)
     {
         Ws_blockSetView.Ws_blockSet_Delete(id);
-        bn = System.IO.Path.GetFileName(bn); //只删除Config目录中的文件
-        if (System.IO.File.Exists(Server.MapPath("~/Config/Cache_" + bn + ".xml")))
+        blockName = System.IO.Path.GetFileName(blockName); //只删除Config目录中的文件
+        if (System.IO.File.Exists(Server.MapPath("~/Config/Cache_" + blockName + ".xml")))
         {
-            System.IO.File.Delete(Server.MapPath("~/Config/Cache_" + bn + ".xml"));
-            ValtaLor.Provider.Cache.Clear("Cache_" + bn);
-            ValtaLor.Provider.Cache.Clear("Cache_Total_" + bn);
+            System.IO.File.Delete(Server.MapPath("~/Config/Cache_" + blockName + ".xml"));
+            ValtaLor.Provider.Cache.Clear("Cache_" + blockName);
+            ValtaLor.Provider.Cache.Clear("Cache_Total_" + blockName);
         }
         else
         {
-            ValtaLor.Provider.Cache.Clear("Cache_" + bn);
-            ValtaLor.Provider.Cache.Clear("Cache_Total_" + bn);
+            ValtaLor.Provider.Cache.Clear("Cache_" + blockName);
+            ValtaLor.Provider.Cache.Clear("Cache_Total_" + blockName);
         } 
     }
 }

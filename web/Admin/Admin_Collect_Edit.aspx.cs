@@ -24,11 +24,9 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             if (RequestInt("id") > 0)
             {
                 Ws_Collect model = Ws_CollectView.Ws_Collect_Select(RequestInt("id"));
-                Ws_Block edit_b = new Ws_Block();
-                FileStream fs = null;
                 XmlSerializer ser = new XmlSerializer(typeof(Ws_Block));
-                fs = new FileStream(HttpContext.Current.Server.MapPath("~/Config/" + model.rolename + ".xml"), FileMode.Open, FileAccess.Read);
-                edit_b = (Ws_Block)ser.Deserialize(fs);
+                FileStream fs = new FileStream(HttpContext.Current.Server.MapPath("~/Config/" + model.rolename + ".xml"), FileMode.Open, FileAccess.Read);
+                Ws_Block edit_b = (Ws_Block)ser.Deserialize(fs);
                 fs.Close();
                 txt_biaozhunpage.Text = edit_b.pageurl;
                 txt_name.Text = edit_b.name;
@@ -105,8 +103,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
                     txt_idlist.Text = "";
                     foreach (Match MyMatch in m)
                     {
-                        TextBox tb = (TextBox)this.txt_idlist;
-                        tb.Text = tb.Text + MyMatch.Value + "," + MyMatch.Result("$1") + "\n";
+                        txt_idlist.Text = txt_idlist.Text + MyMatch.Value + "," + MyMatch.Result("$1") + "\n";
                     }
                 }
             }
@@ -142,15 +139,15 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
             Rebot r = new Rebot();
             //第一篇
             string[] idlist = txt_idlist.Text.Split('\n');
-            string sh = r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
-            if (sh == "err")
+            string softPage = r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
+            if (softPage == "err")
             {
                 Js.Alert("远程服务器没有相应");
             }
             else
             {
 
-                string totalstr2 = newregex(sh, "", txt_ruanjianfanwei.Text, "捕捉范围");
+                string totalstr2 = newregex(softPage, "", txt_ruanjianfanwei.Text, "捕捉范围");
                 if (totalstr2 == "#")
                 {
                     return;
@@ -212,28 +209,28 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
                 {
                     img=MyMatch.Result("$1");
                 }
-                string intro;
+                string downurl;
                 if (txt_isdown.Text != "0")
                 {
-                    intro = newregex(totalstr2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-                    if (intro == "#")
+                    downurl = newregex(totalstr2, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
+                    if (downurl == "#")
                     {
                         return;
                     }
                 }
                 else
                 {
-                    intro = "0";
+                    downurl = "0";
                 }
-                string intro2 = newregex(totalstr2, rdolt_intro.SelectedValue, txt_intro.Text, "软件介绍");
+                string intro = newregex(totalstr2, rdolt_intro.SelectedValue, txt_intro.Text, "软件介绍");
 
-                if (intro2 == "#")
+                if (intro == "#")
                 {
                     return;
                 }
                 else
                 {
-                    txt_downliast.Text = "软件名称：" + softname + "\n一级分类：" + typefirst + "\n二级分类：" + typesecond + "\n软件大小：" + size + "\n软件类别：" + sclass + "\n软件语言：" + slan + "\n授权方式：" + shouquan + "\n运行环境：" + plat +"\n更新时间：" + stime + "\n官方网站：" + web + "\n软件图片：" + img + "\n下载地址页面：" + intro + "\n软件介绍：" + Strings.HtmlNoStandard(intro2);
+                    txt_downliast.Text = "软件名称：" + softname + "\n一级分类：" + typefirst + "\n二级分类：" + typesecond + "\n软件大小：" + size + "\n软件类别：" + sclass + "\n软件语言：" + slan + "\n授权方式：" + shouquan + "\n运行环境：" + plat +"\n更新时间：" + stime + "\n官方网站：" + web + "\n软件图片：" + img + "\n下载地址页面：" + downurl + "\n软件介绍：" + Strings.HtmlNoStandard(intro);
 
                 }
                 first.Style.Add("display", "none");
@@ -287,28 +284,28 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
         }
         else
         {
-            string sh = r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
-            string downurl;
-            Uri host = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
-            if (sh == "err")
+            string softPage = r.GetWebString(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")), RadioButtonList1.SelectedValue);
+            string downPage;
+            Uri softPageUrl = new Uri(txt_softurl.Text.Replace("{$softid$}", idlist[0].Split(',')[1].Replace("\r", "")));
+            if (softPage == "err")
             {
                 Js.Alert("远程服务器没有相应");
                 return;
             }
-            sh = newregex(sh, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
-            if (sh == "#")
+            softPage = newregex(softPage, rdolt_isdown.SelectedValue, txt_isdown.Text, "下载地址页面地址");
+            if (softPage == "#")
             {
                 return;
             }
-            downurl = r.GetWebString(new Uri(host, sh).ToString(), RadioButtonList1.SelectedValue);
-            if (downurl == "err")
+            downPage = r.GetWebString(new Uri(softPageUrl, softPage).ToString(), RadioButtonList1.SelectedValue);
+            if (downPage == "err")
             {
                 Js.Alert("远程服务器没有相应");
                 return;
             }
             else
             {
-                totalstr = newregex(downurl, "", txt_downfanwei.Text, "下载地址捕捉范围");
+                totalstr = newregex(downPage, "", txt_downfanwei.Text, "下载地址捕捉范围");
                 if (totalstr == "#")
                 {
                     return;
@@ -321,8 +318,7 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
 
         foreach (Match MyMatch in m)
         {
-            TextBox tb = (TextBox)this.txt_download;
-            tb.Text = tb.Text + MyMatch.Result("$1") + "," + MyMatch.Result("$2") + "\n";
+            txt_download.Text = txt_download.Text + MyMatch.Result("$1") + "," + MyMatch.Result("$2") + "\n";
         }
         first.Style.Add("display", "none");
         second.Style.Add("display", "none");
@@ -436,24 +432,24 @@ public partial class Admin_Admin_Collect_Edit : AdminExtend
         {
             if (rege.IndexOf('$') > 0)
             {
-                string[] tempregex = rege.Split('$');
-                int first = totalstr2.IndexOf(tempregex[0]);
-                int second = totalstr2.IndexOf(tempregex[1]);
-                if (first<0)
+                string[] parts = rege.Split('$');
+                int startIndex = totalstr2.IndexOf(parts[0]);
+                int endIndex = totalstr2.IndexOf(parts[1]);
+                if (startIndex<0)
                 {
                     lab_Message.Text = txt + "的前半部分有误，请检查！";
                     return "#";
                 }
                 else
                 {
-                    if (second<0)
+                    if (endIndex<0)
                     {
                         lab_Message.Text = txt + "的后半部分有误，请检查！";
                         return "#";
                     }
                     else
                     {
-                        resultstr = Strings.CollectIntercept(totalstr2, tempregex[0], tempregex[1]);
+                        resultstr = Strings.CollectIntercept(totalstr2, parts[0], parts[1]);
                     }
                 }
             }

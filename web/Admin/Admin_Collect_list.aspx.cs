@@ -10,9 +10,9 @@ public partial class Admin_Admin_Collect_list : ValtaLor.Business.AdminExtend
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if ((base.RequestString("action") == "Del") && (base.RequestInt("id") > 0) && (base.RequestString("bkn") != ""))
+        if (RequestString("action") == "Del" && RequestInt("id") > 0 && RequestString("bkn") != "")
         {
-            DeleteItem(base.RequestInt("id"), base.RequestString("bkn"));
+            DeleteItem(RequestInt("id"), RequestString("bkn"));
         }
         if (!this.Page.IsPostBack)
         {
@@ -30,13 +30,13 @@ public partial class Admin_Admin_Collect_list : ValtaLor.Business.AdminExtend
         this.rp_Blocklist.DataBind();
     }
 
-    protected void DeleteItem(int id, string bn)
+    protected void DeleteItem(int id, string roleName)
     {
         Ws_CollectView.Ws_Collect_Delete(id); 
-        bn = Path.GetFileName(bn); //只删除Config目录中的文件
-        if (File.Exists(Server.MapPath("~/Config/" + bn + ".xml")))
+        roleName = Path.GetFileName(roleName); //只删除Config目录中的文件
+        if (File.Exists(Server.MapPath("~/Config/" + roleName + ".xml")))
         {
-            File.Delete(Server.MapPath("~/Config/" + bn + ".xml"));//删除当前的XML文件
+            File.Delete(Server.MapPath("~/Config/" + roleName + ".xml"));//删除当前的XML文件
         }
     }
 

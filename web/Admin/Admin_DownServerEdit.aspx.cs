@@ -11,78 +11,78 @@ public partial class Admin_Admin_DownServerEdit : AdminExtend
 {
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if (base.RequestString("id") != "")
+        if (RequestString("id") != "")
         {
             XmlDocument document = new XmlDocument();
-            document.Load(base.Server.MapPath("~/Config/ServerList.xml"));
+            document.Load(Server.MapPath("~/Config/ServerList.xml"));
             XmlNode documentElement = document.DocumentElement;
-            XmlNode node2 = null;
+            XmlNode item = null;
             XmlNodeList childNodes = documentElement.ChildNodes[0].ChildNodes;
             for (int i = 0; i < childNodes.Count; i++)
             {
-                if (childNodes[i].Attributes["id"].Value.ToString() == base.RequestString("id"))
+                if (childNodes[i].Attributes["id"].Value == RequestString("id"))
                 {
-                    node2 = childNodes[i];
+                    item = childNodes[i];
                 }
             }
-            node2.RemoveAll();
-            XmlNode node3 = document.CreateNode(XmlNodeType.Attribute, "selected", null);
-            node3.Value = "0";
-            node2.Attributes.SetNamedItem(node3);
-            XmlNode node4 = document.CreateNode(XmlNodeType.Attribute, "id", null);
-            node4.Value = this.txt_ID.Text;
-            node2.Attributes.SetNamedItem(node4);
-            XmlNode node5 = document.CreateNode(XmlNodeType.Attribute, "ServerName", null);
-            node5.Value = this.txt_ServerName.Text;
-            node2.Attributes.SetNamedItem(node5);
-            XmlNode node6 = document.CreateNode(XmlNodeType.Attribute, "ServerURL", null);
-            node6.Value = this.txt_Address.Text;
-            node2.Attributes.SetNamedItem(node6);
-            XmlNode node7 = document.CreateNode(XmlNodeType.Attribute, "ServerType", null);
-            node7.Value = this.ddl_ServerType.SelectedValue;
-            node2.Attributes.SetNamedItem(node7);
-            document.Save(base.Server.MapPath("~/Config/ServerList.xml"));
-            base.RegScript("location.href='Admin_DownServerList.aspx';");
+            item.RemoveAll();
+            XmlNode selectedAttr = document.CreateNode(XmlNodeType.Attribute, "selected", null);
+            selectedAttr.Value = "0";
+            item.Attributes.SetNamedItem(selectedAttr);
+            XmlNode idAttr = document.CreateNode(XmlNodeType.Attribute, "id", null);
+            idAttr.Value = this.txt_ID.Text;
+            item.Attributes.SetNamedItem(idAttr);
+            XmlNode nameAttr = document.CreateNode(XmlNodeType.Attribute, "ServerName", null);
+            nameAttr.Value = this.txt_ServerName.Text;
+            item.Attributes.SetNamedItem(nameAttr);
+            XmlNode urlAttr = document.CreateNode(XmlNodeType.Attribute, "ServerURL", null);
+            urlAttr.Value = this.txt_Address.Text;
+            item.Attributes.SetNamedItem(urlAttr);
+            XmlNode typeAttr = document.CreateNode(XmlNodeType.Attribute, "ServerType", null);
+            typeAttr.Value = this.ddl_ServerType.SelectedValue;
+            item.Attributes.SetNamedItem(typeAttr);
+            document.Save(Server.MapPath("~/Config/ServerList.xml"));
+            RegScript("location.href='Admin_DownServerList.aspx';");
         }
         else
         {
-            XmlDocument document2 = new XmlDocument();
-            document2.Load(base.Server.MapPath("~/Config/ServerList.xml"));
-            XmlNode node8 = document2.DocumentElement;
-            XmlNode node9 = document2.CreateElement("Item");
-            XmlNode node10 = document2.CreateNode(XmlNodeType.Attribute, "selected", null);
-            node10.Value = "0";
-            node9.Attributes.SetNamedItem(node10);
-            XmlNode node11 = document2.CreateNode(XmlNodeType.Attribute, "id", null);
-            node11.Value = this.txt_ID.Text;
-            node9.Attributes.SetNamedItem(node11);
-            XmlNode node12 = document2.CreateNode(XmlNodeType.Attribute, "ServerName", null);
-            node12.Value = this.txt_ServerName.Text;
-            node9.Attributes.SetNamedItem(node12);
-            XmlNode node13 = document2.CreateNode(XmlNodeType.Attribute, "ServerURL", null);
-            node13.Value = this.txt_Address.Text;
-            node9.Attributes.SetNamedItem(node13);
-            XmlNode node14 = document2.CreateNode(XmlNodeType.Attribute, "ServerType", null);
-            node14.Value = this.ddl_ServerType.SelectedValue;
-            node9.Attributes.SetNamedItem(node14);
-            node8.ChildNodes[0].AppendChild(node9);
-            document2.Save(base.Server.MapPath("~/Config/ServerList.xml"));
-            base.RegScript("location.href='Admin_DownServerList.aspx';");
+            XmlDocument document = new XmlDocument();
+            document.Load(Server.MapPath("~/Config/ServerList.xml"));
+            XmlNode root = document.DocumentElement;
+            XmlNode item = document.CreateElement("Item");
+            XmlNode selectedAttr = document.CreateNode(XmlNodeType.Attribute, "selected", null);
+            selectedAttr.Value = "0";
+            item.Attributes.SetNamedItem(selectedAttr);
+            XmlNode idAttr = document.CreateNode(XmlNodeType.Attribute, "id", null);
+            idAttr.Value = this.txt_ID.Text;
+            item.Attributes.SetNamedItem(idAttr);
+            XmlNode nameAttr = document.CreateNode(XmlNodeType.Attribute, "ServerName", null);
+            nameAttr.Value = this.txt_ServerName.Text;
+            item.Attributes.SetNamedItem(nameAttr);
+            XmlNode urlAttr = document.CreateNode(XmlNodeType.Attribute, "ServerURL", null);
+            urlAttr.Value = this.txt_Address.Text;
+            item.Attributes.SetNamedItem(urlAttr);
+            XmlNode typeAttr = document.CreateNode(XmlNodeType.Attribute, "ServerType", null);
+            typeAttr.Value = this.ddl_ServerType.SelectedValue;
+            item.Attributes.SetNamedItem(typeAttr);
+            root.ChildNodes[0].AppendChild(item);
+            document.Save(Server.MapPath("~/Config/ServerList.xml"));
+            RegScript("location.href='Admin_DownServerList.aspx';");
         }
     }
 
     protected void LoadItem()
     {
-        if (base.RequestString("id") != "")
+        if (RequestString("id") != "")
         {
             XmlNode node = null;
             XmlDocument document = new XmlDocument();
-            document.Load(base.Server.MapPath("~/Config/ServerList.xml"));
+            document.Load(Server.MapPath("~/Config/ServerList.xml"));
             XmlNode documentElement = document.DocumentElement;
             XmlNodeList childNodes = documentElement.ChildNodes;
             for (int i = 0; i < childNodes[0].ChildNodes.Count; i++)
             {
-                if (childNodes[0].ChildNodes[i].Attributes["id"].Value.ToString().Trim() == base.RequestString("id"))
+                if (childNodes[0].ChildNodes[i].Attributes["id"].Value.Trim() == RequestString("id"))
                 {
                     node = childNodes[0].ChildNodes[i];
                     try
@@ -93,7 +93,7 @@ public partial class Admin_Admin_DownServerEdit : AdminExtend
                         }
                         else
                         {
-                            this.txt_ID.Text = childNodes[0].ChildNodes[i].Attributes["id"].Value.ToString();
+                            this.txt_ID.Text = childNodes[0].ChildNodes[i].Attributes["id"].Value;
                         }
                     }
                     catch (Exception)
@@ -102,18 +102,18 @@ public partial class Admin_Admin_DownServerEdit : AdminExtend
                     }
                 }
             }
-            this.txt_ServerName.Text = node.Attributes["ServerName"].Value.ToString();
-            this.txt_Address.Text = node.Attributes["ServerURL"].Value.ToString();
-            this.ddl_ServerType.SelectedValue = node.Attributes["ServerType"].Value.ToString();
+            this.txt_ServerName.Text = node.Attributes["ServerName"].Value;
+            this.txt_Address.Text = node.Attributes["ServerURL"].Value;
+            this.ddl_ServerType.SelectedValue = node.Attributes["ServerType"].Value;
         }
         else
         {
-            XmlNode node2 = null;
-            XmlDocument document2 = new XmlDocument();
-            document2.Load(base.Server.MapPath("~/Config/ServerList.xml"));
+            XmlNode node = null;
+            XmlDocument document = new XmlDocument();
+            document.Load(Server.MapPath("~/Config/ServerList.xml"));
             try
             {
-                if (node2.Attributes["id"].Value == null)
+                if (node.Attributes["id"].Value == null)
                 {
                     this.txt_ID.Text = PageExtend.GetMaxIDofServer().ToString();
                 }
@@ -127,9 +127,9 @@ public partial class Admin_Admin_DownServerEdit : AdminExtend
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!base.IsPostBack)
+        if (!IsPostBack)
         {
-            base.BindDropDownList(this.ddl_ServerType, "SERVER_PROVIDER_TYPE");
+            BindDropDownList(this.ddl_ServerType, "SERVER_PROVIDER_TYPE");
             this.LoadItem();
         }
     }

@@ -8,7 +8,7 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (base.RequestString("action") == "Del")
+        if (RequestString("action") == "Del")
         {
             DelItem();
         }
@@ -39,7 +39,7 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
             string selected = "";
             try
             {
-                if (tempnode.Attributes["selected"].Value.ToString() == "1")
+                if (tempnode.Attributes["selected"].Value == "1")
                 {
                     selected = "checked";
                     
@@ -47,13 +47,13 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
             }
             catch (Exception)
             { }
-            td1.Text = "<input type=\"radio\" name=\"mustCheck\" value=\"" + tempnode.Attributes["id"].Value.ToString() + "\" " + selected + " />"; //当前tablecell的text值 当前tablecell控件对应的text 选择id值
-            td2.Text = tempnode.Attributes["id"].Value.ToString();//当前tablecell的text值 当前node节点的属性ID
-            td3.Text = tempnode.Attributes["ServerName"].Value.ToString();//当前tablecell的text值 当前node节点的属性ServerName
-            td4.Text = tempnode.Attributes["ServerURL"].Value.ToString();//当前tablecell的text值 当前node节点的属性ServerURL
-            td5.Text = base.GetShowStringOfDropDownList(tempnode.Attributes["ServerType"].Value.ToString(), "SERVER_PROVIDER_TYPE");//当前tablecell的text值 当前node节点的属性ServerType的对应值
-            td6.Text = "<a href=\"Admin_DownServerEdit.aspx?id=" + tempnode.Attributes["id"].Value.ToString() + "\">修改</a> " +//url到编辑界面 当前节点的ID为参数
-                "<a href=\"?action=Del&ServerName=" + tempnode.Attributes["ServerName"].Value.ToString() + "\">删除</a>";// url到当前界面 action参数 删除所以传递参数 当前node节点的ServerName属性
+            td1.Text = "<input type=\"radio\" name=\"mustCheck\" value=\"" + tempnode.Attributes["id"].Value + "\" " + selected + " />"; //当前tablecell的text值 当前tablecell控件对应的text 选择id值
+            td2.Text = tempnode.Attributes["id"].Value;//当前tablecell的text值 当前node节点的属性ID
+            td3.Text = tempnode.Attributes["ServerName"].Value;//当前tablecell的text值 当前node节点的属性ServerName
+            td4.Text = tempnode.Attributes["ServerURL"].Value;//当前tablecell的text值 当前node节点的属性ServerURL
+            td5.Text = GetShowStringOfDropDownList(tempnode.Attributes["ServerType"].Value, "SERVER_PROVIDER_TYPE");//当前tablecell的text值 当前node节点的属性ServerType的对应值
+            td6.Text = "<a href=\"Admin_DownServerEdit.aspx?id=" + tempnode.Attributes["id"].Value + "\">修改</a> " +//url到编辑界面 当前节点的ID为参数
+                "<a href=\"?action=Del&ServerName=" + tempnode.Attributes["ServerName"].Value + "\">删除</a>";// url到当前界面 action参数 删除所以传递参数 当前node节点的ServerName属性
             //各个Tablecell控件添加到tablerow中
             tr.Cells.Add(td1);
             tr.Cells.Add(td2);
@@ -77,7 +77,7 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
             XmlNodeList nodes = root.ChildNodes;//根节点得到他的子节点
             for (int i = 0; i < nodes[0].ChildNodes.Count; i++)
             {
-                if (nodes[0].ChildNodes[i].Attributes["ServerName"].Value.ToString() == RequestString("ServerName"))//根据当前的node节点得到他的ServerName属性判断属于那条
+                if (nodes[0].ChildNodes[i].Attributes["ServerName"].Value == RequestString("ServerName"))//根据当前的node节点得到他的ServerName属性判断属于那条
                 {
                     nodes[0].RemoveChild(nodes[0].ChildNodes[i]);//删除当前节点
                     i--;
@@ -91,14 +91,14 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
     /// </summary>
     protected void Button1_Click(object sender, EventArgs e)
     {
-        string selectID = base.RequestString("mustCheck");//得到用户选择的服务器路径ID
+        string selectID = RequestString("mustCheck");//得到用户选择的服务器路径ID
         XmlDocument doc = new XmlDocument();//创建一个xml文档
         doc.Load(Server.MapPath("~/Config/ServerList.xml"));//载入文档路径为ServerList.xml
         XmlNode root = doc.DocumentElement;//得到xml根节点
         XmlNodeList nodes = root.ChildNodes[0].ChildNodes;//根据根节点得到他的子节点
         for (int i = 0; i < nodes.Count; i++) 
         {
-            if (nodes[i].Attributes["id"].Value.ToString() == selectID) //循环节点找到选择的节点
+            if (nodes[i].Attributes["id"].Value == selectID) //循环节点找到选择的节点
             {
                 nodes[i].Attributes["selected"].Value = "1";//当前的节点ID转换成selected等于1
             }
@@ -109,6 +109,6 @@ public partial class Admin_Admin_DownServerList : ValtaLor.Business.AdminExtend
         }
         doc.Save(Server.MapPath("~/Config/ServerList.xml"));//载入的文档进行保存
         BindTable();
-        base.RegScript("alert('保存成功！');location.href='Admin_DownServerList.aspx';");//执行客户端输出脚本
+        RegScript("alert('保存成功！');location.href='Admin_DownServerList.aspx';");//执行客户端输出脚本
     }
 }

@@ -8,9 +8,9 @@ public partial class Admin_Admin_LogEdit : ValtaLor.Business.AdminExtend
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (base.RequestString("action") == "edits" && base.RequestInt("id") > 0)
+        if (RequestString("action") == "edits" && RequestInt("id") > 0)
         {
-            EditsLog(base.RequestInt("id"));
+            EditsLog(RequestInt("id"));
         }
     }
     /// <summary>
@@ -23,7 +23,7 @@ public partial class Admin_Admin_LogEdit : ValtaLor.Business.AdminExtend
         this.txt_adderLoginName.Text = log.adderLoginName; //日志添加者
         this.txt_addtime.Text = log.addtime.ToString(); //添加时间
         this.txt_IPAddress.Text = log.IPAddress; //IP
-        this.txt_logClass.Text = base.GetShowStringOfDropDownList(log.logClass.ToString(), "LOG_TYPE"); //日志类型
+        this.txt_logClass.Text = GetShowStringOfDropDownList(log.logClass.ToString(), "LOG_TYPE"); //日志类型
         this.txt_Remark.Text = log.remark; //备注
     }
 }

@@ -54,7 +54,7 @@ public partial class Admin_Admin_LogList : AdminExtend
         {
             foreach (string idstr in ids.Split(','))
             {
-                int id = int.Parse(idstr.ToString());
+                int id = int.Parse(idstr);
                 Ws_LogView.Ws_Log_Delete(id);
             }
             bind();

@@ -26,8 +26,8 @@ public partial class Admin_Admin_NetlinkList : AdminExtend
 
     protected void bind()
     {
-        string where = "select id,linkText,linkClass,LOGOURL,URL,addTime from Ws_Link order by orderId";
-        repnetlinklist.DataSource = Ws_LinkView.Ws_Link_Find(where);
+        string sql = "select id,linkText,linkClass,LOGOURL,URL,addTime from Ws_Link order by orderId";
+        repnetlinklist.DataSource = Ws_LinkView.Ws_Link_Find(sql);
         repnetlinklist.DataBind();
     }
     #endregion

@@ -22,9 +22,9 @@ public partial class Admin_Admin_ReplyConfig : AdminExtend
             rdolt_allowGuestRemark.SelectedValue = model.AllowGuestRemark;
             rdolt_autoAuditRemark.SelectedValue = model.AutoAuditRemark;
             rdolt_autoCacheRemark.SelectedValue = model.AutoCacheRemark;
-            ((System.Web.UI.WebControls.TextBox)txt_publishRemarkSpacing).Text = model.PublishRemarkSpacing;
-            ((System.Web.UI.WebControls.TextBox)txt_remarkCharLimit).Text = model.RemarkCharLimit;
-            ((System.Web.UI.WebControls.TextBox)txt_remarkPointsLimit).Text = model.RemarkPointsLimit;
+            txt_publishRemarkSpacing.Text = model.PublishRemarkSpacing;
+            txt_remarkCharLimit.Text = model.RemarkCharLimit;
+            txt_remarkPointsLimit.Text = model.RemarkPointsLimit;
 
         }
 
@@ -37,9 +37,9 @@ public partial class Admin_Admin_ReplyConfig : AdminExtend
             model.AutoAuditRemark=rdolt_autoAuditRemark.SelectedValue;
             model.AutoCacheRemark=rdolt_autoCacheRemark.SelectedValue;
             model.OpenRemark=rdolt_openRemark.Text;
-            model.PublishRemarkSpacing=((System.Web.UI.WebControls.TextBox)txt_publishRemarkSpacing).Text;
-            model.RemarkCharLimit=((System.Web.UI.WebControls.TextBox)txt_remarkCharLimit).Text;
-            model.RemarkPointsLimit=((System.Web.UI.WebControls.TextBox)txt_remarkPointsLimit).Text;
+            model.PublishRemarkSpacing=txt_publishRemarkSpacing.Text;
+            model.RemarkCharLimit=txt_remarkCharLimit.Text;
+            model.RemarkPointsLimit=txt_remarkPointsLimit.Text;
             Serializationreplyconfig(model);
             Js.Alert("保存成功！");
     }

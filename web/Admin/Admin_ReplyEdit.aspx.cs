@@ -39,8 +39,7 @@ public partial class Admin_Admin_ReplyEdit : ValtaLor.Business.AdminExtend
     }
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        string sql = "";
-        sql = "update Ws_Reply set addTime='" + Convert.ToDateTime(txt_addTime.Text) + "',IPAddress='" + txt_IPAddress.Text.Replace("'", "''") + "', replyContent='" + txt_replyContent.Text.Replace("'", "''") + "', userLoginName='" + txt_userLoginName.Text.Replace("'", "''") + "', hasAud=" + drop_isAudit.SelectedValue + " where id=" + RequestInt("id") + "";
+        string sql = "update Ws_Reply set addTime='" + Convert.ToDateTime(txt_addTime.Text) + "',IPAddress='" + txt_IPAddress.Text.Replace("'", "''") + "', replyContent='" + txt_replyContent.Text.Replace("'", "''") + "', userLoginName='" + txt_userLoginName.Text.Replace("'", "''") + "', hasAud=" + drop_isAudit.SelectedValue + " where id=" + RequestInt("id") + "";
         ValtaLor.DAL.Ws_ReplyView.Bysql(sql);
         ValtaLor.Provider.Text.Js.AlertAndChangUrl("编辑成功！", "Admin_ReplyList.aspx");
     }

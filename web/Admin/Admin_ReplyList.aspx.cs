@@ -89,12 +89,11 @@ public partial class Admin_Admin_ReplyList : ValtaLor.Business.AdminExtend
         if (Request.Form["Item"] != null)
         {
             string iid = Request.Form["Item"];
-            string[] id = iid.Split(',');
-            int a;
-            for (int i = 0; i < id.Length; i++)
+            string[] ids = iid.Split(',');
+            for (int i = 0; i < ids.Length; i++)
             {
-                a = int.Parse(id[i].ToString());
-                ValtaLor.DAL.Ws_ReplyView.Ws_Reply_Delete(a);
+                int replyId = int.Parse(ids[i]);
+                ValtaLor.DAL.Ws_ReplyView.Ws_Reply_Delete(replyId);
             }
             Js.Alert("删除成功！");
             bind();
@@ -115,13 +114,12 @@ public partial class Admin_Admin_ReplyList : ValtaLor.Business.AdminExtend
         if (Request.Form["Item"] != null)
         {
             string iid = Request.Form["Item"];
-            string[] id = iid.Split(',');
-            int a;
+            string[] ids = iid.Split(',');
             string strSql;
-            for (int i = 0; i < id.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                a = int.Parse(id[i].ToString());
-                strSql = "update Ws_Reply set hasAud=1" + " where id=" + a + "";
+                int replyId = int.Parse(ids[i]);
+                strSql = "update Ws_Reply set hasAud=1" + " where id=" + replyId;
                 Ws_ReplyView.Bysql(strSql);
             }
             Js.Alert("审核成功！");
@@ -136,13 +134,12 @@ public partial class Admin_Admin_ReplyList : ValtaLor.Business.AdminExtend
         if (Request.Form["Item"] != null)
         {
             string iid = Request.Form["Item"];
-            string[] id = iid.Split(',');
-            int a;
+            string[] ids = iid.Split(',');
             string strSql;
-            for (int i = 0; i < id.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                a = int.Parse(id[i].ToString());
-                strSql = "update Ws_Reply set hasAud=2" + " where id=" + a + "";
+                int replyId = int.Parse(ids[i]);
+                strSql = "update Ws_Reply set hasAud=2" + " where id=" + replyId;
                 Ws_ReplyView.Bysql(strSql);
             }
             Js.Alert("取消审核成功！");

@@ -73,25 +73,25 @@ public partial class Admin_Admin_SoftClassEdit : AdminExtend
     /// </summary>
     protected void Editssoftclassa(int eid)
     {
-        Ws_SoftwareClass siteModel = Ws_SoftwareClassView.Ws_SoftwareClass_Select(eid);
+        Ws_SoftwareClass softClass = Ws_SoftwareClassView.Ws_SoftwareClass_Select(eid);
         this.DropSoftclass.Enabled = false;
-        this.txt_Classname.Text = siteModel.className;
-        this.txt_Lasttiem.Text = Convert.ToDateTime(siteModel.lastCountTime).ToString();
-        this.txt_Remark.Text = siteModel.remark;
+        this.txt_Classname.Text = softClass.className;
+        this.txt_Lasttiem.Text = softClass.lastCountTime.ToString();
+        this.txt_Remark.Text = softClass.remark;
     }
     /// <summary>
     /// 编辑分类
     /// </summary>
     protected void Editssoftclassb(int eid)
     {
-        Ws_SoftwareClass siteModel = Ws_SoftwareClassView.Ws_SoftwareClass_Select(eid);
+        Ws_SoftwareClass softClass = Ws_SoftwareClassView.Ws_SoftwareClass_Select(eid);
         int parentID = Convert.ToInt32(Ws_SoftwareClassView.Ws_SoftWareClass_Find("id=" + eid + "").Rows[0]["parentClassID"].ToString());
         string parentname = Ws_SoftwareClassView.Ws_SoftWareClass_Find("id=" + parentID + "").Rows[0]["className"].ToString();
         this.DropSoftclass.Items.Remove(DropSoftclass.Items.FindByValue("0"));
-        this.DropSoftclass.SelectedValue = siteModel.parentClassID.ToString();
-        this.txt_Classname.Text = siteModel.className;
-        this.txt_Lasttiem.Text = Convert.ToDateTime(siteModel.lastCountTime).ToString();
-        this.txt_Remark.Text = siteModel.remark;
+        this.DropSoftclass.SelectedValue = softClass.parentClassID.ToString();
+        this.txt_Classname.Text = softClass.className;
+        this.txt_Lasttiem.Text = softClass.lastCountTime.ToString();
+        this.txt_Remark.Text = softClass.remark;
     }
     #endregion
 }

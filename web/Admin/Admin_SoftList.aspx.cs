@@ -101,13 +101,12 @@ public partial class Admin_Admin_SoftList : ValtaLor.Business.AdminExtend
         if (Request.Form["Item"] != null)//需要checkbox的值
         {
             string iid = Request.Form["Item"];
-            string[] id = iid.Split(',');
-            int a;
+            string[] ids = iid.Split(',');
             string strSql;
-            for (int i = 0; i < id.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                a = int.Parse(id[i].ToString());
-                strSql = "update Ws_Software set isAudit=1" + " where id=" + a + "";//设置为已审核状态
+                int softId = int.Parse(ids[i]);
+                strSql = "update Ws_Software set isAudit=1" + " where id=" + softId;//设置为已审核状态
                 Ws_SoftwareView.Ws_Software_Find(strSql);//执行Sql语句
             }
             Js.Alert("审核成功！");
@@ -124,13 +123,12 @@ public partial class Admin_Admin_SoftList : ValtaLor.Business.AdminExtend
         if (Request.Form["Item"] != null)//需要checkbox的值
         {
             string iid = Request.Form["Item"];
-            string[] id = iid.Split(',');
-            int a;
+            string[] ids = iid.Split(',');
             string strSql;
-            for (int i = 0; i < id.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                a = int.Parse(id[i].ToString());
-                strSql = "update Ws_Software set isAudit=2" + " where id=" + a + "";//设置为待审核状态
+                int softId = int.Parse(ids[i]);
+                strSql = "update Ws_Software set isAudit=2" + " where id=" + softId;//设置为待审核状态
                 Ws_SoftwareView.Ws_Software_Find(strSql);//执行Sql语句
             }
             Js.Alert("取消审核成功！");
@@ -145,12 +143,11 @@ public partial class Admin_Admin_SoftList : ValtaLor.Business.AdminExtend
         if (Request.Form["Item"] != null)
         {
             string iid = Request.Form["Item"];
-            string[] id = iid.Split(',');
-            int a;
-            for (int i = 0; i < id.Length; i++)
+            string[] ids = iid.Split(',');
+            for (int i = 0; i < ids.Length; i++)
             {
-                a = int.Parse(id[i].ToString());
-                Delsoft(a);
+                int softId = int.Parse(ids[i]);
+                Delsoft(softId);
             }
             bind();
             Js.Alert("删除成功！");

@@ -31,17 +31,15 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
             Response.Write("<br/>");
             
             string id = RequestString("id");
-            Ws_Block buz = new Ws_Block();
-            FileStream fs = null;
             XmlSerializer xs = new XmlSerializer(typeof(Ws_Block));
-            fs = new FileStream(HttpContext.Current.Server.MapPath("~/Config/" + id + ".xml"), FileMode.Open, FileAccess.Read);
-            buz = (Ws_Block)xs.Deserialize(fs);
+            FileStream fs = new FileStream(HttpContext.Current.Server.MapPath("~/Config/" + id + ".xml"), FileMode.Open, FileAccess.Read);
+            Ws_Block block = (Ws_Block)xs.Deserialize(fs);
             fs.Close();
             if (RequestString("model") == "1")
             {
                 for (int i = RequestInt("ids"); i <= RequestInt("ide");i++ )
                 {
-                    collect(buz,i); 
+                    collect(block,i); 
                 }
                 Response.Write("采集结束，5秒后自动关闭页面！");
                 Response.Write("<script>func();</script>");
@@ -52,7 +50,7 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                 string[] arr=RequestString("idlist").Split(',');
                 for (int i = 0; i < arr.Length;i++ )
                 {
-                    collect(buz, Convert.ToInt32(arr[i]));
+                    collect(block, Convert.ToInt32(arr[i]));
                 }
                 Response.Write("采集结束，5秒后自动关闭页面！");
                 Response.Write("<script>func();</script>");
@@ -68,20 +66,20 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                     {
                         Response.Write("<br/><br/><span style=\"color: #ff0000;font-weight:bolder \">正在采集第0页的软件</span><br/><br/>");
                         Response.Write("<script>func();</script>");
-                        totalstr = reb.GetWebString(buz.listurl, buz.bianma);
+                        totalstr = reb.GetWebString(block.listurl, block.bianma);
                     }
                     else
                     {
                         Response.Write("<br/><br/><span style=\"color: #ff0000;font-weight:bolder \">正在采集第" + i + "页的软件</span><br/><br/>");
                         Response.Write("<script>func();</script>");
-                        totalstr = reb.GetWebString(buz.pageurl.Replace("{$pageid$}", i.ToString()), buz.bianma);
+                        totalstr = reb.GetWebString(block.pageurl.Replace("{$pageid$}", i.ToString()), block.bianma);
                     }                  
-                    totalstr = newregex(totalstr, "", buz.listfanwei);
-                    Regex reg1 = new Regex(buz.listtezheng);
+                    totalstr = newregex(totalstr, "", block.listfanwei);
+                    Regex reg1 = new Regex(block.listtezheng);
                     MatchCollection mc = reg1.Matches(totalstr);
                     foreach (Match mcL in mc)
                     {
-                        collect(buz, Convert.ToInt32(mcL.Result("$1")));                      
+                        collect(block, Convert.ToInt32(mcL.Result("$1")));                      
                     }
                 }
                 Response.Write("采集结束，5秒后自动关闭页面！");
@@ -125,8 +123,8 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
     private void collect(Ws_Block wb,int i)
     {
         Rebot reb = new Rebot();
-        Uri messageUri = new Uri(wb.listurl);
-        string Host = messageUri.GetLeftPart(UriPartial.Authority);
+        Uri listUri = new Uri(wb.listurl);
+        string Host = listUri.GetLeftPart(UriPartial.Authority);
         Response.Write("正在采集ID为" + i + "的软件，进度：");
         Response.Write("<script>func();</script>");
         try
@@ -249,9 +247,8 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                 if (wb.downurl != "0")
                 {
                     string downtotalstr = newregex(totalstr, wb.isdownurl, wb.downurl);
-                    string downtotalstrHtml="";
-                    Uri dub = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
-                    downtotalstrHtml = reb.GetWebString(new Uri(dub, downtotalstr).ToString(), wb.bianma);
+                    Uri messageUri = new Uri(wb.messageurl.Replace("{$softid$}", i.ToString()));
+                    string downtotalstrHtml = reb.GetWebString(new Uri(messageUri, downtotalstr).ToString(), wb.bianma);
                     if (downtotalstrHtml == "err")
                     {
                         Js.Alert("远程服务器没有相应");
@@ -284,9 +281,9 @@ public partial class Admin_Admin_Start_Collect : AdminExtend
                 Ws_SoftwareCountView.Ws_SoftwareCount_Insert(softwarecount);
 #region 保存远程下载地址
 
-                Regex rey = new Regex(wb.downtezheng);
-                MatchCollection muu = rey.Matches(downfanwei);
-                foreach (Match mc in muu)
+                Regex downRegex = new Regex(wb.downtezheng);
+                MatchCollection downMatches = downRegex.Matches(downfanwei);
+                foreach (Match mc in downMatches)
                 {
                     Ws_SoftwareURL surl = new Ws_SoftwareURL();
                     

@@ -31,11 +31,9 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
 
             if (id > 0)
             {
-                Ws_blockSet mod = new Ws_blockSet();
-                mod = Ws_blockSetView.Ws_blockSet_Select(id);
+                Ws_blockSet mod = Ws_blockSetView.Ws_blockSet_Select(id);
                 this.txt_blockName.Text = mod.blockName;
                 this.txt_css.Text = mod.m_where;
-                Table proTab = new Table();
 
                 string[] itemList = mod.columnNames.Split(',');
                 this.lab_ziduan.Text = mod.columnNames;
@@ -48,7 +46,7 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                 {
                     for (int l = 0; l < itemList.Length; l++)
                     {
-                        if (itemList[l].ToString() == Ckl_cname.Items[k].Value.ToString())
+                        if (itemList[l] == Ckl_cname.Items[k].Value)
                         {
                             Ckl_cname.Items[k].Selected = true;
                         }
@@ -57,16 +55,16 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                 }
 
 
-                string[] str = mod.sortItem.Split(',');
-                if (str.Length > 0)
+                string[] softIds = mod.sortItem.Split(',');
+                if (softIds.Length > 0)
                 {
-                    for (int j = 0; j < str.Length; j++)
+                    for (int j = 0; j < softIds.Length; j++)
                     {
                         try
                         {
-                            if (str[j].ToString() != "")
+                            if (softIds[j] != "")
                             {
-                                int itemid = Convert.ToInt32(str[j].ToString());
+                                int itemid = Convert.ToInt32(softIds[j]);
                                 Ws_Software sf = Ws_SoftwareView.Ws_Software_Select(itemid);
                                 ListItem item = new ListItem();
                                 item.Text = sf.softName;
@@ -197,8 +195,8 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
         {
             if (this.txt_css.Text.IndexOf("{$for}") >= 0 && this.txt_css.Text.IndexOf("{$endfor}") > 0 && this.txt_css.Text.IndexOf("[网页扩展名]") > 0)
             {
-                int ids = this.RequestInt("id");
-                if (ids > 0)
+                int blockId = this.RequestInt("id");
+                if (blockId > 0)
                 {
                     string cachePath = HttpContext.Current.Server.MapPath("~/Config/Cache_" + this.txt_blockName.Text + ".xml");
                     if (!IsInsideFolder(cachePath, HttpContext.Current.Server.MapPath("~/Config/")))
@@ -233,11 +231,11 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                     for (int i = 0; i < ListBox2.Items.Count; i++)
                     {
 
-                        int ID = Convert.ToInt32(ListBox2.Items[i].Value);
+                        int softId = Convert.ToInt32(ListBox2.Items[i].Value);
 
-                        Ws_Software sf = Ws_SoftwareView.Ws_Software_Select(ID);
+                        Ws_Software sf = Ws_SoftwareView.Ws_Software_Select(softId);
                         DataRow row = table.NewRow();
-                        row[0] = ID;
+                        row[0] = softId;
                         row[1] = sf.softName;
                         row[2] = sf.softClass;
                         row[3] = sf.softClassName;
@@ -276,12 +274,12 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                     string overStr = this.txt_css.Text.Substring(0, this.txt_css.Text.LastIndexOf("{$for}"));
                     result.Append(overStr);
 
-                    StringBuilder stradd = new StringBuilder();
+                    StringBuilder idBuilder = new StringBuilder();
                     int count = table.Rows.Count;
                     string strAppend = "";
                     for (int i = 0; i < count; i++)
                     {
-                        stradd.Append(table.Rows[i][0] + ",");
+                        idBuilder.Append(table.Rows[i][0] + ",");
                         strAppend = str;
                         for (int j = 0; j < count1; j++)
                         {
@@ -290,8 +288,8 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
                         }
                         result.Append(strAppend + "\n");
                     }
-                    string result1 = stradd.ToString();
-                    result1 = result1.Substring(0, result1.Length - 1);
+                    string sortItem = idBuilder.ToString();
+                    sortItem = sortItem.Substring(0, sortItem.Length - 1);
 
 
                     string overStr1 = this.txt_css.Text.Substring(this.txt_css.Text.LastIndexOf("{$endfor}") + 9, this.txt_css.Text.Length - this.txt_css.Text.LastIndexOf("{$endfor}") - 9);
@@ -299,13 +297,13 @@ public partial class Admin_Admin_StaticBlock_Edit : AdminExtend
 
 
                     Ws_blockSet setmod = new Ws_blockSet();
-                    setmod.id = ids;
+                    setmod.id = blockId;
                     setmod.m_where = this.txt_css.Text;
                     setmod.cssClass = result.ToString();
                     setmod.blockName = this.txt_blockName.Text;
                     setmod.tableName = "Ws_Software";
                     setmod.columnNames = this.lab_ziduan.Text;
-                    setmod.sortItem = result1;
+                    setmod.sortItem = sortItem;
                     setmod.isStatic = 1;
                     Ws_blockSetView.Ws_blockSet_Update(setmod);
 

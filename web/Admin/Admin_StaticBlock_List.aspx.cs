@@ -48,7 +48,7 @@ public partial class Admin_Admin_StaticBlock_List : AdminExtend
         int pageSize = 15;
         AspNetPager1.PageSize = pageSize;
 
-        string Search_Keyword = ((TextBox)txt_blockname).Text.ToString();
+        string Search_Keyword = txt_blockname.Text;
         Search_Keyword = Strings.SqlEncode(Search_Keyword);
         string strSql = "select id,blockName,tableName,columnNames,cssClass,sortItem,m_where,itemCount,cacheTimeOut from Ws_blockSet where (blockName like '%" + Search_Keyword + "%' or cssClass like '%" + Search_Keyword + "%') and isStatic=1  order by id desc ";
 
@@ -61,23 +61,23 @@ public partial class Admin_Admin_StaticBlock_List : AdminExtend
 
 
     #region---------删除数据库中数据Ws_blockSet和静态缓存文件-------------
-    protected void DeleteItem(int id, string bn)
+    protected void DeleteItem(int id, string blockName)
     {
 
         ValtaLor.DAL.Ws_blockSetView.Ws_blockSet_Delete(id);
-        string cacheFile = Path.GetFullPath(Server.MapPath("~/Config/Cache_" + bn + ".xml"));
+        string cacheFile = Path.GetFullPath(Server.MapPath("~/Config/Cache_" + blockName + ".xml"));
         string configFolder = Path.GetFullPath(Server.MapPath("~/Config")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
         bool inConfigFolder = string.Equals(Path.GetDirectoryName(cacheFile), configFolder, StringComparison.OrdinalIgnoreCase);
         if (inConfigFolder && File.Exists(cacheFile))
         {
             File.Delete(cacheFile);
-            ValtaLor.Provider.Cache.Clear("Cache_" + bn);
-            ValtaLor.Provider.Cache.Clear("Cache_Total_" + bn);
+            ValtaLor.Provider.Cache.Clear("Cache_" + blockName);
+            ValtaLor.Provider.Cache.Clear("Cache_Total_" + blockName);
         }
         else
         {
-            ValtaLor.Provider.Cache.Clear("Cache_" + bn);
-            ValtaLor.Provider.Cache.Clear("Cache_Total_" + bn);
+            ValtaLor.Provider.Cache.Clear("Cache_" + blockName);
+            ValtaLor.Provider.Cache.Clear("Cache_Total_" + blockName);
         }
 
     }

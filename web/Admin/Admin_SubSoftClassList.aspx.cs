@@ -43,8 +43,8 @@ public partial class Admin_Admin_SubSoftClassList:AdminExtend
     }
         protected void Delsubsoftclass(int subid)
         {
-         int returnvalue=int.Parse(Ws_SoftwareClassView.Ws_SoftWareClass_Find("id=" + subid + "").Rows[0]["parentClassID"].ToString());
+         int parentId=int.Parse(Ws_SoftwareClassView.Ws_SoftWareClass_Find("id=" + subid + "").Rows[0]["parentClassID"].ToString());
           Ws_SoftwareClassView.Ws_SoftwareClass_Delete(subid);
-          Response.Redirect("Admin_SubSoftClassList.aspx?sid=" + returnvalue + "");
+          Response.Redirect("Admin_SubSoftClassList.aspx?sid=" + parentId);
     }
 }

@@ -23,39 +23,39 @@ public partial class Admin_Admin_SystemParamters : AdminExtend
         {
             SystemParamters para = ValuedSystemParamters;
 
-            ((TextBox)txt_sitename).Text = para.SiteName;
-            ((TextBox)txt_siteurl).Text = para.SiteURL;
-            ((TextBox)txt_Email).Text = para.ContactEmail;
+            txt_sitename.Text = para.SiteName;
+            txt_siteurl.Text = para.SiteURL;
+            txt_Email.Text = para.ContactEmail;
             rdolt_opensite.SelectedValue = para.SiteIsOpen;
-            ((TextBox)txt_closesite).Text = para.SiteCloseMessage;
-            ((TextBox)txt_keywords).Text = para.TitleKeyWords;
-            ((TextBox)txt_metakeywords).Text = para.MetaKeyWords;
-            ((TextBox)txt_metaDescription).Text = para.MetaDescription;
-            ((TextBox)txt_copyright).Text = para.CopyRightInfo;
+            txt_closesite.Text = para.SiteCloseMessage;
+            txt_keywords.Text = para.TitleKeyWords;
+            txt_metakeywords.Text = para.MetaKeyWords;
+            txt_metaDescription.Text = para.MetaDescription;
+            txt_copyright.Text = para.CopyRightInfo;
             rdolt_getpassword.SelectedValue = para.GetPasswordMode;
             rdolt_registerOpenValidationCode.SelectedValue = para.RegisterOpenValidationCode;
             rdolt_logInOpenValidationCode.SelectedValue = para.LogInOpenValidationCode;
             rdolt_RepmarkOpenValidationCode.SelectedValue = para.RepmarkOpenValidationCode;
             rdolt_getPassWordOpenValidationCode.SelectedValue = para.GetPassWordOpenValidationCode;
-            ((TextBox)txt_CookieValidationKey).Text = para.CookieValidationKey;
-            ((TextBox)txt_cookie).Text = para.CookieDomainField;
-            ((TextBox)txt_refuseIP).Text = para.RefuseIP;
+            txt_CookieValidationKey.Text = para.CookieValidationKey;
+            txt_cookie.Text = para.CookieDomainField;
+            txt_refuseIP.Text = para.RefuseIP;
             rdolt_openVisualStaticPage.SelectedValue = para.OpenVisualStaticPage;
             rdolt_visualStaticPageExtName.SelectedValue = para.VisualStaticPageExtName;
-            ((TextBox)txt_PublishContentFilter).Text = para.PublishContentFilter;
-            ((TextBox)txt_uploadFolder).Text = para.UploadFolder;
+            txt_PublishContentFilter.Text = para.PublishContentFilter;
+            txt_uploadFolder.Text = para.UploadFolder;
             rdolt_isCreateStaticPage.SelectedValue = para.IsCreateStaticPage;
-            ((TextBox)txt_staticPageExtName).Text = para.StaticPageExtName;
-            ((TextBox)txt_staticPageFolder).Text = para.StaticPageFolder;
-            ((TextBox)txt_staticStorageForm).Text = para.StaticStorageForm;
+            txt_staticPageExtName.Text = para.StaticPageExtName;
+            txt_staticPageFolder.Text = para.StaticPageFolder;
+            txt_staticStorageForm.Text = para.StaticStorageForm;
             rdolt_autoAuditSoftware.SelectedValue = para.AutoAuditSoftware;
-            ((TextBox)txt_HotTags).Text = para.HotTags;
+            txt_HotTags.Text = para.HotTags;
         }
     } 
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        string htgs = ((TextBox)txt_HotTags).Text;
-        if (htgs.Split(',').Length > 3)
+        string hotTags = txt_HotTags.Text;
+        if (hotTags.Split(',').Length > 3)
         {
             Js.Alert("热门关键字的个数不能超过3个！");
             return;
@@ -66,33 +66,33 @@ public partial class Admin_Admin_SystemParamters : AdminExtend
             SystemParamters para = new SystemParamters();
 
             para.AutoAuditSoftware = rdolt_autoAuditSoftware.SelectedValue;
-            para.ContactEmail = ((TextBox)txt_Email).Text;
-            para.CookieDomainField = ((TextBox)txt_cookie).Text.ToString();
-            para.CookieValidationKey = ((TextBox)txt_CookieValidationKey).Text;
-            para.CopyRightInfo = ((TextBox)txt_copyright).Text;
+            para.ContactEmail = txt_Email.Text;
+            para.CookieDomainField = txt_cookie.Text;
+            para.CookieValidationKey = txt_CookieValidationKey.Text;
+            para.CopyRightInfo = txt_copyright.Text;
             para.GetPasswordMode = rdolt_getpassword.SelectedValue;
             para.GetPassWordOpenValidationCode = rdolt_getPassWordOpenValidationCode.SelectedValue;
             para.IsCreateStaticPage = rdolt_isCreateStaticPage.SelectedValue;
             para.LogInOpenValidationCode = rdolt_logInOpenValidationCode.SelectedValue;
             para.LogoURL = "";
-            para.MetaDescription = ((TextBox)txt_metaDescription).Text;
-            para.MetaKeyWords = ((TextBox)txt_metakeywords).Text;
+            para.MetaDescription = txt_metaDescription.Text;
+            para.MetaKeyWords = txt_metakeywords.Text;
             para.OpenVisualStaticPage = rdolt_openVisualStaticPage.SelectedValue;
-            para.PublishContentFilter = ((TextBox)txt_PublishContentFilter).Text;
-            para.RefuseIP = ((TextBox)txt_refuseIP).Text;
+            para.PublishContentFilter = txt_PublishContentFilter.Text;
+            para.RefuseIP = txt_refuseIP.Text;
             para.RegisterOpenValidationCode = rdolt_registerOpenValidationCode.SelectedValue;
             para.RepmarkOpenValidationCode = rdolt_RepmarkOpenValidationCode.SelectedValue;
-            para.SiteCloseMessage = ((TextBox)txt_closesite).Text;
+            para.SiteCloseMessage = txt_closesite.Text;
             para.SiteIsOpen = rdolt_opensite.SelectedValue;
-            para.SiteName = ((TextBox)txt_sitename).Text;
-            para.SiteURL = ((TextBox)txt_siteurl).Text;
-            para.StaticPageExtName = ((TextBox)txt_staticPageExtName).Text;
-            para.StaticPageFolder = ((TextBox)txt_staticPageFolder).Text;
-            para.StaticStorageForm = ((TextBox)txt_staticStorageForm).Text;
-            para.TitleKeyWords = ((TextBox)txt_keywords).Text;
-            para.UploadFolder = ((TextBox)txt_uploadFolder).Text;
+            para.SiteName = txt_sitename.Text;
+            para.SiteURL = txt_siteurl.Text;
+            para.StaticPageExtName = txt_staticPageExtName.Text;
+            para.StaticPageFolder = txt_staticPageFolder.Text;
+            para.StaticStorageForm = txt_staticStorageForm.Text;
+            para.TitleKeyWords = txt_keywords.Text;
+            para.UploadFolder = txt_uploadFolder.Text;
             para.VisualStaticPageExtName = rdolt_visualStaticPageExtName.SelectedValue;
-            para.HotTags = ((TextBox)txt_HotTags).Text;
+            para.HotTags = txt_HotTags.Text;
             SerializationSystemParamters(para);
             Js.Alert("保存成功！");
             #endregion
@@ -103,33 +103,33 @@ public partial class Admin_Admin_SystemParamters : AdminExtend
             SystemParamters para = new SystemParamters();
 
             para.AutoAuditSoftware = rdolt_autoAuditSoftware.SelectedValue;
-            para.ContactEmail = ((TextBox)txt_Email).Text;
-            para.CookieDomainField = ((TextBox)txt_cookie).Text.ToString();
-            para.CookieValidationKey = ((TextBox)txt_CookieValidationKey).Text;
-            para.CopyRightInfo = ((TextBox)txt_copyright).Text;
+            para.ContactEmail = txt_Email.Text;
+            para.CookieDomainField = txt_cookie.Text;
+            para.CookieValidationKey = txt_CookieValidationKey.Text;
+            para.CopyRightInfo = txt_copyright.Text;
             para.GetPasswordMode = rdolt_getpassword.SelectedValue;
             para.GetPassWordOpenValidationCode = rdolt_getPassWordOpenValidationCode.SelectedValue;
             para.IsCreateStaticPage = rdolt_isCreateStaticPage.SelectedValue;
             para.LogInOpenValidationCode = rdolt_logInOpenValidationCode.SelectedValue;
             para.LogoURL = "";
-            para.MetaDescription = ((TextBox)txt_metaDescription).Text;
-            para.MetaKeyWords = ((TextBox)txt_metakeywords).Text;
+            para.MetaDescription = txt_metaDescription.Text;
+            para.MetaKeyWords = txt_metakeywords.Text;
             para.OpenVisualStaticPage = rdolt_openVisualStaticPage.SelectedValue;
-            para.PublishContentFilter = ((TextBox)txt_PublishContentFilter).Text;
-            para.RefuseIP = ((TextBox)txt_refuseIP).Text;
+            para.PublishContentFilter = txt_PublishContentFilter.Text;
+            para.RefuseIP = txt_refuseIP.Text;
             para.RegisterOpenValidationCode = rdolt_registerOpenValidationCode.SelectedValue;
             para.RepmarkOpenValidationCode = rdolt_RepmarkOpenValidationCode.SelectedValue;
-            para.SiteCloseMessage = ((TextBox)txt_closesite).Text;
+            para.SiteCloseMessage = txt_closesite.Text;
             para.SiteIsOpen = rdolt_opensite.SelectedValue;
-            para.SiteName = ((TextBox)txt_sitename).Text;
-            para.SiteURL = ((TextBox)txt_siteurl).Text;
-            para.StaticPageExtName = ((TextBox)txt_staticPageExtName).Text;
-            para.StaticPageFolder = ((TextBox)txt_staticPageFolder).Text;
-            para.StaticStorageForm = ((TextBox)txt_staticStorageForm).Text;
-            para.TitleKeyWords = ((TextBox)txt_keywords).Text;
-            para.UploadFolder = ((TextBox)txt_uploadFolder).Text;
+            para.SiteName = txt_sitename.Text;
+            para.SiteURL = txt_siteurl.Text;
+            para.StaticPageExtName = txt_staticPageExtName.Text;
+            para.StaticPageFolder = txt_staticPageFolder.Text;
+            para.StaticStorageForm = txt_staticStorageForm.Text;
+            para.TitleKeyWords = txt_keywords.Text;
+            para.UploadFolder = txt_uploadFolder.Text;
             para.VisualStaticPageExtName = rdolt_visualStaticPageExtName.SelectedValue;
-            para.HotTags = ((TextBox)txt_HotTags).Text;
+            para.HotTags = txt_HotTags.Text;
 
             SerializationSystemParamters(para);
             #endregion

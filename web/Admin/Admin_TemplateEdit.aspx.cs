@@ -18,7 +18,7 @@ public partial class Admin_Admin_TemplateEdit : AdminExtend
 {
     #region------------data---------------
 
-    protected  string[,] list = {{"0","TSoft.html","ControlSoft.ascx","软件页面"},
+    protected  string[,] templates = {{"0","TSoft.html","ControlSoft.ascx","软件页面"},
                               {"1","TSoftList.html","ControlSoftList.ascx","软件列表"},
                               {"2", "TSort.html","ControlSort.ascx","分类"},
                               {"3","TTopSoft.html","ControlTopSoft.ascx","下载排行"},
@@ -36,9 +36,9 @@ public partial class Admin_Admin_TemplateEdit : AdminExtend
 
         if (!IsPostBack)
         {    ddl_Template.Items.Clear();
-            for (int i = 0; i < list.GetLength(0); i++)
+            for (int i = 0; i < templates.GetLength(0); i++)
             {
-                ddl_Template.Items.Add(new ListItem(list[i,1].ToString()+"-"+list[i,3].ToString(),list[i,0].ToString()));  
+                ddl_Template.Items.Add(new ListItem(templates[i,1]+"-"+templates[i,3],templates[i,0]));  
             }
           
         
@@ -50,11 +50,11 @@ public partial class Admin_Admin_TemplateEdit : AdminExtend
     {
         if (ddl_Template.SelectedItem.Text != "--请选择--")
         {
-            ((TextBox)txt_Code).Text = ValtaLor.Provider.IO.File.Read(Server.MapPath("~/Template/" + list[Convert.ToInt16(ddl_Template.SelectedItem.Value), 1].ToString())).TrimStart('?');
+            txt_Code.Text = ValtaLor.Provider.IO.File.Read(Server.MapPath("~/Template/" + templates[Convert.ToInt16(ddl_Template.SelectedItem.Value), 1])).TrimStart('?');
         }
         else
         {
-            ((TextBox)txt_Code).Text = "";
+            txt_Code.Text = "";
         }
     }
 
@@ -67,20 +67,20 @@ public partial class Admin_Admin_TemplateEdit : AdminExtend
     #region-----处理模板生成UC-------------
     protected void DealTemplate()
     {
-        if (((TextBox)txt_Code).Text.Length > 0 && ((TextBox)txt_Code).Text[0] == '?')
+        if (txt_Code.Text.Length > 0 && txt_Code.Text[0] == '?')
         {
-            (((TextBox)txt_Code)).Text = (((TextBox)txt_Code)).Text.Remove(0, 1);
-            (((TextBox)txt_Code)).Text = (((TextBox)txt_Code)).Text.TrimStart('?');
+            txt_Code.Text = txt_Code.Text.Remove(0, 1);
+            txt_Code.Text = txt_Code.Text.TrimStart('?');
         }
 
-        ValtaLor.Provider.IO.File.Write(Server.MapPath("~/Template/" + list[Convert.ToInt16(ddl_Template.SelectedItem.Value), 1].ToString()), (((TextBox)txt_Code)).Text, ValtaLor.Provider.IO.File.EnCode.UTF8, true);
-        BuidSoftUC();
+        ValtaLor.Provider.IO.File.Write(Server.MapPath("~/Template/" + templates[Convert.ToInt16(ddl_Template.SelectedItem.Value), 1]), txt_Code.Text, ValtaLor.Provider.IO.File.EnCode.UTF8, true);
+        BuildSoftUC();
     }
    
-    protected void BuidSoftUC()
+    protected void BuildSoftUC()
     {
         StringBuilder sb = new StringBuilder();
-        string str = ValtaLor.Provider.IO.File.Read(Server.MapPath("~/Template/" + list[Convert.ToInt16(ddl_Template.SelectedItem.Value), 1].ToString()));
+        string str = ValtaLor.Provider.IO.File.Read(Server.MapPath("~/Template/" + templates[Convert.ToInt16(ddl_Template.SelectedItem.Value), 1]));
         if (str.Length > 0 && str[0] == '?')
         {
             str = str.Remove(0, 1);
@@ -100,7 +100,7 @@ public partial class Admin_Admin_TemplateEdit : AdminExtend
         sb.Append(str + " \r\n");
 
 
-        ValtaLor.Provider.IO.File.Write(Server.MapPath("~/UserControl/" + list[Convert.ToInt16(ddl_Template.SelectedItem.Value), 2].ToString()), sb.ToString().TrimStart('?'), ValtaLor.Provider.IO.File.EnCode.UTF8, true);
+        ValtaLor.Provider.IO.File.Write(Server.MapPath("~/UserControl/" + templates[Convert.ToInt16(ddl_Template.SelectedItem.Value), 2]), sb.ToString().TrimStart('?'), ValtaLor.Provider.IO.File.EnCode.UTF8, true);
 
 
 

@@ -9,11 +9,11 @@ public partial class Admin_Admin_UserGroup_Edit : AdminExtend
 {
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        if (base.RequestInt("id") > 0)
+        if (RequestInt("id") > 0)
         {
             Ws_Group model = new Ws_Group();
-            model.id = base.RequestInt("id");
-            model.groupName = base.TrimStr(this.txt_groupName.Text);
+            model.id = RequestInt("id");
+            model.groupName = TrimStr(this.txt_groupName.Text);
             Ws_GroupView.Ws_Group_Update(model);
             Js.AlertAndChangUrl("保存成功！", "Admin_UserGroup_List.aspx");
         }
@@ -21,9 +21,9 @@ public partial class Admin_Admin_UserGroup_Edit : AdminExtend
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!base.IsPostBack && (base.RequestInt("id") > 0))
+        if (!IsPostBack && RequestInt("id") > 0)
         {
-            Ws_Group group = Ws_GroupView.Ws_Group_Select(base.RequestInt("id"));
+            Ws_Group group = Ws_GroupView.Ws_Group_Select(RequestInt("id"));
             this.txt_groupName.Text = group.groupName;
         }
     }

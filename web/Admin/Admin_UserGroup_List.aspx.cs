@@ -29,9 +29,9 @@ public partial class Admin_Admin_UserGroup_List : ValtaLor.Business.AdminExtend
     {
         int CurrentPageIndex = AspNetPager1.CurrentPageIndex - 1; //要显示哪一页数据，索引从0开始，所以减一
         int PageSize = AspNetPager1.PageSize = 15; //每页要显示的数据量
-        string blockname = this.txt_blockname.Text.ToString();
-        blockname = ValtaLor.Provider.Text.Strings.SqlEncode(blockname);
-        string where = "groupName like '%" + blockname + "%'";
+        string groupName = this.txt_blockname.Text;
+        groupName = ValtaLor.Provider.Text.Strings.SqlEncode(groupName);
+        string where = "groupName like '%" + groupName + "%'";
         AspNetPager1.RecordCount = ValtaLor.Down.SqlExt.GetItemCount("Ws_Group", where); //取得总数据量
         string sql = "select id,groupName,favLimitCount from Ws_Group where " + where + " order by id desc";
         rp_grouplist.DataSource = ValtaLor.Down.SqlExt.GetCurrentPage(CurrentPageIndex, PageSize, sql, "Ws_Group");

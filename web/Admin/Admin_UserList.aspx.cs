@@ -37,9 +37,9 @@ public partial class Admin_Admin_UserList :AdminExtend
     protected void BindData()
     {
         string strWhere=" 1=1";
-        if(ddl_column.SelectedValue.ToString()!="")
+        if(ddl_column.SelectedValue!="")
         {
-             strWhere =" "+ddl_column.SelectedValue.ToString()+" like '%"+Strings.SqlEncode(((System.Web.UI.WebControls.TextBox)txt_keyword).Text)+"%'";
+             strWhere =" "+ddl_column.SelectedValue+" like '%"+Strings.SqlEncode(txt_keyword.Text)+"%'";
          }
          if(ddl_UserStatus.SelectedValue!="")
         {
@@ -50,11 +50,11 @@ public partial class Admin_Admin_UserList :AdminExtend
              }
          }
         
-         int page = AspNetPager1.CurrentPageIndex - 1;
-        int count =AspNetPager1.PageSize = 15;
+         int pageIndex = AspNetPager1.CurrentPageIndex - 1;
+        int pageSize =AspNetPager1.PageSize = 15;
         AspNetPager1.RecordCount = SqlExt.GetItemCount("Ws_User", strWhere);
         string sql = "select id,loginName,Email,chinaName,moneyCount,pointCount,userStatus from ws_User where " + strWhere + " order by id desc";
-             rp_Userlist.DataSource =  SqlExt.GetCurrentPage(page, count, sql, "Ws_User");
+             rp_Userlist.DataSource =  SqlExt.GetCurrentPage(pageIndex, pageSize, sql, "Ws_User");
             rp_Userlist.DataBind();
           
         }
@@ -74,12 +74,12 @@ public partial class Admin_Admin_UserList :AdminExtend
     }
     protected void Btn_CheckSelect_Click(object sender, EventArgs e)
     {
-        string[] arrUtilID = RequestString("Item").Split(',');
-        for (int i = 0; i < arrUtilID.Length; i++)
+        string[] userIds = RequestString("Item").Split(',');
+        for (int i = 0; i < userIds.Length; i++)
         {
             try
             {
-                Ws_User model = Ws_UserView.Ws_User_Select(Convert.ToInt32(arrUtilID[i]));
+                Ws_User model = Ws_UserView.Ws_User_Select(Convert.ToInt32(userIds[i]));
                 model.userStatus = 2;
                 Ws_UserView.Ws_User_Update(model);
             }
@@ -89,12 +89,12 @@ public partial class Admin_Admin_UserList :AdminExtend
     }
     protected void Btn_StopSelect_Click(object sender, EventArgs e)
     {
-        string[] arrUtilID = RequestString("Item").Split(',');
-        for (int i = 0; i < arrUtilID.Length; i++)
+        string[] userIds = RequestString("Item").Split(',');
+        for (int i = 0; i < userIds.Length; i++)
         {
             try
             {
-                Ws_User model = Ws_UserView.Ws_User_Select(Convert.ToInt32(arrUtilID[i]));
+                Ws_User model = Ws_UserView.Ws_User_Select(Convert.ToInt32(userIds[i]));
                 if (model.userStatus == 1)
                 {
                     model.userStatus = 3;

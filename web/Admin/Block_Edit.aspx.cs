@@ -21,23 +21,18 @@ public partial class Admin_Block_Edit : ValtaLor.Business.AdminExtend
             ColumnInfoView.BindColumnName(ddl_sort, ddl_tbname.SelectedValue);
             if (RequestInt("id") > 0)
             {
-                Ws_blockSet blockset = new Ws_blockSet();
-                blockset = Ws_blockSetView.Ws_blockSet_Select(RequestInt("id"));
+                Ws_blockSet blockset = Ws_blockSetView.Ws_blockSet_Select(RequestInt("id"));
                 this.txt_blockName.Text = blockset.blockName;
                 this.ddl_tbname.SelectedValue = blockset.tableName;
-                string sortitem = blockset.sortItem;
-                string[] sortItem;
-                string[] columnNames;
-                sortItem = sortitem.Split(',');
-                this.ddl_sort.SelectedValue = sortItem[0].ToString();
-                this.ddl_desc.SelectedValue = sortItem[1].ToString();
+                string[] sortItem = blockset.sortItem.Split(',');
+                this.ddl_sort.SelectedValue = sortItem[0];
+                this.ddl_desc.SelectedValue = sortItem[1];
                 this.txt_where.Text = blockset.m_where;
                 this.txt_TimeOut.Text = blockset.cacheTimeOut.ToString();
                 this.txt_count.Text = blockset.itemCount.ToString();
                 this.txt_css.Text = blockset.cssClass;
                 ColumnInfoView.BindColumnName(ddl_sort, ddl_tbname.SelectedValue);
-                string names = blockset.columnNames;
-                columnNames = names.Split(',');
+                string[] columnNames = blockset.columnNames.Split(',');
                 this.lab_ziduan.Text = blockset.columnNames;
                 this.Ckl_Cname.DataSource = ColumnInfoView.GetAllcolumnBytname(ddl_tbname.SelectedValue);
                 this.Ckl_Cname.DataTextField = "description";
@@ -47,7 +42,7 @@ public partial class Admin_Block_Edit : ValtaLor.Business.AdminExtend
                 {
                     for (int j = 0; j < columnNames.Length; j++)
                     {
-                        if (columnNames[j].ToString() == Ckl_Cname.Items[i].Value.ToString())
+                        if (columnNames[j] == Ckl_Cname.Items[i].Value)
                         {
                             Ckl_Cname.Items[i].Selected = true;
                         }
@@ -70,10 +65,9 @@ public partial class Admin_Block_Edit : ValtaLor.Business.AdminExtend
         if (columnbytname != "")
         {
             columnbytname = columnbytname.Substring(0, columnbytname.Length - 1);
-            string[] strName;
             lab_ziduan.Text = columnbytname;
             StringBuilder strCss = new StringBuilder();
-            strName = columnbytname.Split(',');
+            string[] strName = columnbytname.Split(',');
             strCss.Append("<div class=\"\">\n<h2></h2>\n<ul id=\"\" class=\"\">\n");
             strCss.Append("{$for}\n");
             int count1 = strName.Length;

@@ -12,28 +12,28 @@ public partial class Admin_CreatBlockSet : AdminExtend
 {
     protected void btn_Preview_Click(object sender, EventArgs e)
     {
-        string str = "";
+        string columnNames = "";
         int count = this.Ckl_Cname.Items.Count;
         for (int i = 0; i < count; i++)
         {
             if (this.Ckl_Cname.Items[i].Selected)
             {
-                str = str + this.Ckl_Cname.Items[i].Value + ",";
+                columnNames = columnNames + this.Ckl_Cname.Items[i].Value + ",";
             }
         }
-        if (str != "")
+        if (columnNames != "")
         {
-            str = str.Substring(0, str.Length - 1);
-            this.lab_ziduan.Text = str;
+            columnNames = columnNames.Substring(0, columnNames.Length - 1);
+            this.lab_ziduan.Text = columnNames;
             StringBuilder builder = new StringBuilder();
-            string[] strArray = str.Split(new char[] { ',' });
+            string[] columnArray = columnNames.Split(',');
             builder.Append("<div class=\"\">\n<h2></h2>\n<ul id=\"\" class=\"\">\n");
             builder.Append("{$for}\n");
-            int length = strArray.Length;
+            int length = columnArray.Length;
             builder.Append("<li>");
             for (int j = 0; j < length; j++)
             {
-                builder.Append("{$" + new StaticPage().GetValue(strArray[j], this.ddl_tbname.SelectedValue) + "}");
+                builder.Append("{$" + new StaticPage().GetValue(columnArray[j], this.ddl_tbname.SelectedValue) + "}");
             }
             builder.Append("</li>\n");
             builder.Append("[网页扩展名]\n");
@@ -58,11 +58,11 @@ public partial class Admin_CreatBlockSet : AdminExtend
         {
             Js.Alert("块名称包含非法字符！");
         }
-        else if (((this.txt_css.Text.IndexOf("{$for}") >= 0) && (this.txt_css.Text.IndexOf("{$endfor}") > 0)) && (this.txt_css.Text.IndexOf("[网页扩展名]") > 0))
+        else if (this.txt_css.Text.IndexOf("{$for}") >= 0 && this.txt_css.Text.IndexOf("{$endfor}") > 0 && this.txt_css.Text.IndexOf("[网页扩展名]") > 0)
         {
             Ws_blockSet blockSet = new Ws_blockSet();
             blockSet.isStatic = 0;
-            blockSet.blockName = base.TrimStr(this.txt_blockName.Text);
+            blockSet.blockName = TrimStr(this.txt_blockName.Text);
             blockSet.columnNames = this.lab_ziduan.Text;
             blockSet.cssClass = this.txt_css.Text;
             blockSet.itemCount = Convert.ToInt32(this.txt_count.Text);
@@ -97,7 +97,7 @@ public partial class Admin_CreatBlockSet : AdminExtend
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!base.IsPostBack)
+        if (!IsPostBack)
         {
             TableInfoView.BindTableName(this.ddl_tbname);
             this.Ckl_Cname.DataSource = ColumnInfoView.GetAllcolumnBytname(this.ddl_tbname.SelectedValue);

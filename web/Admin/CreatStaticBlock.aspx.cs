@@ -70,28 +70,28 @@ public partial class Admin_CreatStaticBlock : AdminExtend
 
     protected void btn_Preview_Click(object sender, EventArgs e)
     {
-        string str = "";
+        string columnNames = "";
         int count = this.Ckl_cname.Items.Count;
         for (int i = 0; i < count; i++)
         {
             if (this.Ckl_cname.Items[i].Selected)
             {
-                str = str + this.Ckl_cname.Items[i].Value + ",";
+                columnNames = columnNames + this.Ckl_cname.Items[i].Value + ",";
             }
         }
-        if (str != "")
+        if (columnNames != "")
         {
-            str = str.Substring(0, str.Length - 1);
-            this.lab_ziduan.Text = str;
+            columnNames = columnNames.Substring(0, columnNames.Length - 1);
+            this.lab_ziduan.Text = columnNames;
             StringBuilder builder = new StringBuilder();
-            string[] strArray = str.Split(new char[] { ',' });
+            string[] columnArray = columnNames.Split(',');
             builder.Append("<div class=\"\">\n<h2></h2>\n<ul id=\"\" class=\"\">\n");
             builder.Append("{$for}\n");
-            int length = strArray.Length;
+            int length = columnArray.Length;
             builder.Append("<li>");
             for (int j = 0; j < length; j++)
             {
-                builder.Append("{$" + new StaticPage().GetValue(strArray[j], "Ws_Software") + "}");
+                builder.Append("{$" + new StaticPage().GetValue(columnArray[j], "Ws_Software") + "}");
             }
             builder.Append("</li>\n");
             builder.Append("[网页扩展名]\n");
@@ -120,7 +120,7 @@ public partial class Admin_CreatStaticBlock : AdminExtend
         {
             Js.Alert("块名称包含非法字符！");
         }
-        else if (((this.txt_css.Text.IndexOf("{$for}") >= 0) && (this.txt_css.Text.IndexOf("{$endfor}") > 0)) && (this.txt_css.Text.IndexOf("[网页扩展名]") > 0))
+        else if (this.txt_css.Text.IndexOf("{$for}") >= 0 && this.txt_css.Text.IndexOf("{$endfor}") > 0 && this.txt_css.Text.IndexOf("[网页扩展名]") > 0)
         {
             DataTable table = new DataTable();
             table.Columns.Add("id");
@@ -167,38 +167,38 @@ public partial class Admin_CreatStaticBlock : AdminExtend
                 row[13] = software.staticPageURL;
                 row[14] = software.firstChar;
                 row[15] = software.softImage;
-                row[0x10] = software.officialWebsite;
-                row[0x11] = software.downCount;
-                row[0x12] = software.replyCount;
-                row[0x13] = software.fileSize;
-                row[0x14] = software.isAudit;
-                row[0x15] = software.softwareURL;
-                row[0x16] = software.softwareURLids;
+                row[16] = software.officialWebsite;
+                row[17] = software.downCount;
+                row[18] = software.replyCount;
+                row[19] = software.fileSize;
+                row[20] = software.isAudit;
+                row[21] = software.softwareURL;
+                row[22] = software.softwareURLids;
                 table.Rows.Add(row);
             }
-            string argFrom = Strings.CollectIntercept(this.txt_css.Text, "{$for}", "{$endfor}");
-            IList strList = new StaticPage().GetStrList(argFrom);
+            string loopTemplate = Strings.CollectIntercept(this.txt_css.Text, "{$for}", "{$endfor}");
+            IList strList = new StaticPage().GetStrList(loopTemplate);
             int count = strList.Count;
             StringBuilder builder = new StringBuilder();
-            string str2 = this.txt_css.Text.Substring(0, this.txt_css.Text.LastIndexOf("{$for}"));
-            builder.Append(str2);
-            StringBuilder builder2 = new StringBuilder();
-            int num7 = table.Rows.Count;
-            string str3 = "";
-            for (int j = 0; j < num7; j++)
+            string headStr = this.txt_css.Text.Substring(0, this.txt_css.Text.LastIndexOf("{$for}"));
+            builder.Append(headStr);
+            StringBuilder idBuilder = new StringBuilder();
+            int rowCount = table.Rows.Count;
+            string itemHtml = "";
+            for (int j = 0; j < rowCount; j++)
             {
-                builder2.Append(table.Rows[j][0] + ",");
-                str3 = argFrom;
+                idBuilder.Append(table.Rows[j][0] + ",");
+                itemHtml = loopTemplate;
                 for (int k = 0; k < count; k++)
                 {
-                    str3 = str3.Replace("{$" + strList[k].ToString() + "}", table.Rows[j][new StaticPage().translete(strList[k].ToString(), "Ws_Software")].ToString());
+                    itemHtml = itemHtml.Replace("{$" + strList[k].ToString() + "}", table.Rows[j][new StaticPage().translete(strList[k].ToString(), "Ws_Software")].ToString());
                 }
-                builder.Append(str3 + "\n");
+                builder.Append(itemHtml + "\n");
             }
-            string str4 = builder2.ToString();
-            str4 = str4.Substring(0, str4.Length - 1);
-            string str5 = this.txt_css.Text.Substring((this.txt_css.Text.LastIndexOf("{$endfor}") + 9), (this.txt_css.Text.Length - this.txt_css.Text.LastIndexOf("{$endfor}")) - 9);
-            builder.Append(str5);
+            string sortItem = idBuilder.ToString();
+            sortItem = sortItem.Substring(0, sortItem.Length - 1);
+            string tailStr = this.txt_css.Text.Substring(this.txt_css.Text.LastIndexOf("{$endfor}") + 9, this.txt_css.Text.Length - this.txt_css.Text.LastIndexOf("{$endfor}") - 9);
+            builder.Append(tailStr);
             Ws_blockSet blockSet = new Ws_blockSet();
             blockSet.isStatic = 1;
             blockSet.m_where = this.txt_css.Text;
@@ -206,7 +206,7 @@ public partial class Admin_CreatStaticBlock : AdminExtend
             blockSet.blockName = this.txt_blockName.Text;
             blockSet.tableName = "Ws_Software";
             blockSet.columnNames = this.lab_ziduan.Text;
-            blockSet.sortItem = str4;
+            blockSet.sortItem = sortItem;
             Ws_blockSetView.Ws_blockSet_Insert(blockSet);
             XmlSerializer serializer = new XmlSerializer(typeof(Ws_blockSet));
             Stream stream = new FileStream(HttpContext.Current.Server.MapPath("~/Config/Cache_" + this.txt_blockName.Text + ".xml"), FileMode.Create, FileAccess.Write);
@@ -233,7 +233,7 @@ public partial class Admin_CreatStaticBlock : AdminExtend
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!base.IsPostBack)
+        if (!IsPostBack)
         {
             this.Ckl_cname.DataSource = ColumnInfoView.GetAllcolumnBytname("Ws_Software");
             this.Ckl_cname.DataTextField = "description";

@@ -7,12 +7,12 @@ public partial class Admin_Default : PageExtend
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        string str = (string) Cookies.SessionsGet("Admin");
-        string str2 = (string) Cookies.SessionsGet("AdminPassword");
-        if (((str == null) || (str == string.Empty)) || ((str2 == null) || (str2 == string.Empty)))
+        string sessAdmin = (string) Cookies.SessionsGet("Admin");
+        string sessPassword = (string) Cookies.SessionsGet("AdminPassword");
+        if (sessAdmin == null || sessAdmin == string.Empty || sessPassword == null || sessPassword == string.Empty)
         {
-            base.Response.Write("<script type=text/javascript>parent.location.href='/Admin/AdminLogin.aspx';</script>");
-            base.Response.End();
+            Response.Write("<script type=text/javascript>parent.location.href='/Admin/AdminLogin.aspx';</script>");
+            Response.End();
         }
     }
 }
