@@ -57,12 +57,12 @@ public partial class Ajax_Reply : PageExtend
 
     protected string GetLoginInfo()
     {
-        string sPass = "需要审核";
+        string sAuditNote = "需要审核";
         if (ValuedReplyConfig.AutoAuditRemark == "1")
-            sPass = "不需要审核";
+            sAuditNote = "不需要审核";
 
         StringBuilder sb = new StringBuilder();
-        sb.Append("      <div id=\"formBox\"><strong>* 评论内容：</strong>不能超过"+ ValuedReplyConfig.RemarkCharLimit + "字，"+sPass+"，请自觉遵守互联网相关政策法规。 \r\n");
+        sb.Append("      <div id=\"formBox\"><strong>* 评论内容：</strong>不能超过"+ ValuedReplyConfig.RemarkCharLimit + "字，"+sAuditNote+"，请自觉遵守互联网相关政策法规。 \r\n");
         sb.Append("    <form action=\"\" method=\"post\" > \r\n");
         sb.Append("          <div> \r\n");
         sb.Append("            <textarea name=\"textarea\" class=\"comment\" id=\"remark\" cols=\"\" rows=\"\"></textarea> \r\n");
@@ -95,7 +95,7 @@ public partial class Ajax_Reply : PageExtend
         }
       
         sb.Append("          <input name=\"reply\" type=\"button\" onclick=replys() style=\"cursor:hand;\" class=\"btn\" value=\"发布\" />&nbsp;&nbsp; \r\n");
-        sb.Append("        <a href=\"/User/Register."+ new PageExtend().ValuedSystemParamters.VisualStaticPageExtName + "\">注册</a></div>  \r\n");
+        sb.Append("        <a href=\"/User/Register."+ ValuedSystemParamters.VisualStaticPageExtName + "\">注册</a></div>  \r\n");
         sb.Append("    </form> \r\n");
         sb.Append("  </div> \r\n");
 
@@ -166,10 +166,10 @@ public partial class Ajax_Reply : PageExtend
             {
                 if (password != string.Empty && username != string.Empty)
                 {
-                    int k = PageExtend.CheckUser(username, password);
-                    if (k > 0)
+                    int userId = PageExtend.CheckUser(username, password);
+                    if (userId > 0)
                     {
-                        Ws_User user = Ws_UserView.Ws_User_Select(k);
+                        Ws_User user = Ws_UserView.Ws_User_Select(userId);
                         //判断进的积分
                         if (user.pointCount < Convert.ToInt32(ValuedReplyConfig.RemarkPointsLimit) && ValuedReplyConfig.RemarkPointsLimit != "0")
                         {
@@ -192,7 +192,7 @@ public partial class Ajax_Reply : PageExtend
                 }
             }
 
-            if (ValuedReplyConfig.PublishRemarkSpacing.ToString() != "0")
+            if (ValuedReplyConfig.PublishRemarkSpacing != "0")
             {
                 DateTime lastDate = new DateTime();
                 if (GetCookie("replyTime") == null)
@@ -206,7 +206,7 @@ public partial class Ajax_Reply : PageExtend
                 TimeSpan ts1 = new TimeSpan(DateTime.Now.Ticks);
                 TimeSpan ts2 = new TimeSpan(lastDate.Ticks);
                 TimeSpan ts = ts2.Subtract(ts1).Duration();
-                if (Convert.ToDouble(ts.TotalSeconds.ToString()) < Convert.ToDouble(ValuedReplyConfig.PublishRemarkSpacing))
+                if (ts.TotalSeconds < Convert.ToDouble(ValuedReplyConfig.PublishRemarkSpacing))
                 {
                     Js.Alert("您的评论发表的过于频繁，请稍候重试！");
                     return;

@@ -24,7 +24,7 @@ public partial class Ajax_UserExist : PageExtend
             }
 
             //检测是否存在字符
-            if (CheckUserNameAvilible(sUserName))
+            if (HasForbiddenKeyword(sUserName))
             {
                 Response.Write("nameForb");
                 return;
@@ -41,13 +41,13 @@ public partial class Ajax_UserExist : PageExtend
         Response.Write(sResult);
     }
 
-    protected bool CheckUserNameAvilible(string UserName)
+    protected bool HasForbiddenKeyword(string UserName)
     {
         string keyWord = ValuedUserConfig.RegisterKeyWordsFilter;
         string[] keyWordList = keyWord.Split(',');
         for (int i = 0; i < keyWordList.Length; i++)
         {
-            if (keyWordList[i] != "" && UserName.IndexOf(keyWordList[i].ToString()) != -1)
+            if (keyWordList[i] != "" && UserName.IndexOf(keyWordList[i]) != -1)
             {
                 return true;
             }

@@ -12,21 +12,18 @@ public partial class Ajax_auto_complete_ajax : PageExtend
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        string sql = string.Empty;
-
         string groupName = "";
-        DataTable dt = null;
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-        string sFilter = "groupName";
+        string sColumn = "groupName";
         string sTable = "Ws_Group";
 
-        sql = "select  " + sFilter + "  from "+ sTable+" order by "+ sFilter;
+        string sql = "select  " + sColumn + "  from "+ sTable+" order by "+ sColumn;
 
 
         SqlHelper sh = new SqlHelper(SqlExt.ConnStr);
 
-        dt = sh.ExecuteDataTable(CommandType.Text, sql);
+        DataTable dt = sh.ExecuteDataTable(CommandType.Text, sql);
         for (int i = 0; i < dt.Rows.Count; i++)
         {
             groupName = dt.Rows[i][0].ToString();
