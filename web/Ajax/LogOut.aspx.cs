@@ -4,6 +4,6 @@ public partial class Ajax_LogOut : ValtaLor.Business.PageExtend
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        base.UserLogout();
+        UserLogout();
     }
 }
