@@ -19,10 +19,10 @@ public partial class User_Active : ValtaLor.Business.FrontPage
         if (RequestString("egex") != "" && RequestString("username") != "")
         {
             Ws_User act = Ws_UserView.Ws_User_Select(RequestString("username"));
-            string test = RequestString("egex");
+            string activationCode = RequestString("egex");
             string username = RequestString("username");
             Ws_User user = Ws_UserView.Ws_User_Select(username);
-            if (test == Security.Encrypt.Md5(act.loginName + act.password + act.chinaName))
+            if (activationCode == Security.Encrypt.Md5(act.loginName + act.password + act.chinaName))
             {
                 user.userStatus = 2;
                 Ws_UserView.Ws_User_Update(user);

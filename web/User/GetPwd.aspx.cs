@@ -52,7 +52,7 @@ public partial class User_GetPwd : ValtaLor.Business.FrontPage
                 if (Ws_UserView.Ws_User_Exists(RequestString("username1")))
                 {
                     Ws_User user = Ws_UserView.Ws_User_Select(RequestString("username1"));
-                    string pass = "";
+                    string newPassword = "";
                     if (user.question == RequestString("que") & user.answer == RequestString("answer"))
                     {
                         using (RNGCryptoServiceProvider r = new RNGCryptoServiceProvider())
@@ -61,16 +61,16 @@ public partial class User_GetPwd : ValtaLor.Business.FrontPage
                             for (int i = 0; i < 6; i++)
                             {
                                 r.GetBytes(buffer);
-                                pass += BitConverter.ToUInt32(buffer, 0) % 10;
+                                newPassword += BitConverter.ToUInt32(buffer, 0) % 10;
                             }
                         }
-                        user.password = Security.Encrypt.Md5(pass);
+                        user.password = Security.Encrypt.Md5(newPassword);
                         MailMessage mail = new MailMessage();
                         mail.From = new MailAddress(ValuedUserConfig.MailUserName);
                         mail.Subject = ValuedUserConfig.MailTitle;
                         mail.IsBodyHtml = true;//设置内容是否支持html
                         mail.BodyEncoding = Encoding.UTF8;
-                        mail.Body = "你的新密码为：" + pass;
+                        mail.Body = "你的新密码为：" + newPassword;
                         SmtpClient smtp = new SmtpClient();//新建SmtpClient实例
                         smtp.Host = ValuedUserConfig.MailUrl;
                         smtp.Credentials = new NetworkCredential(ValuedUserConfig.MailUserName, ValuedUserConfig.MailPassWord);

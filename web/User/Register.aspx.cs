@@ -28,10 +28,10 @@ public partial class Register : ValtaLor.Business.FrontPage
 
         if (RequestString("create791") == "提交")
         {
-            if (new PageExtend().ValuedUserConfig.AllowUserReg == "1")
+            if (ValuedUserConfig.AllowUserReg == "1")
             {
                 string PageNote = "";
-                if (ValuedUserConfig.IPRegisterTimeSpacing.ToString() != "0")
+                if (ValuedUserConfig.IPRegisterTimeSpacing != "0")
                 {
                     TimeSpan ts = DateTime.Now.Subtract(Convert.ToDateTime(GetCookie("LastRegTime")));
                     if (ts.TotalSeconds < Convert.ToInt32(ValuedUserConfig.IPRegisterTimeSpacing))
@@ -44,14 +44,14 @@ public partial class Register : ValtaLor.Business.FrontPage
                     PageNote = "帐号不能为空！\\n";
                 else
                 {
-                    if (new PageExtend().ValuedUserConfig.RegisterKeyWordsFilter != "0")
+                    if (ValuedUserConfig.RegisterKeyWordsFilter != "0")
                     {
-                        string[] keywordsFilter = new PageExtend().ValuedUserConfig.RegisterKeyWordsFilter.ToString().Split(',');
+                        string[] keywordsFilter = ValuedUserConfig.RegisterKeyWordsFilter.Split(',');
                         for (int i = 0; i < keywordsFilter.Length; i++)
                         {
-                            if (keywordsFilter[i] != "" && RequestString("Name").IndexOf(keywordsFilter[i].ToString()) >= 0)
+                            if (keywordsFilter[i] != "" && RequestString("Name").IndexOf(keywordsFilter[i]) >= 0)
                             {
-                                PageNote = "字符" + keywordsFilter[i].ToString() + "被限制使用！\\n";
+                                PageNote = "字符" + keywordsFilter[i] + "被限制使用！\\n";
                             }
                         }
                     }
@@ -75,9 +75,9 @@ public partial class Register : ValtaLor.Business.FrontPage
                     if (Session["SafeCode"] == null || RequestString("yanzheng") != Session["SafeCode"].ToString())
                         PageNote = "验证码错误！\\n";
                 }
-                if (RequestString("Name").Length < Convert.ToInt32(new PageExtend().ValuedUserConfig.UserNameMinLength))
+                if (RequestString("Name").Length < Convert.ToInt32(ValuedUserConfig.UserNameMinLength))
                 {
-                    PageNote = "用户名长度不能小于" + new PageExtend().ValuedUserConfig.UserNameMinLength + "！";
+                    PageNote = "用户名长度不能小于" + ValuedUserConfig.UserNameMinLength + "！";
                 }
                 if (PageNote.Length > 0)
                 {
@@ -101,9 +101,9 @@ public partial class Register : ValtaLor.Business.FrontPage
                 user.pointCount = 0;  //积分
                 DataTable dt = Ws_GroupView.Ws_Group_Find("select id,GroupName from Ws_Group limit 1");
 
-                if (new PageExtend().ValuedUserConfig.UserRegisterValidation == "1")
+                if (ValuedUserConfig.UserRegisterValidation == "1")
                 {
-                    if (new PageExtend().ValuedUserConfig.MailValidation == "1")
+                    if (ValuedUserConfig.MailValidation == "1")
                     {
                         user.userStatus = 1;
                         //会员级别做限制只能设置一个
@@ -119,13 +119,13 @@ public partial class Register : ValtaLor.Business.FrontPage
 
                         Ws_UserView.Ws_User_Insert(user);
                         UserLogin(user.loginName, RequestString("password"));
-                        string Emailpwd = Security.Encrypt.Md5(user.loginName + user.password + user.chinaName);
+                        string activationCode = Security.Encrypt.Md5(user.loginName + user.password + user.chinaName);
                         MailMessage mail = new MailMessage();
                         mail.From = new MailAddress(ValuedUserConfig.MailUserName);
                         mail.Subject = ValuedUserConfig.MailTitle;
                         mail.IsBodyHtml = true;//设置内容是否支持html
                         mail.BodyEncoding = Encoding.UTF8;
-                        mail.Body = ValuedUserConfig.MailContent.Replace("[url]", ValuedSystemParamters.SiteURL + "/user/Active.aspx?username=" + user.loginName + "&egex=" + Emailpwd);
+                        mail.Body = ValuedUserConfig.MailContent.Replace("[url]", ValuedSystemParamters.SiteURL + "/user/Active.aspx?username=" + user.loginName + "&egex=" + activationCode);
                         SmtpClient smtp = new SmtpClient();
                         smtp.Host = ValuedUserConfig.MailUrl;
                         //设定登陆参数
@@ -153,7 +153,7 @@ public partial class Register : ValtaLor.Business.FrontPage
                 }
                 else
                 {
-                    if (new PageExtend().ValuedUserConfig.MailValidation == "1")
+                    if (ValuedUserConfig.MailValidation == "1")
                     {
                         try
                         {
@@ -167,13 +167,13 @@ public partial class Register : ValtaLor.Business.FrontPage
                         user.userStatus = 1;
                         Ws_UserView.Ws_User_Insert(user);
                         UserLogin(user.loginName, RequestString("password"));
-                        string Emailpwd = Security.Encrypt.Md5(user.loginName + user.password + user.chinaName);
+                        string activationCode = Security.Encrypt.Md5(user.loginName + user.password + user.chinaName);
                         MailMessage mail = new MailMessage();
                         mail.From = new MailAddress(ValuedUserConfig.MailUserName);
                         mail.Subject = ValuedUserConfig.MailTitle;
                         mail.IsBodyHtml = true;//设置内容是否支持html
                         mail.BodyEncoding = Encoding.UTF8;
-                        mail.Body = ValuedUserConfig.MailContent.Replace("[url]", ValuedSystemParamters.SiteURL + "/user/Active.aspx?username=" + user.loginName + "&egex=" + Emailpwd);
+                        mail.Body = ValuedUserConfig.MailContent.Replace("[url]", ValuedSystemParamters.SiteURL + "/user/Active.aspx?username=" + user.loginName + "&egex=" + activationCode);
                         SmtpClient smtp = new SmtpClient();
                         smtp.Host = ValuedUserConfig.MailUrl;
                         //设定登陆参数
@@ -209,7 +209,7 @@ public partial class Register : ValtaLor.Business.FrontPage
             }
             else
             {
-                Js.AlertAndChangUrl(new PageExtend().ValuedUserConfig.CloseUserRegMessage, "Register.aspx");
+                Js.AlertAndChangUrl(ValuedUserConfig.CloseUserRegMessage, "Register.aspx");
             }
         }
     }
